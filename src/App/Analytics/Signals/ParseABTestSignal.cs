@@ -1,0 +1,9 @@
+using strange.extensions.signal.impl;
+
+namespace Assets.Scripts.Billiards.App.Analytics.Signals
+{
+    public class ParseABTestSignal : Signal<string>
+    {
+
+    }
+}

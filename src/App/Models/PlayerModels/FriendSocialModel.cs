@@ -1,0 +1,7 @@
+namespace Assets.Scripts.Billiards.App.Models.PlayerModels
+{
+    public class FriendSocialModel : PlayerSocialModel
+    {
+        public FriendSocialModel() {}
+    }
+}

@@ -1,0 +1,7 @@
+namespace Assets.Scripts.Billiards.App.Models
+{
+    public class UsersListModel
+    {
+        public UsersListModel(){}
+    }
+}

@@ -1,0 +1,5 @@
+namespace Assets.Scripts.Common.Helpers
+{
+	public class CoroutineRunnerBehaviour : StrangeBehaviour
+	{ }
+}

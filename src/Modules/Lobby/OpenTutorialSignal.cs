@@ -1,0 +1,10 @@
+using strange.extensions.signal.impl;
+
+namespace Assets.Scripts.Billiards.Modules.Lobby
+{
+    #region SignalClasses
+
+    public class OpenTutorialSignal : Signal { }
+
+    #endregion
+}

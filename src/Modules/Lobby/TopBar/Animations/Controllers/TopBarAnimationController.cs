@@ -1,0 +1,13 @@
+using Assets.Scripts.Billiards.App.Signals;
+using strange.extensions.signal.impl;
+
+namespace Assets.Scripts.Billiards.Modules.Lobby.TopBar.Animations.Controllers
+{
+    public class TopBarAnimationController : TopBarInOutAnimationController
+    {
+        [Inject]
+        public UpdateTopBarStateSignal UpdateTopBarStateSignal { get; set; }
+
+        protected override Signal<bool> TopBarUpdateSignal { get { return UpdateTopBarStateSignal; } }
+    }
+}

@@ -1,0 +1,44 @@
+using Assets.Scripts.Common.Helpers;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Assets.Scripts.Billiards.Modules.Settings.Windows
+{
+    public class SettingsChatBehaviour : StrangeBehaviour
+    {
+        [Inject]
+        public SettingsModel SettingsModel { get; set; }
+
+        private Toggle toggle;
+        private Button button;
+
+        protected override void Start()
+        {
+            base.Start();
+            toggle = GetComponentInChildren<Toggle>();
+            button = GetComponentInChildren<Button>();
+            button.onClick.AddListener(onPressed);
+
+            toggle.isOn = SettingsModel.ChatEnabled.Value;
+            this.SettingsModel.ChatEnabled.ValueChanged += onValueChanged;
+        }
+
+        protected override void OnDestroy()
+        {
+            base.OnDestroy();
+            button.onClick.RemoveListener(onPressed);
+            this.SettingsModel.ChatEnabled.ValueChanged -= onValueChanged;
+        }
+
+        private void onPressed()
+        {
+            toggle.isOn = !toggle.isOn;
+            this.SettingsModel.ChatEnabled.Value = toggle.isOn;
+        }
+
+        private void onValueChanged()
+        {
+            toggle.isOn = SettingsModel.ChatEnabled.Value;
+        }
+    }
+}

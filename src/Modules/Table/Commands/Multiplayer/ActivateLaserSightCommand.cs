@@ -1,0 +1,29 @@
+using Assets.Scripts.Billiards.App.Services.Item;
+using Assets.Scripts.Billiards.Modules.Table.Model;
+using Assets.Scripts.Billiards.Modules.Table.Services;
+using Gamedesire.SGS;
+using strange.extensions.command.impl;
+using System;
+using UnityEngine;
+
+namespace Assets.Scripts.Billiards.Modules.Table.Commands.Multiplayer
+{
+    public class ActivateLaserSightCommand : Command
+    {
+
+        [Inject]
+        public PowerUpModel PowerUpModel { get; set; }
+        [Inject]
+        public IItemService ItemService { get; set; }
+
+        public override void Execute()
+        {
+            if (!PowerUpModel.LaserSightActive.Value && !PowerUpModel.QueuedPowerUps.Contains(PowerUpModel.LaserSightActive))
+            {
+                PowerUpModel.QueuedPowerUps.Add(PowerUpModel.LaserSightActive);
+                ItemService.UseTrick();
+            }
+        }
+
+    }
+}

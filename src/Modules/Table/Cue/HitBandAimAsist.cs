@@ -1,0 +1,68 @@
+using Assets.Scripts.Billiards.Modules.Table.Model;
+using Assets.Scripts.Common.Helpers;
+using UnityEngine;
+
+namespace Assets.Scripts.Billiards.Modules.Table.Cue
+{
+    public class HitBandAimAsist : StrangeBehaviour, IAimAsist
+    {
+        [SerializeField]
+        private float maxLineWidth;
+
+        [SerializeField]
+        private Scale3Component line;
+
+        [Inject]
+        public TableModel TableModel { get; set; }
+
+        [Inject]
+        public CueModel CueModel { get; set; }
+
+        private bool isHide;
+
+        [SerializeField]
+        private bool angleScale = true;
+
+        public void calculateAimPosition(GhostBallView ballView, RaycastHit2D obj)
+        {
+            transform.position = new Vector3(ballView.transform.position.x, ballView.transform.position.y, transform.position.z);
+            var hitBallPosition = ballView.gameObject.transform.position;
+
+            Vector2 reflect = Vector2.Reflect(TableModel.ActuallCue.transform.right, obj.normal);
+            float angle = Mathf.Atan2(reflect.y, reflect.x);
+
+            transform.rotation = Quaternion.Euler(0f, 0f, angle * Mathf.Rad2Deg);
+
+            if (angleScale)
+            {
+                line.ExtensionWidth = maxLineWidth * CueModel.RulerLenght * (90f - Vector2.Angle(reflect, hitBallPosition)) / 90f;
+            }
+            else
+            {
+                line.ExtensionWidth = maxLineWidth * CueModel.RulerLenght;
+            }
+        }
+
+        public void hide()
+        {
+            if(!isHide) setVisibilityOn(false);
+        }
+
+        public void show()
+        {
+            if(isHide) setVisibilityOn(true);
+        }
+
+        private void setVisibilityOn(bool visible)
+        {
+            var renderers = GetComponentsInChildren<SpriteRenderer>();
+
+            foreach (var spriteRenderer in renderers)
+            {
+                spriteRenderer.enabled = visible;
+            }
+
+            isHide = !visible;
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using Assets.Scripts.Billiards.App.Models;
+using Assets.Scripts.Common.Helpers;
+
+namespace Assets.Scripts.Billiards.Modules.Table.Multiplayer.ResultScreen
+{
+    public class BackToCupButton : StrangeBehaviour
+    {
+        [Inject]
+        public AppStateModel AppStateModel { get; set; }
+
+        public void OnClick()
+        {
+            AppStateModel.FSM.ChangeState(AppTransitions.BACK_TO_CUP);
+        }
+    }
+}

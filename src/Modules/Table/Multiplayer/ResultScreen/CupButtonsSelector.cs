@@ -1,0 +1,39 @@
+using Assets.Scripts.Billiards.App.Models;
+using Assets.Scripts.Billiards.Modules.Table.Model;
+using UnityEngine;
+using Assets.Scripts.Common.Helpers;
+
+namespace Assets.Scripts.Billiards.Modules.Table.Multiplayer.ResultScreen
+{
+    public class CupButtonsSelector : StrangeBehaviour, IBeforSpawner
+    {
+        [SerializeField]
+        private GameObject twoButtonPrefab;
+
+        [SerializeField]
+        private GameObject singleButtonPrefab;
+
+        [Inject]
+        public TableConnectionModel TableConnectionModel { get; set; }
+
+        [Inject]
+        public GameResultsModel GameResultsModel { get; set; }
+
+        public void Apply()
+        {
+            if (TableConnectionModel.IsTournament)
+            {
+                var prefabSpawner = GetComponent<PrefabSpawner>();
+
+                if (GameResultsModel.PlayerResultsModel.IsWinner && !TableConnectionModel.IsLastRound())
+                {
+                    prefabSpawner.PrefabToInstantiate = singleButtonPrefab;
+                }
+                else
+                {
+                    prefabSpawner.PrefabToInstantiate = twoButtonPrefab;
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,44 @@
+using UnityEngine;
+using Assets.Scripts.Common.Helpers;
+using Assets.Scripts.Billiards.Modules.Table.Model;
+
+namespace Assets.Scripts.Billiards.Modules.Table.SpinAim
+{
+	public class PositionTarget : StrangeBehaviour, IPoolableBehaviour
+	{
+		[SerializeField] private GameObject restrictionArea;
+		[SerializeField] private GameObject target;
+
+		[Inject]
+		public CueModel CueModel{ get; set; }
+
+		public void StartAfterPool()
+		{
+			CueModel.HitX.ValueChanged += onValueChanged;
+			CueModel.HitY.ValueChanged += onValueChanged;
+
+			refreshPosition();
+		}
+
+		public void OnReturnToPool()
+		{
+			CueModel.HitX.ValueChanged -= onValueChanged;
+			CueModel.HitY.ValueChanged -= onValueChanged;
+		}
+
+		private void onValueChanged()
+		{
+			refreshPosition();
+		}
+
+		private void refreshPosition()
+		{
+			var rect = restrictionArea.GetComponent<RectTransform>();
+			float width = rect.rect.width * rect.localScale.x;
+			float height = rect.rect.height * rect.localScale.y;
+
+			this.transform.localPosition = new Vector3((float)CueModel.HitX * width / 2, (float)CueModel.HitY * height / 2, this.transform.localPosition.z);
+		}
+
+	}
+}
