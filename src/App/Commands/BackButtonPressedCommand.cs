@@ -10,7 +10,6 @@ using Assets.Scripts.Billiards.App.Models;
 using Assets.Scripts.Billiards.App.Signals;
 using Assets.Scripts.Common;
 using Assets.Scripts.Billiards.Leaderboard;
-using Assets.Scripts.Billiards.Window;
 using Assets.Scripts.Billiards.Level;
 using strange.extensions.command.impl;
 

@@ -6,7 +6,7 @@ using Assets.Scripts.Billiards.App.Models.PlayerModels;
 using Assets.Scripts.Billiards.App.Services;
 using Assets.Scripts.Billiards.App.Services.FriendChallenge;
 using Assets.Scripts.Billiards.App.WindowManager;
-using Assets.Scripts.Billiards.Billiards.App.Utils.VO;
+using Assets.Scripts.Billiards.App.Utils.VO;
 using Assets.Scripts.Billiards.App.Helpers;
 using Assets.Scripts.Billiards.Modules.Notifications;
 using Assets.Scripts.Billiards.Modules.Preloader;

@@ -23,7 +23,7 @@ namespace Assets.Scripts.Billiards.App.Components {
 			}
 
 			if (!Sgs.AreRemainingMessagesInQueue ()) {
-				if (Sgs.Identity == SgsService.SgsIdentities.PlayerService) {
+				if (Sgs.Identity == SgsService.SgsIdentities.GamestateService) {
 					LogicConnectionStatusModel.PlayerServiceConnectionStatus = Sgs.GetCurrentSimpleConnectionStatus ();
 				} else if (Sgs.Identity == SgsService.SgsIdentities.TableService) {
 					LogicConnectionStatusModel.TableServiceConnectionStatus = Sgs.GetCurrentSimpleConnectionStatus ();

@@ -15,12 +15,12 @@ namespace Assets.Scripts.Billiards.App.ModalWindowsManager
         [Inject]
         public CloseTopWindowSignal CloseWindowSignal { get; set; }
 
-        public void CreateModalWindow(Window windowType, DialogWindowElement header, DialogWindowElement content, DialogWindowElement footer, GameObject additionalContent = null)
+        public void CreateModalWindow(Window windowType, DialogWindowElement header, DialogWindowElement content = null, DialogWindowElement buttonElement = null, GameObject additionalContent = null)
         {
             var expandPanel = Instantiate(ExpandPanelPrefab.gameObject);
             var headerGameObject = GetElementObject(header);
             var contentGameObject = GetElementObject(content);
-            var footerGameObject = GetElementObject(footer);
+            var footerGameObject = GetElementObject(buttonElement);
 
             headerGameObject.transform.SetParent(expandPanel.transform, false);
             contentGameObject.transform.SetParent(expandPanel.transform, false);

@@ -5,6 +5,7 @@ namespace Assets.Scripts.Billiards.Modules.Cup
     using Assets.Scripts.Common.Helpers;
     using UnityEngine.UI;
     using Assets.Scripts.Billiards.App.Models;
+    using Models = Assets.Scripts.Billiards.App.Models;
     using Assets.Scripts.Common.Helpers.GenericMessages.AppLogicContinuousProtocol.Output;
     using Assets.Scripts.Billiards.App.Services;
     using Assets.Scripts.Billiards.App.Models.PlayerModels;

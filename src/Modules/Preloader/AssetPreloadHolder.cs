@@ -10,7 +10,7 @@ namespace Assets.Scripts.Billiards.Modules.Preloader
 		public Texture2D DefaultAvatar;
 		public List<AchievementSprites> Achievements = new List<AchievementSprites>();
 		public List<GameObject> Prefabs = new List<GameObject>();
-		public List<Object> Sounds = new List<Object>();
+		public List<AudioClip> Sounds = new List<AudioClip>();
 		public List<Sprite> ShopGenericItem = new List<Sprite>();
 	}
 }

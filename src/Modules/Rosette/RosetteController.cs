@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using Assets.Scripts.Billiards.App.Models;
-using Assets.Scripts.Billiards.App.Models.AnimationModel;
+using static Assets.Scripts.Billiards.App.Models.AnimationModel;
 using Assets.Scripts.Common.Helpers;
 using DG.Tweening;
 using UnityEngine;

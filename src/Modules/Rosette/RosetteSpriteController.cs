@@ -1,4 +1,4 @@
-using Assets.Scripts.Billiards.App.Models.AnimationModel;
+using static Assets.Scripts.Billiards.App.Models.AnimationModel;
 using Assets.Scripts.Common.Helpers;
 using DG.Tweening;
 using UnityEngine;

@@ -3,7 +3,6 @@ namespace Assets.Scripts.Billiards.App.Commands.LoginCommands
     using Assets.Scripts.Billiards.App.Models;
     using Assets.Scripts.Billiards.App.Services.LoginService;
     using Assets.Scripts.Common.Helpers;
-    using Assets.Scripts.SoomlaProfile;
 
     using Soomla.Profile;
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using Assets.Scripts.Billiards.App.Analytics.Helper;
 using Assets.Scripts.Billiards.App.Helpers;
 using Assets.Scripts.Billiards.App.Models;
 using Assets.Scripts.Billiards.App.Models.PlayerModels;

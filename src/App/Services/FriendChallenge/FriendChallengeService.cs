@@ -21,7 +21,7 @@ namespace Assets.Scripts.Billiards.App.Services.FriendChallenge
         [Inject]
         public OnChallengeMessageSignal OnChallenge { get; set; }
 
-        public void InitHandlers(Assets.Scripts.Billiards.App.Services.GamestateService gamestateService)
+        public void InitHandlers(global::Assets.Scripts.Billiards.App.Services.GamestateService gamestateService)
         {
             messageHandler = gamestateService;
             messageHandler.AddMessageHandler(LogicMessage.INVITE_OPONENT, OnInviteOponent);

@@ -29,7 +29,7 @@ namespace Assets.Scripts.Billiards.App.Services.Item
 
         private IMessageHandler messageHandler { get; set; }
 
-        public void InitHandlers(Assets.Scripts.Billiards.App.Services.GamestateService gamestateService)
+        public void InitHandlers(global::Assets.Scripts.Billiards.App.Services.GamestateService gamestateService)
         {
             messageHandler = gamestateService;
             messageHandler.AddMessageHandler(LogicMessage.SELECT_CUE, OnSelectCue);

@@ -13,7 +13,7 @@ namespace Assets.Scripts.Billiards.Modules.DailyBonus.Models {
 			WindowAlreadyShown = false;
 			DailyBonusDays = new List<IDailyBonusDay>();
 			BonusIntervalDuration = (long) TimeSpan.FromHours(24d).TotalSeconds;
-			LocalLastProgressiveBonusAwardedTimestamp = DateTime.Now.ToUnixTimestamp();
+			LocalLastProgressiveBonusAwardedTimestamp = DateTimeUtil.ToUnixTimestamp(DateTime.Now);
 			LastProgressiveBonusAwardedTimestamp = 0;
 			ScheduledDailyBonusCheckTween = null;
 		}

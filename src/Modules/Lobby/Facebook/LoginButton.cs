@@ -100,7 +100,7 @@ namespace Assets.Scripts.Billiards.Modules.Lobby.Facebook
 
         public void OnSGSDisonnectedSignal(SgsService sgs, ConnectionStatusArgs args)
         {
-            if (sgs.Identity == SGSId.SGS_FACEBOOK)
+            if (sgs.Identity == SgsService.SgsIdentities.GamestateService)
             {
                 LoginModel.IsDurringLogin.Value = false;
                 LoginModel.IsLoggedIn.Value = false;

@@ -17,7 +17,7 @@ namespace Assets.Scripts.Billiards.Modules.PlayerProfile.Controllers
 
     protected override void Start()
     {
-      Content.MyProfile = ScreenDataModel.ScreenWidthClassification == ScreenWidthClassification.Wide ? MyProfileWide : MyProfileNarrow;
+      Content.MyProfile = ScreenDataModel.ScreenWidthClassification == ScreenWidthClassification.WIDER ? MyProfileWide : MyProfileNarrow;
     }
   }
 }

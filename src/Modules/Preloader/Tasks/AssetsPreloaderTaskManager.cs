@@ -75,7 +75,7 @@ namespace Assets.Scripts.Billiards.Modules.Preloader.Tasks
 			preloaderTaskSequences[task.LoadingSequenceId].Add(task);
 		}
 
-		public void AddTask<T>(int loadingSequenceId) where T : AbstractPreloaderTask, new()
+		public void AddTask<T>(int loadingSequenceId = 0) where T : AbstractPreloaderTask, new()
 		{
 			T task = new T() {LoadingSequenceId = loadingSequenceId};
 			AddTask(task);

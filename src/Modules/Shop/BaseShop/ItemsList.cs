@@ -35,7 +35,7 @@ namespace Assets.Scripts.Billiards.Modules.Shop.BaseShop
 			}
 		}
 
-		protected abstract GameObject GetNewItemInstance();
+		protected virtual GameObject GetNewItemInstance() { return pool.GetPooledObject(); }
 
 		public virtual void OnInitialDataPrepared(List<T> items)
 		{

@@ -16,7 +16,7 @@ namespace Assets.Scripts.Billiards.Modules.Shop.Models
 
     public struct NativeShopItemData
     {
-        public NativeShopItemData(string itemId, string itemSkuBase, string bundleIdentifier, string sku, bool consumable)
+        public NativeShopItemData(string itemId, string itemSkuBase, string bundleIdentifier, string sku, bool consumable = true)
         {
             this.itemId = itemId;
             this.sku = sku;

@@ -52,6 +52,7 @@ namespace Assets.Scripts.Billiards.Modules.Table.Context {
 			context.injectionBinder.Bind<PlayLevelUpSoundSignal>().ToSingleton();
 			context.injectionBinder.Bind<PlayerConcedeSignal>().ToSingleton();
 			context.injectionBinder.Bind<EndTurnSignal>().ToSingleton();
+			context.injectionBinder.Bind<HideConcedeSignal>().ToSingleton();
 		}
 
 		private void BindCommands(MVCSContext context) {
@@ -72,6 +73,7 @@ namespace Assets.Scripts.Billiards.Modules.Table.Context {
 			context.commandBinder.Bind<ParseGameResultsSignal>().InSequence().To<ParseGameResultsCommand>().To<OnMultiplayerGameEndedCommand>().To<GameStatusCommand>();
 			context.commandBinder.Bind<ParseGamestateGameResultsSignal>().To<ParseGamestateGameResultsCommand>().To<UpdatePlayerInformationModelCommand>();
 			context.commandBinder.Bind<PrepareEndGameSummarySignal>().To<PrepareEndGameSummaryCommand>();
+			context.commandBinder.Bind<ShowPendingAchievementsScreenSignal>().To<ShowPendingAchievementsScreenCommand>();
 			context.commandBinder.Bind<ShowResultsScreenSignal>().To<ShowResultsScreenCommand>();
 			context.commandBinder.Bind<LaserSightSelected>().To<ActivateLaserSightCommand>();
 			context.commandBinder.Bind<MegaSpinSelected>().To<ActivateMegaSpinCommand>();

@@ -36,7 +36,7 @@ namespace Assets.Scripts.Billiards.Modules.Table.SpinAim
 					else
 					{
 						BallController ball = raycast.collider.GetComponent<BallController>();
-						if (ball != null && ball.Model.Id != (int)BallModel.Type.WHITE)
+						if (ball != null && ball.Model.Id != 0)
 						{
 							findTarget = true;
 						}

@@ -10,7 +10,6 @@ using Assets.Scripts.Billiards.App.Repository.DataStorage;
 using Assets.Scripts.Common.Services.Commerce.Responses;
 using Assets.Scripts.Common.Services.Commerce.Request;
 using Assets.Scripts.Common.Services.Commerce.Common;
-using PlayerAchievementResultsVO = Assets.Scripts.Billiards.Modules.Table.Model.PlayerAchievementResultsVO;
 using Assets.Scripts.Common.Services.Analytics;
 using strange.extensions.signal.impl;
 using UnityEngine;

@@ -1,4 +1,5 @@
 using Assets.Scripts.Billiards.App.ModalWindowsManager;
+using ModalWindowsManager = Assets.Scripts.Billiards.App.ModalWindowsManager;
 using Assets.Scripts.Billiards.App.Signals;
 using Assets.Scripts.Billiards.App.WindowManager;
 using strange.extensions.command.impl;

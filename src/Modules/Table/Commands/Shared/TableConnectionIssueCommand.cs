@@ -3,7 +3,6 @@ using Assets.Scripts.Billiards.App.Models;
 using Assets.Scripts.Billiards.App.ModalWindowsManager;
 using Assets.Scripts.Billiards.App.Models.ModalAnswerCommandsProcessors;
 using Assets.Scripts.Billiards.App.Signals;
-using Assets.Scripts.Billiards.Common;
 using Assets.Scripts.Billiards.Modules.Lobby.ErrorWindow;
 using Assets.Scripts.Billiards.Modules.Shop.Models;
 using Assets.Scripts.Billiards.Modules.Table.Model;

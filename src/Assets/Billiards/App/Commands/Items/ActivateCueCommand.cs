@@ -1,9 +1,7 @@
 using Assets.Scripts.Billiards.App;
 using Assets.Scripts.Billiards.App.Analytics.Event;
 using Assets.Scripts.Billiards.App.Analytics.Helper;
-using Assets.Scripts.Billiards.App.Analytics.Model.JSON;
 using Assets.Scripts.Billiards.App.Analytics.Service;
-using Assets.Scripts.Billiards.App.Commands.Analytics.Item;
 using Assets.Scripts.Billiards.App.Helpers;
 using Assets.Scripts.Billiards.App.Models;
 using Assets.Scripts.Billiards.App.Models.PlayerModels;

@@ -1,0 +1,8 @@
+namespace Assets.Scripts.Billiards.App.Analytics.Event
+{
+	public enum GameResults
+	{
+		Won,
+		Lost
+	}
+}

@@ -1,0 +1,8 @@
+namespace Assets.Scripts.Billiards.App.Analytics.Event
+{
+	public enum GameStages
+	{
+		Started,
+		Ended
+	}
+}

@@ -1,0 +1,9 @@
+namespace Assets.Scripts.Billiards.App.Analytics.Event
+{
+	public enum TutorialStartType
+	{
+		First_Session,
+		Regular,
+		Manual
+	}
+}

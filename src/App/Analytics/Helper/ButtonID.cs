@@ -1,0 +1,8 @@
+namespace Assets.Scripts.Billiards.App.Analytics.Helper
+{
+	public enum ButtonID
+	{
+		Shop,
+		Settings
+	}
+}

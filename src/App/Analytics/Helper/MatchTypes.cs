@@ -1,0 +1,10 @@
+namespace Assets.Scripts.Billiards.App.Analytics.Helper
+{
+	public enum MatchTypes
+	{
+		Regular,
+		Challenge,
+		Tournament,
+		Cup = Tournament
+	}
+}

@@ -1,0 +1,8 @@
+namespace Assets.Scripts.Billiards.App.Analytics.Model
+{
+	public enum ABTestGroup
+	{
+		A,
+		B
+	}
+}

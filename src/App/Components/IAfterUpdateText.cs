@@ -1,0 +1,7 @@
+namespace Assets.Scripts.Billiards.App.Components
+{
+	public interface IAfterUpdateText
+	{
+		void AfterUpdateText();
+	}
+}

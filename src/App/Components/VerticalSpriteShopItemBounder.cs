@@ -1,0 +1,34 @@
+using System;
+using UnityEngine;
+
+namespace Assets.Scripts.Billiards.App.Components
+{
+	public class VerticalSpriteShopItemBounder : MonoBehaviour
+	{
+		[SerializeField]
+		private Vector3 size;
+
+		public Bounds bounds;
+
+		public event Action Resized;
+
+		void Awake()
+		{
+			bounds = new Bounds(transform.position, size);
+		}
+
+		public void Resize(Vector3 newSize)
+		{
+			bounds.size = newSize;
+			if (Resized != null)
+			{
+				Resized();
+			}
+		}
+
+		public void UpdateBoundsPosition()
+		{
+			bounds.center = transform.position;
+		}
+	}
+}

@@ -1,0 +1,2 @@
+// Imported by App/Commands/ParsePlayerInfoCommand.cs, which uses none of its types.
+namespace Assets.Scripts.Billiards.App.Enums { }

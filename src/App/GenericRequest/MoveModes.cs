@@ -1,0 +1,8 @@
+namespace Assets.Scripts.Billiards.App.GenericRequest
+{
+	public enum MoveModes
+	{
+		Move = 1,
+		Wait = 2
+	}
+}

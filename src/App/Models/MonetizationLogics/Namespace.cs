@@ -1,0 +1,2 @@
+// Imported by App/Signals/BonusAnimationSignalVO.cs, which uses none of its types.
+namespace Assets.Scripts.Billiards.App.Models.MonetizationLogics { }

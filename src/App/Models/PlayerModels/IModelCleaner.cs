@@ -1,0 +1,7 @@
+namespace Assets.Scripts.Billiards.App.Models.PlayerModels
+{
+	public interface IModelCleaner
+	{
+		void CleanUpModel();
+	}
+}

@@ -1,0 +1,7 @@
+using System;
+using strange.extensions.signal.impl;
+
+namespace Assets.Scripts.Billiards.App.Popups.Signals
+{
+    public class ShowReconnectWindowSignal : Signal<string, Action> { }
+}

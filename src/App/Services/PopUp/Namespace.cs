@@ -1,0 +1,2 @@
+// Imported by Modules/Table/Commands/Multiplayer/ShowPendingAchievementsScreenCommand.cs, which uses none of its types.
+namespace Assets.Scripts.Billiards.App.Services.PopUp { }

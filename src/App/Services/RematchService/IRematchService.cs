@@ -1,0 +1,7 @@
+namespace Assets.Scripts.Billiards.App.Services.RematchService
+{
+	public interface IRematchService
+	{
+		void Rematch();
+	}
+}

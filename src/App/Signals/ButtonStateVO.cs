@@ -1,0 +1,7 @@
+namespace Assets.Scripts.Billiards.App.Signals
+{
+	public class ButtonStateVO
+	{
+		public bool interactable;
+	}
+}

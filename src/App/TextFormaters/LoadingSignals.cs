@@ -1,0 +1,7 @@
+using strange.extensions.signal.impl;
+
+namespace Assets.Scripts.Billiards.App.TextFormaters
+{
+    public class LoadingStartedSignal : Signal { }
+    public class LoadingFinishedSignal : Signal { }
+}

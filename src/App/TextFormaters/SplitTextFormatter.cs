@@ -1,0 +1,10 @@
+namespace Assets.Scripts.Billiards.App.TextFormaters
+{
+	public class SplitTextFormatter : ITextFormater
+	{
+		public string Format(string text)
+		{
+			return text.Replace(' ', '\n');
+		}
+	}
+}

@@ -1,0 +1,10 @@
+namespace Assets.Scripts.Billiards.App.TextFormaters
+{
+	public class ToUpperFormater : ITextFormater
+	{
+		public string Format(string text)
+		{
+			return text.ToUpper();
+		}
+	}
+}

@@ -1,0 +1,7 @@
+namespace Assets.Scripts.Billiards.App.WindowManager.Controllers
+{
+	public interface IWindowActivate
+	{
+		void Activate();
+	}
+}

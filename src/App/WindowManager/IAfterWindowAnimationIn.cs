@@ -1,0 +1,7 @@
+namespace Assets.Scripts.Billiards.App.WindowManager
+{
+	public interface IAfterWindowAnimationIn
+	{
+		void AfterAnimationIn();
+	}
+}

@@ -1,0 +1,84 @@
+using System.Linq;
+using Assets.Scripts.Billiards.Modules;
+using strange.extensions.injector.api;
+using UnityEngine;
+
+namespace Assets.Scripts.Common.Helpers
+{
+	public static class GameObjectHelper
+	{
+		public static GameObject InstantiateWithSubPrefabs(GameObject prefab, IInjector injector)
+		{
+			var instance = Object.Instantiate(prefab);
+			InjectAndSpawnSubPrefabs(instance, injector);
+			return instance;
+		}
+
+		public static void InjectAndSpawnSubPrefabs(GameObject root, IInjector injector)
+		{
+			Reinject(root, injector);
+			foreach (var spawner in root.GetComponentsInChildren<PrefabSpawner>(true))
+			{
+				if (spawner.CreatedInstance != null)
+				{
+					continue;
+				}
+				foreach (var beforeSpawner in spawner.GetComponents<IBeforSpawner>())
+				{
+					beforeSpawner.Apply();
+				}
+				if (spawner.PrefabToInstantiate == null)
+				{
+					continue;
+				}
+				var created = spawner.Spawn();
+				InjectAndSpawnSubPrefabs(created, injector);
+				foreach (var initializer in spawner.GetComponents<IInitializer>().OrderBy(x => x.InitializeOrder))
+				{
+					initializer.Initialize(created);
+				}
+			}
+		}
+
+		public static void Reinject(GameObject root, IInjector injector)
+		{
+			foreach (var component in root.GetComponentsInChildren<MonoBehaviour>(true))
+			{
+				injector.Inject(component, false);
+			}
+		}
+
+		public static void InjectForceComponent(GameObject root, IInjector injector)
+		{
+			foreach (var component in root.GetComponentsInChildren<IForceInject>(true))
+			{
+				injector.Inject(component, false);
+			}
+		}
+
+		public static void BindInstances(GameObject root)
+		{
+			foreach (var binder in root.GetComponentsInChildren<DynamicBinder>(true))
+			{
+				binder.AutoBind();
+			}
+		}
+
+		public static GameObject FindInChildren(GameObject root, string name)
+		{
+			foreach (Transform child in root.transform)
+			{
+				if (child.name == name)
+				{
+					return child.gameObject;
+				}
+				var found = FindInChildren(child.gameObject, name);
+				if (found != null)
+				{
+					return found;
+				}
+			}
+			return null;
+		}
+	}
+}

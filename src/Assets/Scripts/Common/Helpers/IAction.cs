@@ -1,0 +1,7 @@
+namespace Assets.Scripts.Common.Helpers
+{
+	public interface IAction
+	{
+		void Action();
+	}
+}

@@ -1,0 +1,7 @@
+namespace Assets.Scripts.Common.Helpers
+{
+	public interface IBeforSpawner
+	{
+		void Apply();
+	}
+}

@@ -1,0 +1,6 @@
+namespace Assets.Scripts.Common.Helpers
+{
+	public interface IBindable
+	{
+	}
+}

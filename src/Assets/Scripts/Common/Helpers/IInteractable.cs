@@ -1,0 +1,7 @@
+namespace Assets.Scripts.Common.Helpers
+{
+	public interface IInteractable
+	{
+		bool Interactable { get; set; }
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Assets.Scripts.Common.Helpers
+{
+	public interface ISpawn
+	{
+		GameObject PrefabToInstantiate { get; set; }
+	}
+}

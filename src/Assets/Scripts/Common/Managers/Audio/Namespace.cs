@@ -1,0 +1,2 @@
+// Imported by Modules/DailyBonus/DailyBonusTimerController.cs, which uses none of its types.
+namespace Assets.Scripts.Common.Managers.Audio { }

@@ -1,0 +1,2 @@
+// Imported by Modules/Cup/CupConnectionController.cs, which uses none of its types.
+namespace Assets.Scripts.Common.Models { }

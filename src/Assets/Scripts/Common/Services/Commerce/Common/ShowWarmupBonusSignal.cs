@@ -1,0 +1,6 @@
+using strange.extensions.signal.impl;
+
+namespace Assets.Scripts.Common.Services.Commerce.Common
+{
+    public class ShowWarmupBonusSignal : Signal { }
+}

@@ -1,0 +1,2 @@
+// Imported by App/Commands/OnSubscribeToTournamentCommand.cs, App/Commands/ParsePlayerProfileCommand.cs, App/Commands/ParsePlayerInfoCommand.cs, App/Commands/OpenRateAppWindowCommand.cs, App/Commands/SetAndroidBackButtonStateCommand.cs, App/Commands/OnLoadGamesInfoMessageCommand.cs, App/Commands/ParseFriendsCommand.cs, which use none of its types.
+namespace Assets.Scripts.Common.Services.Communication { }

@@ -1,0 +1,2 @@
+// Imported by Modules/Table/SharedTableController.cs, which uses none of its types.
+namespace Assets.Scripts.Billiards.Hardware.AdsProviders { }

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Assets.Scripts.Billiards.Modules.DailyBonus
+{
+	public class DailyBonusScrollController : MonoBehaviour
+	{
+	}
+}

@@ -1,0 +1,6 @@
+namespace Assets.Scripts.Billiards.Modules.DailyBonus.Models {
+	public enum DailyBonusRewardTypes {
+		UNDEFINED,
+		GUARANTEED
+	}
+}

@@ -1,0 +1,6 @@
+namespace Assets.Scripts.Billiards.Modules.DeviceNotifications.LocalNotifications {
+	public interface ILocalNotificationService {
+		void CancelAllNotifications();
+		bool PushesEnabled { get; set; }
+	}
+}

@@ -1,0 +1,7 @@
+namespace Assets.Scripts.Billiards.Modules.FeedbackWindow
+{
+    public enum FeedbackType
+    {
+        SUGGESTIONS
+    }
+}

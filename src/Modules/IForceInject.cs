@@ -1,0 +1,6 @@
+namespace Assets.Scripts.Billiards.Modules
+{
+	public interface IForceInject
+	{
+	}
+}

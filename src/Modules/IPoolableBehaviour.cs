@@ -1,0 +1,8 @@
+namespace Assets.Scripts.Billiards.Modules
+{
+	public interface IPoolableBehaviour
+	{
+		void StartAfterPool();
+		void OnReturnToPool();
+	}
+}

@@ -1,0 +1,8 @@
+namespace Assets.Scripts.Billiards.Modules.Lobby.Card
+{
+    public enum CardFace
+    {
+        FRONT,
+        BACK
+    }
+}

@@ -1,0 +1,6 @@
+using strange.extensions.signal.impl;
+
+namespace Assets.Scripts.Billiards.Modules.Lobby.Models
+{
+	public class ShowConvertGuestWindowSignal : Signal { }
+}

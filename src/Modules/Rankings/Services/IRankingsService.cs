@@ -1,0 +1,7 @@
+namespace Assets.Scripts.Billiards.Modules.Rankings.Services
+{
+	public interface IRankingsService
+	{
+		void GetRankings();
+	}
+}

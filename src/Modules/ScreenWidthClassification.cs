@@ -1,0 +1,8 @@
+namespace Assets.Scripts.Billiards.Modules
+{
+	public enum ScreenWidthClassification
+	{
+		NARROW,
+		WIDER
+	}
+}

@@ -1,0 +1,2 @@
+// Imported by Modules/Lobby/DebugPlayerInfo.cs, which uses none of its types.
+namespace Assets.Scripts.Billiards.Modules.Services.PhotonAPI.Port.Service { }

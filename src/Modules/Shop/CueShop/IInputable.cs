@@ -1,0 +1,10 @@
+namespace Assets.Scripts.Billiards.Modules.Shop.CueShop
+{
+	public interface IInputable
+	{
+		void MouseDown();
+		void MouseDrag();
+		void MouseUp();
+		void MouseUpOutside();
+	}
+}

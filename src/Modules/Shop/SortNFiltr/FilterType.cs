@@ -1,0 +1,12 @@
+namespace Assets.Scripts.Billiards.Modules.Shop.SortNFiltr
+{
+	public enum FilterType
+	{
+		NONE,
+		EPIC,
+		PRO,
+		NATIONAL,
+		OWNED,
+		PROMO
+	}
+}

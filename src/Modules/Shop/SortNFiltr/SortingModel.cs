@@ -1,0 +1,7 @@
+namespace Assets.Scripts.Billiards.Modules.Shop.SortNFiltr
+{
+	public class SortingModel
+	{
+		public SortingType CurrentSorting { get; set; }
+	}
+}

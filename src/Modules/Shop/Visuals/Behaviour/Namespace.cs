@@ -1,0 +1,2 @@
+// Imported by Assets/Billiards/App/Commands/Items/ActivateCueCommand.cs, which uses none of its types.
+namespace Assets.Scripts.Billiards.Modules.Shop.Visuals.Behaviour { }

@@ -1,0 +1,7 @@
+namespace Assets.Scripts.Billiards.Modules.SpecialOffer.Data
+{
+	public enum ShowSpecialOfferConditions
+	{
+		NO_WINDOWS
+	}
+}

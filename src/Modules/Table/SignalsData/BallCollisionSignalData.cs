@@ -1,0 +1,10 @@
+using Assets.Scripts.Billiards.Modules.Table.Model;
+
+namespace Assets.Scripts.Billiards.Modules.Table.SignalsData
+{
+    public class BallCollisionSignalData
+    {
+        public BallModel Ball;
+        public CollisionTypes CollisionType;
+    }
+}

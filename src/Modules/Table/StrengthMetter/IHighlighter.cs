@@ -1,0 +1,6 @@
+namespace Assets.Scripts.Billiards.Modules.Table.StrengthMetter
+{
+	interface IHighlighter
+	{
+	}
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Assets.Scripts.Billiards.Modules.Tutorial
+{
+    public interface ITutorialStep
+    {
+        Action<ITutorialStep> Finished { get; set; }
+        void Start();
+        void Stop();
+    }
+}

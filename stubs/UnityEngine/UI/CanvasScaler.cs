@@ -1,0 +1,12 @@
+// Stand-in for Unity UI: CanvasScaler, holding the reference resolution the UI was laid out for.
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+	public class CanvasScaler : UIBehaviour
+	{
+		[SerializeField] protected Vector2 m_ReferenceResolution = new Vector2(800f, 600f);
+
+		public Vector2 referenceResolution { get { return m_ReferenceResolution; } set { m_ReferenceResolution = value; } }
+	}
+}

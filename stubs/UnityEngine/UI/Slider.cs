@@ -1,0 +1,45 @@
+// Stand-in for Unity UI: Slider; value is kept between minValue and maxValue and a change invokes onValueChanged.
+using UnityEngine.Events;
+
+namespace UnityEngine.UI
+{
+	public class Slider : Selectable
+	{
+		public class SliderEvent : UnityEvent<float>
+		{
+		}
+
+		[SerializeField] private float m_MinValue;
+		[SerializeField] private float m_MaxValue = 1f;
+		[SerializeField] private bool m_WholeNumbers;
+		[SerializeField] protected float m_Value;
+		[SerializeField] private SliderEvent m_OnValueChanged = new SliderEvent();
+
+		public SliderEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
+
+		public float minValue { get { return m_MinValue; } set { m_MinValue = value; Set(m_Value); } }
+
+		public float maxValue { get { return m_MaxValue; } set { m_MaxValue = value; Set(m_Value); } }
+
+		public bool wholeNumbers { get { return m_WholeNumbers; } set { m_WholeNumbers = value; Set(m_Value); } }
+
+		public virtual float value { get { return m_Value; } set { Set(value); } }
+
+		public float normalizedValue
+		{
+			get { return Mathf.Approximately(m_MinValue, m_MaxValue) ? 0f : Mathf.InverseLerp(m_MinValue, m_MaxValue, m_Value); }
+			set { Set(Mathf.Lerp(m_MinValue, m_MaxValue, value)); }
+		}
+
+		private void Set(float input)
+		{
+			float newValue = Mathf.Clamp(input, m_MinValue, m_MaxValue);
+			if (m_WholeNumbers)
+				newValue = (float)System.Math.Round(newValue);
+			if (m_Value == newValue)
+				return;
+			m_Value = newValue;
+			m_OnValueChanged.Invoke(newValue);
+		}
+	}
+}
