@@ -2,11 +2,11 @@ namespace Assets.Scripts.Billiards.App.Models
 {
 	public enum RealGameTypes
 	{
-		Billiard8 = 1,
-		Billiard9 = 2,
-		Billiard8UK = 3,
-		Snooker = 4,
-		SnookerExpert = 5,
-		SnookerSix = 6
+		Billiard8 = 0,
+		Billiard9 = 1,
+		Billiard8UK = 2,
+		Snooker = 3,
+		SnookerExpert = 4,
+		SnookerSix = 5
 	}
 }
