@@ -1,6 +1,6 @@
 // The host's part of the game, what Unity does: makes the boot scene's root object (the root context view, which
-// starts the game, and the net updater, which polls the game server each frame), joins the game-server stand-in
-// to standard input and output and runs the engine's frames until the input ends.
+// starts the game, and the net updater, which polls the game server each frame), joins the game-server stand-in to
+// standard input and output, and runs the engine's frames, a second of game time after each line, until the input ends.
 // An input line is one server message, "<service> <message_id> <json>" (service: gamestate, table or cup);
 // each message the game sends is printed as "-> <service> <message_id> <json>".
 using System;
@@ -29,8 +29,8 @@ static class Program
 				continue;
 			}
 			SocialClientWrapper.Feed(parts[0], parts[1], parts.Length > 2 ? parts[2] : "");
-			Host.Run(30);
+			Host.Run(60);
 		}
-		Host.Run(60);
+		Host.Run(120);
 	}
 }

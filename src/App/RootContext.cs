@@ -258,6 +258,7 @@ namespace Assets.Scripts.Billiards.App
 			injectionBinder.Bind<OnTrickUsed>().ToSingleton().CrossContext();
 			injectionBinder.Bind<OpenFeedbackWindowSignal>().ToSingleton();
 			injectionBinder.Bind<ParsePlayerInfoSignal>().ToSingleton().CrossContext();
+			injectionBinder.Bind<ParsePlayerProfileSignal>().ToSingleton().CrossContext();
 			injectionBinder.Bind<PlayButtonClickSoundSignal>().ToSingleton().CrossContext();
 			injectionBinder.Bind<PlayNormalDailyBonusRewardSignal>().ToSingleton();
 			injectionBinder.Bind<PlayerInfoUpdatedSignal>().ToSingleton();
@@ -286,7 +287,6 @@ namespace Assets.Scripts.Billiards.App
 			injectionBinder.Bind<ShowWindowSignal>().ToSingleton().CrossContext();
 			injectionBinder.Bind<UpdateLevelStateSignal>().ToSingleton();
 			injectionBinder.Bind<UpdateShopCountersStateSignal>().ToSingleton();
-			injectionBinder.Bind<ScratchcardShownSignal>().ToSingleton();
 			injectionBinder.Bind<UpdateTopBarStateSignal>().ToSingleton();
 			injectionBinder.Bind<SendFeedbackEmailSignal>().ToSingleton();
 			injectionBinder.Bind<CreateTableSignal>().ToSingleton();
@@ -423,6 +423,7 @@ namespace Assets.Scripts.Billiards.App
 			commandBinder.Bind<ScratchcardScratchedSignal>().To<RequestScratchcardAwardCommand>();
 			commandBinder.Bind<OnScratchcardAwardedResponseSignal>().To<ParseScratchcardAwardedResponseCommand>();
 			commandBinder.Bind<ScratchcardAwardedSignal>().To<SendScratchAwardedAnalyticsEventCommand>();
+			commandBinder.Bind<ScratchcardShownSignal>().To<GetScratchcardCommand>();
 			commandBinder.Bind<NextScratchSignal>().To<ResetCurrentScratchcardStatusCommand>().To<GetScratchcardCommand>();
 			commandBinder.Bind<GetSpecialOfferSignal>().To<GetSpecialOfferCommand>();
 			commandBinder.Bind<OnGetSpecialOfferSignal>().To<ParseSpecialOfferCommand>();
