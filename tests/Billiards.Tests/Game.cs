@@ -1,0 +1,117 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Assets.Scripts.Billiards.App;
+using Assets.Scripts.Billiards.App.Components;
+using Gamedesire.SGS;
+using strange.extensions.context.impl;
+using UnityEngine;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Billiards.Tests
+{
+	// Starts the game as example/ does: the boot object with the root context view and the net updater,
+	// the game-server stand-in fed by the test. Dispose ends it, so each test starts clean.
+	public sealed class Game : IDisposable
+	{
+		public readonly GameObject Boot;
+		public readonly RootContext Context;
+
+		public Game()
+		{
+			Host.Reset();
+			SocialClientWrapper.Reset();
+			strange.extensions.context.impl.Context.firstContext = null;
+			Boot = new GameObject("Boot");
+			Boot.AddComponent<RootContextView>();
+			Boot.AddComponent<NetUpdater>();
+			Host.Run(2);
+			Context = (RootContext)Boot.GetComponent<RootContextView>().context;
+		}
+
+		public T Get<T>(object name = null)
+		{
+			return Context.injectionBinder.GetInstance<T>(name);
+		}
+
+		public void Run(int frames = 5)
+		{
+			Host.Run(frames);
+		}
+
+		// A server message on a service ("gamestate", "table" or "cup"), delivered on the next frames.
+		public void Feed(string service, string messageId, string json)
+		{
+			SocialClientWrapper.Feed(service, messageId, json);
+			Host.Run(3);
+		}
+
+		// Runs frames until the condition holds; WWW requests complete on their own threads, so frames are spaced.
+		public bool RunUntil(Func<bool> condition, int frames = 600)
+		{
+			for (int i = 0; i < frames && !condition(); i++)
+			{
+				Host.Frame();
+				System.Threading.Thread.Sleep(2);
+			}
+			return condition();
+		}
+
+		public List<SocialClientWrapper.SentMessage> Sent(string messageId)
+		{
+			return SocialClientWrapper.Sent.Where(m => m.MessageId == messageId).ToList();
+		}
+
+		public void Dispose()
+		{
+			UnityEngine.Object.Destroy(Boot);
+			Host.Run(1);
+			Host.Reset();
+			SocialClientWrapper.Reset();
+			strange.extensions.context.impl.Context.firstContext = null;
+		}
+	}
+}
+
+namespace Billiards.Tests
+{
+	// The maker's web endpoints, answered on this machine: the setting that WebAddress and WWW read points here.
+	public sealed class WebSite : IDisposable
+	{
+		readonly System.Net.HttpListener listener = new System.Net.HttpListener();
+		public readonly List<string> Requests = new List<string>();
+
+		public WebSite(Func<string, string> answer)
+		{
+			var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+			probe.Start();
+			int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+			probe.Stop();
+			string address = "http://127.0.0.1:" + port + "/";
+			listener.Prefixes.Add(address);
+			listener.Start();
+			Assets.Scripts.Common.Helpers.WebAddress.BaseAddress = address;
+			WWW.WebBase = address;
+			System.Threading.Tasks.Task.Run(() =>
+			{
+				while (listener.IsListening)
+				{
+					System.Net.HttpListenerContext context;
+					try { context = listener.GetContext(); } catch { return; }
+					string url = context.Request.RawUrl;
+					lock (Requests) Requests.Add(url);
+					byte[] body = System.Text.Encoding.UTF8.GetBytes(answer(url) ?? "");
+					context.Response.StatusCode = body.Length > 0 ? 200 : 404;
+					context.Response.OutputStream.Write(body, 0, body.Length);
+					context.Response.Close();
+				}
+			});
+		}
+
+		public void Dispose()
+		{
+			listener.Stop();
+		}
+	}
+}

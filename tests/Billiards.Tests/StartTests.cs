@@ -1,0 +1,46 @@
+using System.Linq;
+using Assets.Scripts.Billiards.App.Models;
+using Assets.Scripts.Billiards.App.Models.PlayerModels;
+using Assets.Scripts.Billiards.App.Services;
+using Assets.Scripts.Billiards.Modules.Lobby.Guest;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Billiards.Tests
+{
+	public class StartTests
+	{
+		[Fact]
+		public void TheRootContextStartRunsRootStartCommand()
+		{
+			using (var game = new Game())
+			{
+				Assert.NotNull(game.Get<IVocabularyService>().CurrentLanguage);
+				Assert.NotNull(GameObject.Find("LoadingScreen(Clone)"));
+			}
+		}
+
+		[Fact]
+		public void AGuestLogsInConnectsAndLoadsTheSession()
+		{
+			string login = "{\"host\":\"127.0.0.1\",\"port\":\"4000\",\"user_id\":\"77\",\"sid\":\"s1\",\"group_id\":\"1\"," +
+				"\"affiliate_id\":\"5\",\"use_count\":3,\"user_uid\":\"guest77\",\"country\":\"PL\"}";
+			using (var web = new WebSite(url => url.StartsWith("/guest/") ? login : null))
+			using (var game = new Game())
+			{
+				var button = new GameObject("GuestLogin");
+				button.AddComponent<Button>().image = button.AddComponent<Image>();
+				button.AddComponent<GuestLoginButton>();
+				button.transform.SetParent(game.Boot.transform);
+				game.Run(2);
+				button.GetComponent<GuestLoginButton>().OnClick();
+
+				Assert.True(game.RunUntil(() => game.Sent("load_config").Any()));
+				Assert.Equal(77, game.Get<PlayerGamestateModel>().PlayerSocialModel.ID);
+				Assert.Equal("5", game.Get<ConfigModel>().AffiliateId);
+				Assert.Single(game.Sent("game_state_load"));
+			}
+		}
+	}
+}
