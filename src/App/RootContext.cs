@@ -185,6 +185,7 @@ namespace Assets.Scripts.Billiards.App
 			injectionBinder.Bind<IVirtualPaymentService>().To<VirtualPaymentService>().ToSingleton();
 			injectionBinder.Bind<IRankingsService>().To<RankingsService>().ToSingleton();
 			injectionBinder.Bind<BonusService>().ToSingleton();
+			injectionBinder.Bind<MatchmakingService>().ToSingleton();
 			injectionBinder.Bind<PaymentService>().To<NativePaymentService>().ToSingleton();
 			injectionBinder.Bind<IRematchService>().To<RematchService>().ToSingleton().CrossContext();
 			injectionBinder.Bind<AdsService>().ToSingleton();
@@ -276,6 +277,11 @@ namespace Assets.Scripts.Billiards.App
 			injectionBinder.Bind<ShowLostConnectionWindowSignal>().ToSingleton().CrossContext();
 			injectionBinder.Bind<ShowRankingTypeSignal>().ToSingleton();
 			injectionBinder.Bind<TableConnectionIssueSignal>().ToSingleton().CrossContext();
+			injectionBinder.Bind<SGSConnectedSignal>().ToSingleton().CrossContext();
+			injectionBinder.Bind<SGSDisonnectedSignal>().ToSingleton().CrossContext();
+			injectionBinder.Bind<SGSReconnectionBeginSignal>().ToSingleton().CrossContext();
+			injectionBinder.Bind<SGSReconnectionSuccessSignal>().ToSingleton().CrossContext();
+			injectionBinder.Bind<SGSReconnectionTimeoutSignal>().ToSingleton().CrossContext();
 			injectionBinder.Bind<UpdateAvatarStateSignal>().ToSingleton();
 			injectionBinder.Bind<UpdateBackButtonStateSignal>().ToSingleton();
 			injectionBinder.Bind<LoadingFinishedSignal>().ToSingleton();
@@ -327,7 +333,7 @@ namespace Assets.Scripts.Billiards.App
 			commandBinder.Bind<DisableMultitouchSignal>().To<DisableMultitouchCommand>();
 			commandBinder.Bind<EnableMultitouchSignal>().To<EnableMultitouchCommand>();
 			commandBinder.Bind<MapRootSoundSignal>().To<MapRootSoundsCommand>();
-			commandBinder.Bind<ChangeStateSignal>().To<OnConnectingToTableCommand>();
+			commandBinder.Bind<ChangeStateSignal>().To<OnConnectingToTableCommand>().To<FindGameCommand>();
 			commandBinder.Bind<SGSConnectedSignal>().To<SGSConnectedCommand>();
 			commandBinder.Bind<SGSDisonnectedSignal>().To<SGSDisconnectedCommand>();
 			commandBinder.Bind<SGSReconnectionBeginSignal>().To<SGSReconnectionBeginCommand>();
@@ -358,6 +364,8 @@ namespace Assets.Scripts.Billiards.App
 			commandBinder.Bind<OnOnlineFriendsSignal>().To<OnOnlineFriendsCommand>();
 			commandBinder.Bind<OnFriendsTotalWinnigsSignal>().To<OnFriendsTotalWinningsCommand>();
 			commandBinder.Bind<OnFindGameMessageSignal>().To<OnFindGameMessageCommand>();
+			commandBinder.Bind<FindGameSuccessSignal>().To<OnFindGameSuccessCommand>();
+			commandBinder.Bind<CreateTableSignal>().To<CreateTableCommand>();
 			commandBinder.Bind<OnGameCanceledMessageSignal>().To<OnGameCancelledCommand>();
 			commandBinder.Bind<OnChallengeMessageSignal>().To<OnChallengeMessageCommand>();
 			commandBinder.Bind<OnInviteOponentMessageSignal>().To<OnInviteOponentMessageCommand>();
@@ -378,6 +386,7 @@ namespace Assets.Scripts.Billiards.App
 			commandBinder.Bind<LoadDailyBonusSignal>().To<LoadDailyBonusCommand>();
 			commandBinder.Bind<OnGetProgressiveBonusSignal>().To<OnGetProgressiveBonusCommand>();
 			commandBinder.Bind<ScheduleDailyBonusCheckSignal>().To<ScheduleDailyBonusCheckCommand>();
+			commandBinder.Bind<ShowDailyBonusTicketScreenSignal>().To<ShowDailyBonusTicketScreenCommand>();
 			commandBinder.Bind<CollectProgressiveBonusSignal>().To<CollectProgressiveBonusCommand>();
 			commandBinder.Bind<OnCollectProgressiveBonusSignal>().To<ParseProgressiveBonusCollectedResponse>();
 			commandBinder.Bind<GetRetentionBonusSignal>().To<OnGetRetentionBonusCommand>();

@@ -1,10 +1,11 @@
 using System.Collections;
 using System.Collections.Generic;
+using Assets.Scripts.Common.Helpers;
 using UnityEngine;
 
 namespace Assets.Scripts.Billiards.Modules
 {
-	public class PoolGlobal : MonoBehaviour
+	public class PoolGlobal : MonoBehaviour, IBindable
 	{
 		[SerializeField]
 		private List<GameObject> prefabsToPool = new List<GameObject>();

@@ -1,6 +1,19 @@
+using System.Linq;
+using Assets.Scripts.Billiards.App.Components;
+using Assets.Scripts.Billiards.App.Helpers;
+using Assets.Scripts.Billiards.App.Logic.Models;
 using Assets.Scripts.Billiards.App.Models;
 using Assets.Scripts.Billiards.App.Signals;
+using Assets.Scripts.Billiards.App.WindowManager;
+using Assets.Scripts.Billiards.Modules.Lobby;
+using Assets.Scripts.Billiards.Modules.Lobby.Buttons.GameModeLobby;
+using Assets.Scripts.Billiards.Modules.Lobby.Card;
+using Assets.Scripts.Billiards.Modules.Lobby.Card.Initializers;
+using Assets.Scripts.Billiards.Modules.Lobby.GameChooseLobby;
 using Assets.Scripts.Common.Helpers;
+using Gamedesire.SGS.Applogic;
+using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Billiards.Tests
@@ -27,6 +40,177 @@ namespace Billiards.Tests
 			Assert.Equal(new[] { AppStates.GAME_SELECT, AppStates.GAME_MODE_SELECT, AppStates.TABLE_SELECT,
 				AppStates.MATCHING_PLAYERS, AppStates.CONNECTING_TO_TABLE, AppStates.PLAYING_GAME }, seen);
 			Assert.False(model.IsInLobby);
+		}
+
+		[Fact]
+		public void TheGameAndModeCardsLeadToTheStakesOfTheChosenGame()
+		{
+			using (var game = TableTests.LoggedIn())
+			{
+				var games = TableTests.Prefab("Test/GameList");
+				TableTests.Set(Spawner(games, "Snooker", GameCard(), typeof(ChooseGameInitializer)), "GameType", GameTypes.Snooker);
+				var modes = TableTests.Prefab("Test/SnookerModes");
+				TableTests.Set(Spawner(modes, "Expert", ModeCard("ExpertCard"), typeof(GameModeInitializer)), "GameModeType", GameModeType.EXPERT);
+				var app = game.Get<AppStateModel>();
+				app.FSM.ChangeState(AppTransitions.GO_TO_LOBBY);
+				var lobby = new GameObject("Lobby");
+				lobby.transform.SetParent(game.Boot.transform);
+				var middle = lobby.AddComponent<LobbyMiddleController>();
+				TableTests.Set(middle, "mainListPrefab", games);
+				TableTests.Set(middle, "snookerGameModesPrefab", modes);
+				TableTests.Set(middle, "snookerExpertChooseStakesPrefab", TableTests.Prefab("Test/ExpertStakes"));
+				game.Run(2);
+
+				Click("GameCard(Clone)");
+				game.Run(60);
+				Assert.Equal(GameTypes.Snooker, app.CurrentGame);
+				Assert.Equal(AppStates.GAME_MODE_SELECT, app.FSM.CurrentState);
+				Assert.Null(GameObject.Find("GameList(Clone)"));
+
+				Click("ExpertCard(Clone)");
+				game.Run(60);
+				Assert.Equal(RealGameTypes.SnookerExpert, app.RealGameType);
+				Assert.Equal(AppStates.TABLE_SELECT, app.FSM.CurrentState);
+				Assert.NotNull(GameObject.Find("ExpertStakes(Clone)"));
+			}
+		}
+
+		[Fact]
+		public void TheCupCardIsOfferedOnlyForEightBallAndSnooker()
+		{
+			using (var game = TableTests.LoggedIn())
+			{
+				var modes = TableTests.Prefab("Test/Modes");
+				TableTests.Set(Spawner(modes, "Cup", ModeCard("CupCard"), typeof(GameModeInitializer)), "GameModeType", GameModeType.TOURNAMENT);
+				var app = game.Get<AppStateModel>();
+				foreach (var type in new[] { GameTypes.Billiard9, GameTypes.Billiard8 })
+				{
+					app.CurrentGame = type;
+					var list = GameObjectHelper.InstantiateWithSubPrefabs(modes, game.Get<strange.extensions.injector.api.IInjector>());
+					Assert.Equal(type == GameTypes.Billiard8, list.GetComponentInChildren<Button>().interactable);
+					Object.Destroy(list);
+					game.Run(1);
+				}
+			}
+		}
+
+		[Fact]
+		public void TheAndroidBackButtonGoesBackAsksBeforeQuittingAndClosesTheTopWindow()
+		{
+			using (var game = TableTests.LoggedIn())
+			{
+				TableTests.BuildModalWindows(game);
+				new GameObject("Back").AddComponent<AndroidBackButtonController>().transform.SetParent(game.Boot.transform);
+				var app = game.Get<AppStateModel>();
+				app.FSM.ChangeState(AppTransitions.GO_TO_LOBBY);
+				app.CurrentGame = GameTypes.Billiard8;
+				app.FSM.ChangeState(AppTransitions.SELECT_GAME);
+
+				Back(game);
+				Assert.Equal(AppStates.GAME_SELECT, app.FSM.CurrentState);
+				Back(game);
+				Assert.Equal(AppStates.GAME_SELECT, app.FSM.CurrentState);
+				Assert.Contains("IDS_QUESTION_EXIT_GAME", TableTests.Texts(game));
+				Back(game);
+				Assert.Equal(0, game.Get<WindowManagerModel>().Count);
+			}
+		}
+
+		static void Back(Game game)
+		{
+			Input.KeysUp.Add(KeyCode.Escape);
+			game.Run(1);
+			Input.KeysUp.Clear();
+			game.Run(2);
+		}
+
+		[Fact]
+		public void AQuickMatchAsksForAnOpponentAndJoinsTheTableTheServerFinds()
+		{
+			using (var game = TableTests.LoggedIn())
+			{
+				TableTests.BuildMultiplayerTable(game);
+				new GameObject("Lobby").AddComponent<LobbyController>().transform.SetParent(game.Boot.transform);
+				var app = TableTests.ToMatching(game, GameTypes.Billiard9);
+				Assert.Equal("{\"game_id\":\"pool9\",\"table_id\":1}", game.Sent("find_game").Single().Json);
+
+				game.Feed("gamestate", "find_game", "{\"status\":\"searching\"}");
+				Assert.Equal(AppStates.MATCHING_PLAYERS, app.FSM.CurrentState);
+				game.Feed("gamestate", "find_game", TableTests.FoundGame);
+				game.Run(60);
+
+				var table = game.Get<TableConnectionModel>();
+				Assert.Equal(AppStates.CONNECTING_TO_TABLE, app.FSM.CurrentState);
+				Assert.Equal("table.5", table.Location);
+				Assert.Equal("Bob", table.OpponentNick);
+				Assert.Equal(game.Get<ConfigModel>().TableConfigs[GameTypes.Billiard9].TableConfigs[1], table.TableConfig);
+				Assert.Equal(SimpleConnectionStatuses.STATUS_CONNECTED_TO_PROXY, game.Get<LogicConnectionStatusModel>().TableServiceConnectionStatus);
+			}
+		}
+
+		[Fact]
+		public void LeavingMatchmakingStopsTheSearchAndACancelledGameSearchesAgain()
+		{
+			using (var game = TableTests.LoggedIn())
+			{
+				TableTests.BuildMultiplayerTable(game);
+				new GameObject("Lobby").AddComponent<LobbyController>().transform.SetParent(game.Boot.transform);
+				var app = TableTests.ToMatching(game, GameTypes.Billiard8);
+				app.FSM.ChangeState(AppTransitions.GO_BACK);
+				Assert.Single(game.Sent("find_game_exit"));
+
+				app.FSM.ChangeState(AppTransitions.SELECT_GAME_MODE);
+				app.FSM.ChangeState(AppTransitions.PROCEED_TO_MATCHING);
+				game.Feed("gamestate", "find_game", TableTests.FoundGame);
+				game.Run(60);
+				Assert.NotNull(GameObject.Find("MultiplayerTableConnection(Clone)"));
+				game.Feed("gamestate", "game_cancelled", "{}");
+
+				Assert.Equal(AppStates.MATCHING_PLAYERS, app.FSM.CurrentState);
+				Assert.Equal(3, game.Sent("find_game").Count);
+				Assert.Null(GameObject.Find("MultiplayerTableConnection(Clone)"));
+			}
+		}
+
+		static GameObject Text(GameObject parent, string name)
+		{
+			return TableTests.Part(parent, name, typeof(Text), typeof(VocabularyTextSetter));
+		}
+
+		// A card spawner of a lobby list prefab, with the initializer that sets the card up
+		static MonoBehaviour Spawner(GameObject list, string name, GameObject card, System.Type initializer)
+		{
+			var spawner = TableTests.Part(list, name, typeof(PrefabSpawner), initializer);
+			spawner.GetComponent<PrefabSpawner>().PrefabToInstantiate = card;
+			return (MonoBehaviour)spawner.GetComponent(initializer);
+		}
+
+		static void Click(string card)
+		{
+			GameObject.Find(card).GetComponent<Button>().onClick.Invoke();
+		}
+
+		static GameObject GameCard()
+		{
+			var card = TableTests.Prefab("Test/GameCard", typeof(Button), typeof(CardButtonController), typeof(GameTypeContentController));
+			var content = card.GetComponent<GameTypeContentController>();
+			TableTests.Set(content, "levelText", Text(card, "Level").GetComponent<Text>());
+			TableTests.Set(content, "levelProgresSlider", TableTests.Part(card, "Progress", typeof(Slider)).GetComponent<Slider>());
+			TableTests.Set(content, "playersOnlineText", Text(card, "Online").GetComponent<VocabularyTextSetter>());
+			return card;
+		}
+
+		static GameObject ModeCard(string name)
+		{
+			var card = TableTests.Prefab("Test/" + name, typeof(Button), typeof(CardButtonController), typeof(GameModeController), typeof(CardImageController), typeof(Image));
+			TableTests.Set(card.GetComponent<CardImageController>(), "frontfaceCardImage", card.GetComponent<Image>());
+			var mode = card.GetComponent<GameModeController>();
+			TableTests.Set(mode, "commingSoonRibbon", TableTests.Part(card, "Ribbon"));
+			TableTests.Set(mode, "gameModeTitle", Text(card, "Title").GetComponent<VocabularyTextSetter>());
+			var online = TableTests.Part(card, "Online", typeof(GameModePlayersOnlineUpdater)).GetComponent<GameModePlayersOnlineUpdater>();
+			TableTests.Set(online, "playersOnlineText", Text(card, "OnlineText").GetComponent<VocabularyTextSetter>());
+			TableTests.Set(mode, "playersOnlineUpdater", online);
+			return card;
 		}
 	}
 }

@@ -2,9 +2,9 @@ namespace Assets.Scripts.Billiards.App.Utils.VO
 {
 	public enum AvailableGameTypes
 	{
-		Billiard8 = 1,
-		Billiard9 = 2,
-		Billiard8UK = 3,
-		Snooker = 4
+		Billiard8 = 0,
+		Billiard9 = 1,
+		Billiard8UK = 2,
+		Snooker = 3
 	}
 }

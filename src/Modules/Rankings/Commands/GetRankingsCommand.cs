@@ -50,6 +50,8 @@ namespace Assets.Scripts.Billiards.Modules.Rankings.Commands
 				while(enumerator.MoveNext())
 					yield return null;
 			}
+			SetUpdateData();
+			RankingsReadySignal.Dispatch();
 		}
 
 		private IEnumerator ParsePeriods(GameTypes gameType, JSON data)

@@ -1,6 +1,7 @@
 using System.Linq;
 using Assets.Scripts.Billiards.Modules;
 using strange.extensions.injector.api;
+using strange.extensions.injector.impl;
 using UnityEngine;
 
 namespace Assets.Scripts.Common.Helpers
@@ -16,7 +17,11 @@ namespace Assets.Scripts.Common.Helpers
 
 		public static void InjectAndSpawnSubPrefabs(GameObject root, IInjector injector)
 		{
-			Reinject(root, injector);
+			foreach (var component in root.GetComponentsInChildren<MonoBehaviour>(true))
+			{
+				// a view that takes what its scene binds afterwards (BindInstances) gets it when it joins its context
+				try { injector.Inject(component, false); } catch (InjectionException) { }
+			}
 			foreach (var spawner in root.GetComponentsInChildren<PrefabSpawner>(true))
 			{
 				if (spawner.CreatedInstance != null)

@@ -1,0 +1,525 @@
+using System.Linq;
+using Assets.Scripts.Billiards.App.Analytics.Helper;
+using Assets.Scripts.Billiards.App.Components;
+using Assets.Scripts.Billiards.App.ModalWindowsManager;
+using Assets.Scripts.Billiards.App.Models;
+using Assets.Scripts.Billiards.App.Models.PlayerModels;
+using Assets.Scripts.Billiards.App.Services;
+using Assets.Scripts.Billiards.App.Services.FriendChallenge;
+using Assets.Scripts.Billiards.App.Services.LoginService;
+using Assets.Scripts.Billiards.App.Share;
+using Assets.Scripts.Billiards.App.Signals;
+using Assets.Scripts.Billiards.App.WindowManager;
+using Assets.Scripts.Billiards.Modules.Cup;
+using Assets.Scripts.Billiards.Modules.FeedbackWindow;
+using Assets.Scripts.Billiards.Modules.Lobby;
+using Assets.Scripts.Billiards.Modules.Lobby.GameConfig;
+using Assets.Scripts.Billiards.Modules.Lobby.Guest;
+using Assets.Scripts.Billiards.Modules.Lobby.Models;
+using Assets.Scripts.Billiards.Modules.PlayerProfile.Controllers;
+using Assets.Scripts.Billiards.Modules.Preloader.Tasks;
+using Assets.Scripts.Billiards.Modules.RateYourApp;
+using Assets.Scripts.Billiards.Modules.Rankings.Models;
+using Assets.Scripts.Billiards.Modules.Rankings.Services;
+using Assets.Scripts.Billiards.Modules.Settings;
+using Assets.Scripts.Billiards.Modules.Settings.Windows;
+using Assets.Scripts.Billiards.Modules.Table.Multiplayer.OpenMyCues;
+using Assets.Scripts.Common.Helpers;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Billiards.Tests
+{
+	public class SocialTests
+	{
+		const string Login = "{\"host\":\"127.0.0.1\",\"port\":\"4000\",\"user_id\":\"77\",\"sid\":\"s1\",\"group_id\":\"1\"," +
+			"\"affiliate_id\":\"5\",\"use_count\":3,\"user_uid\":\"guest77\",\"country\":\"PL\"}";
+		const string PlayerInfo = "\"player_info\":{\"active_cue\":\"cue1\",\"active_table_items\":{\"active_cloth\":\"c\",\"active_frame\":\"f\"," +
+			"\"active_print\":\"p\",\"active_set\":\"s\"},\"coins\":900,\"gift_points\":7,\"scratch_cards_amount\":1,\"tricks\":2,\"balls_potted\":0," +
+			"\"highest_break\":41,\"total_play_time\":0,\"total_won_coins\":3000,\"last_coins_bonus_awarded_timestamp\":100,\"games_played\":1}";
+
+		static WebSite Site()
+		{
+			return new WebSite(url => url.StartsWith("/guest/") ? Login : null);
+		}
+
+		static void Connect(Game game)
+		{
+			System.Console.SetOut(System.Console.Error); Debug.logger.logEnabled = true;
+			var button = new GameObject("GuestLogin");
+			button.AddComponent<Button>().image = button.AddComponent<Image>();
+			button.AddComponent<GuestLoginButton>();
+			button.transform.SetParent(game.Boot.transform);
+			game.Run(2);
+			button.GetComponent<GuestLoginButton>().OnClick();
+			Assert.True(game.RunUntil(() => game.Sent("load_config").Any()));
+		}
+
+		static T Add<T>(Game game, string name) where T : Component
+		{
+			var go = new GameObject(name);
+			go.transform.SetParent(game.Boot.transform);
+			return go.AddComponent<T>();
+		}
+
+		static void Set(object target, string field, object value)
+		{
+			target.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(target, value);
+		}
+
+		// The lobby in the given state, with the 8-ball config that load_config would give
+		static AppStateModel Lobby(Game game, params AppTransitions[] path)
+		{
+			var config = game.Get<ConfigModel>();
+			config.TableConfigs[GameTypes.Billiard8] = new GameConfigData();
+			config.TableConfigs[GameTypes.Billiard8].TableConfigs[2] = new TableConfigData { Cost = 10, Prize = 18, Turn = 30 };
+			config.TableXPRequired[GameTypes.Billiard8] = new System.Collections.Generic.List<int> { 0, 100, 300 };
+			Add<LobbyController>(game, "Lobby");
+			game.Run(1);
+			var app = game.Get<AppStateModel>();
+			app.FSM.ChangeState(AppTransitions.GO_TO_LOBBY);
+			app.CurrentGame = GameTypes.Billiard8;
+			app.CurrentStake = 2;
+			foreach (var t in path) app.FSM.ChangeState(t);
+			return app;
+		}
+
+		// A part of a prefab: like the prefab (a blank placeholder asset), it runs nothing until instantiated
+		static GameObject Child(GameObject prefab, string name)
+		{
+			var child = Resources.Load<GameObject>(prefab.name + "/" + name);
+			child.transform.SetParent(prefab.transform);
+			return child;
+		}
+
+		// An item with a toggle and a button, as the settings window has
+		static void Item<T>(GameObject prefab) where T : Component
+		{
+			var item = Child(prefab, typeof(T).Name);
+			item.AddComponent<Toggle>();
+			item.AddComponent<Button>();
+			item.AddComponent<T>();
+		}
+
+		static void Press<T>() where T : Component
+		{
+			Object.FindObjectOfType<T>().GetComponent<Button>().onClick.Invoke();
+		}
+
+		// The modal window prefabs, then the preloader task that puts the constructor in the root context
+		static void Modals(Game game)
+		{
+			var constructorPrefab = (GameObject)Resources.Load("Prefabs/Windows/ModalWindowConstructor");
+			constructorPrefab.AddComponent<DynamicBinder>();
+			var constructor = constructorPrefab.AddComponent<ModalWindowConstructor>();
+			var window = Resources.Load<GameObject>("Prefabs/Windows/ModalWindow");
+			Set(window.AddComponent<ModalWindowController>(), "DialogueWindow", window.transform);
+			Set(constructor, "ModalWindowPrefab", window.transform);
+			Set(constructor, "ExpandPanelPrefab", Resources.Load<GameObject>("Prefabs/Windows/ExpandPanel").transform);
+			var title = (GameObject)Resources.Load("Prefabs/Windows/TitleDialogueText");
+			title.AddComponent<Text>();
+			title.AddComponent<VocabularyTextSetter>();
+			foreach (var option in new[] { "GREEN", "RED", "BLUE" })
+			{
+				var button = Resources.Load<GameObject>("Prefabs/Windows/Buttons/" + option);
+				button.AddComponent<ModalDialogWindowButtonController>();
+				button.AddComponent<Button>();
+			}
+			var task = new CreateModalWindowPreloaderTask();
+			game.Context.injectionBinder.injector.Inject(task);
+			task.Start();
+			game.Run(5);
+		}
+
+		static string ModalTitle(Game game)
+		{
+			return game.Get<WindowManagerModel>().Top.Content.GetComponentInChildren<VocabularyTextSetter>().IDS;
+		}
+
+		static void PressModal(Game game, string option)
+		{
+			game.Get<WindowManagerModel>().Top.Content.GetComponentsInChildren<ModalDialogWindowButtonController>()
+				.Single(b => b.name.StartsWith(option)).Button.onClick.Invoke();
+			game.Run(2);
+		}
+
+		[Fact]
+		public void ACupIsEnteredFromTheLobbyAndItsFirstMatchGoesToTheTable()
+		{
+			using (Site())
+			using (var game = new Game())
+			{
+				System.Console.SetOut(System.Console.Error); Debug.logger.logEnabled = true;
+				Connect(game);
+				((GameObject)Resources.Load("Prefabs/Lobby/Cup/CupConnector")).AddComponent<CupConnectionController>();
+				var app = Lobby(game, AppTransitions.SELECT_GAME, AppTransitions.SELECT_CUP_MODE, AppTransitions.PROCEED_TO_MATCHING_CUP);
+				Assert.Contains("\"config_id\":2", game.Sent("subscribe_to_tournament_req").Single().Json);
+
+				game.Feed("gamestate", "subscribe_to_tournament_req", "{\"status\":\"Ok\",\"tournament_id\":\"cup.5\"}");
+				game.Feed("cup", "players_status_update", "{\"winners\":[],\"cup\":[{\"round\":0,\"row\":0,\"left_player_id\":77,\"right_player_id\":88}]," +
+					"\"players\":[" + CupPlayer(77, "Me") + "," + CupPlayer(88, "Rival") + "]}");
+				Assert.Equal(2, game.Get<CupModel>().PlayersStatus.Players.Count);
+				game.Feed("cup", "tournament_are_you_ready", "{\"token\":\"tk1\"}");
+				Assert.Contains("tk1", game.Sent("tournament_user_ready").Single().Json);
+				game.Feed("cup", "tournament_game_found", "{\"location_id\":\"table.9\",\"opponent_id\":88,\"round\":0}");
+
+				var table = game.Get<TableConnectionModel>();
+				Assert.Equal(AppStates.CONNECTING_TO_TABLE, app.FSM.CurrentState);
+				Assert.Equal("table.9", table.Location);
+				Assert.Equal("Rival", table.OpponentNick);
+				Assert.Equal(MatchTypes.Tournament, table.MatchType);
+				Assert.Equal(18, table.TableConfig.Prize);
+			}
+		}
+
+		static string CupPlayer(int id, string name)
+		{
+			return "{\"user_id\":" + id + ",\"user_xp\":150,\"user_games_won\":1,\"user_games_played\":2,\"user_total_won_coins\":5," +
+				"\"img_url\":\"\",\"user_name\":\"" + name + "\",\"country\":\"PL\",\"connected\":true}";
+		}
+
+		[Fact]
+		public void ARefusedCupSubscriptionConnectsNowhereAndLeavingTheCupTellsTheServer()
+		{
+			using (Site())
+			using (var game = new Game())
+			{
+				System.Console.SetOut(System.Console.Error); Debug.logger.logEnabled = true;
+				Connect(game);
+				((GameObject)Resources.Load("Prefabs/Lobby/Cup/CupConnector")).AddComponent<CupConnectionController>();
+				var app = Lobby(game, AppTransitions.SELECT_GAME, AppTransitions.SELECT_CUP_MODE, AppTransitions.PROCEED_TO_MATCHING_CUP);
+				game.Feed("gamestate", "subscribe_to_tournament_req", "{\"status\":\"Full\",\"tournament_id\":\"\"}");
+				Assert.Null(GameObject.Find("CupConnector(Clone)"));
+
+				game.Feed("gamestate", "subscribe_to_tournament_req", "{\"status\":\"Ok\",\"tournament_id\":\"cup.6\"}");
+				Assert.NotNull(GameObject.Find("CupConnector(Clone)"));
+				app.FSM.ChangeState(AppTransitions.GO_TO_LOBBY);
+				game.Run(3);
+				Assert.Equal("cup", game.Sent("tournament_user_left").Single().Service);
+				Assert.Null(GameObject.Find("CupConnector(Clone)"));
+			}
+		}
+
+		[Fact]
+		public void AFriendIsChallengedAndTheChallengeLeadsToTheTable()
+		{
+			using (Site())
+			using (var game = new Game())
+			{
+				System.Console.SetOut(System.Console.Error); Debug.logger.logEnabled = true;
+				Connect(game);
+				var app = Lobby(game);
+				game.Get<PlayerFriendsModel>().PlayingFriends[88] = new FriendSocialModel { ID = 88, UID = "fb88", Nickname = "Ann", AvatarURL = "", Country = "DE" };
+				var challenge = Add<FriendChallengeButton>(game, "Challenge");
+				challenge.friendID = 88;
+				challenge.button = challenge.gameObject.AddComponent<Button>();
+				challenge.buttonText = Add<Text>(game, "Label").gameObject.AddComponent<VocabularyTextSetter>();
+				game.Run(2);
+				challenge.OnClick();
+				var invite = game.Sent("invite_oponent").Single().Json;
+				Assert.Contains("\"oponent_id\":88", invite);
+				Assert.Contains("\"game_id\":\"pool8\"", invite);
+				Assert.False(challenge.button.interactable);
+
+				game.Feed("gamestate", "challenge", "{\"opponent_id\":88,\"location_id\":\"table.3\",\"game_id\":\"pool8\",\"table_id\":2}");
+				Assert.Equal(AppStates.MATCHING_FRIENDS, app.FSM.CurrentState);
+				Assert.Contains("\"user_id\":88", game.Sent("get_player_profile").Last().Json);
+				game.Feed("gamestate", "get_player_profile", Profile(88, "Ann"));
+				game.Run(30);
+
+				var table = game.Get<TableConnectionModel>();
+				Assert.Equal("table.3", table.Location);
+				Assert.Equal(MatchTypes.Challenge, table.MatchType);
+				Assert.Equal(250, table.OpponentXp);
+				Assert.Equal(AppStates.CONNECTING_TO_TABLE, app.FSM.CurrentState);
+			}
+		}
+
+		static string Profile(int id, string nick)
+		{
+			return "{\"user_id\":" + id + "," + PlayerInfo + ",\"player_cues\":[\"cue1\"],\"social\":{\"social\":{\"nick\":\"" + nick + "\",\"img_url\":\"\"," +
+				"\"country\":\"DE\"}},\"games\":{\"games\":[{\"game_id\":\"pool8\",\"level\":3,\"xp\":250,\"user_achievements\":[],\"stats\":{\"games_won\":12," +
+				"\"games_played\":20,\"tournaments_won\":1,\"tournaments_played\":4,\"daily_won_coins\":70}}]}}";
+		}
+
+		[Fact]
+		public void AFriendsInvitationIsOfferedInTheLobbyAndAcceptedOrFails()
+		{
+			using (Site())
+			using (var game = new Game())
+			{
+				System.Console.SetOut(System.Console.Error); Debug.logger.logEnabled = true;
+				Connect(game);
+				Modals(game);
+				Lobby(game);
+				game.Feed("gamestate", "invite_oponent", "{\"oponent_id\":88,\"opponent_uid\":\"fb88\",\"opponent_name\":\"Ann\",\"opponent_img_url\":\"\"," +
+					"\"game_id\":\"pool8\",\"invitation_id\":\"i1\"}");
+				Assert.Equal(0, game.Get<WindowManagerModel>().Count);
+				game.Run(310);
+				Assert.Equal("IDS_CHALLENGE_INVITE_NOTIFICATION", ModalTitle(game));
+
+				PressModal(game, "GREEN");
+				Assert.Contains("\"oponent_id\":88", game.Sent("accept_invite").Single().Json);
+				game.Feed("gamestate", "accept_invite", "{\"error\":\"expired\"}");
+				Assert.Equal("IDS_CHALLANGE_UNSUCCESSFUL", ModalTitle(game));
+			}
+		}
+
+		[Fact]
+		public void GlobalRankingsAreDownloadedOnceShownAndFriendsWinningsParsed()
+		{
+			using (Site())
+			using (var game = new Game())
+			{
+				System.Console.SetOut(System.Console.Error); Debug.logger.logEnabled = true;
+				Connect(game);
+				Lobby(game, AppTransitions.SELECT_GAME);
+				var window = Add<GlobalRankingsWindow>(game, "GlobalRankings");
+				var top = Add<VocabularyTextSetter>(game, "TopPanel");
+				Set(window, "TopPanel", top.gameObject);
+				Set(window, "loadingIndicatorPrefab", Resources.Load<GameObject>("Prefabs/Rankings/Loading"));
+				var background = Add<Image>(game, "Background").gameObject;
+				Set(window, "background", background);
+				Set(window, "rankingList", window.gameObject);
+				game.Context.injectionBinder.Bind<GlobalRankingsWindow>().ToValue(window);
+
+				game.Get<ShowGlobalRankingsSignal>().Dispatch();
+				game.Run(2);
+				Assert.Equal(window.gameObject, game.Get<WindowManagerModel>().Top.Content);
+				game.Feed("gamestate", "get_rankings", "{\"pool8\":{\"daily_ranking\":[{\"user_id\":5,\"coins\":900,\"nick\":\"Bo\",\"country\":\"PL\"}," +
+					"{\"user_id\":6,\"coins\":800,\"nick\":\"\"}]}}");
+				game.Run(5);
+				var daily = game.Get<RankingsModel>().GameRankings[GameTypes.Billiard8].Rankings[RankingTypes.DAILY].RankingPossitions;
+				Assert.Equal("Bo", daily.Single().Nick);
+				Assert.False(background.transform.GetChild(0).gameObject.activeSelf);
+
+				game.Get<CloseTopWindowSignal>().Dispatch();
+				game.Get<ShowGlobalRankingsSignal>().Dispatch();
+				game.Run(2);
+				Assert.Single(game.Sent("get_rankings"));
+
+				game.Get<PlayerFriendsModel>().PlayingFriends[88] = new FriendSocialModel { ID = 88 };
+				game.Feed("gamestate", "get_friends_total_winnings", "{\"highscores\":[{\"user_id\":77,\"total_winnings\":500},{\"user_id\":88,\"total_winnings\":700}]}");
+				Assert.Equal(500, game.Get<PlayerGamestateModel>().PlayerSocialModel.Winnings);
+				Assert.Equal(700, game.Get<PlayerFriendsModel>().PlayingFriends[88].Winnings);
+			}
+		}
+
+		[Fact]
+		public void MyProfileIsLoadedIntoTheProfileWindow()
+		{
+			using (Site())
+			using (var game = new Game())
+			{
+				System.Console.SetOut(System.Console.Error); Debug.logger.logEnabled = true;
+				Connect(game);
+				var profile = new GameObject("PlayerProfile");
+				var model = profile.AddComponent<PlayerProfileModelController>();
+				var content = profile.AddComponent<PlayerProfileChangeContent>();
+				var group = profile.AddComponent<ToggleGroup>();
+				for (int i = 0; i < 4; i++) Add<Toggle>(game, "Tab" + i).transform.SetParent(profile.transform);
+				foreach (var tab in profile.GetComponentsInChildren<Toggle>()) tab.group = group;
+				Set(content, "Model", model);
+				Set(content, "Content", Add<CanvasGroup>(game, "Content").gameObject);
+				content.Loading = content.MyCues = Resources.Load<GameObject>("Prefabs/PlayerProfile/Tab");
+				profile.transform.SetParent(game.Boot.transform);
+				game.Context.injectionBinder.Bind<GameObject>().ToValue(profile).ToName("PlayerProfile");
+
+				Add<OpenMyCuesInPlayerProfileController>(game, "MyCues").OnClick();
+				Assert.Equal(profile, game.Get<WindowManagerModel>().Top.Content);
+				Assert.Contains("\"user_id\":77", game.Sent("get_player_profile").Single().Json);
+				game.Feed("gamestate", "get_player_profile", Profile(77, "Me"));
+				game.Run(30);
+
+				var loaded = model.PlayerProfileModel.Value;
+				Assert.Equal("Me", loaded.Nick);
+				Assert.Equal(41, loaded.HighestBreak);
+				Assert.Equal(12, loaded.gamesStatistics[GameTypes.Billiard8].GamesWon);
+				Assert.True(profile.GetComponentsInChildren<Toggle>()[(int)PROFIL_TAB_TYPE.MyCues].isOn);
+
+				game.Get<Assets.Scripts.Billiards.Modules.PlayerProfile.OpenPlayerProfileSignal>().Dispatch(88, PROFIL_TAB_TYPE.Comparision);
+				Assert.Equal(new[] { "77", "77", "88" }, game.Sent("get_player_profile").Select(m => new JSON(m.Json)["user_id"].n.ToString()));
+			}
+		}
+
+		static GameObject SettingsWindow()
+		{
+			var prefab = Resources.Load<GameObject>("Prefabs/Settings/SettingsWindow");
+			Item<SettingsSoundBehaviour>(prefab);
+			Item<SettingsChatBehaviour>(prefab);
+			Item<SettingsLeftHandBehaviour>(prefab);
+			Item<SettingsPushesBehaviour>(prefab);
+			prefab.AddComponent<SettingsFeedbackBehaviour>().gameObject.AddComponent<Button>();
+			return prefab;
+		}
+
+		[Fact]
+		public void SettingsLoadedFromTheServerAreChangedInTheWindowAndSentBack()
+		{
+			using (Site())
+			using (var game = new Game())
+			{
+				System.Console.SetOut(System.Console.Error); Debug.logger.logEnabled = true;
+				Connect(game);
+				SettingsWindow();
+				game.Feed("gamestate", "game_state_load", "{" + PlayerInfo + ",\"settings\":{\"chat_enabled\":0,\"music_enabled\":1,\"sound_enabled\":1," +
+					"\"auto_reconnect_enabled\":1,\"left_hand\":0}}");
+				game.Run(5);
+				Add<OpenSetting>(game, "Settings").OnClick();
+				game.Run(2);
+				Assert.False(Object.FindObjectOfType<SettingsChatBehaviour>().GetComponent<Toggle>().isOn);
+
+				Press<SettingsSoundBehaviour>();
+				Press<SettingsLeftHandBehaviour>();
+				Assert.False(game.Get<SettingsModel>().SoundEnabled.Value);
+				game.Run(150);
+				Assert.Equal("{\"sound_enabled\":0,\"music_enabled\":1,\"chat_enabled\":0,\"auto_reconnect_enabled\":1,\"left_hand\":1}",
+					game.Sent("change_settings").Last().Json);
+			}
+		}
+
+		[Fact]
+		public void TheFeedbackEntryAndALowRatingAskForFeedback()
+		{
+			using (var game = new Game())
+			{
+				System.Console.SetOut(System.Console.Error); Debug.logger.logEnabled = true;
+				SettingsWindow();
+				RateWindow();
+				int opened = 0;
+				var feedback = new System.Collections.Generic.List<FeedbackType>();
+				game.Get<OpenFeedbackWindowSignal>().AddListener(() => opened++);
+				game.Get<SendFeedbackEmailSignal>().AddListener(feedback.Add);
+				game.Get<OpenSettingsWindowSignal>().Dispatch();
+				game.Run(2);
+				Press<SettingsFeedbackBehaviour>();
+				Assert.Equal(1, opened);
+
+				game.Get<OpenRateAppWindowSignal>().Dispatch();
+				game.Run(2);
+				Star(2);
+				Assert.Equal(new[] { FeedbackType.SUGGESTIONS }, feedback);
+				Assert.Empty(Application.OpenedURLs);
+			}
+		}
+
+		static void RateWindow()
+		{
+			var prefab = Resources.Load<GameObject>("Prefabs/RateYourApp/RateYourAppWindow");
+			prefab.AddComponent<RateYourAppControl>();
+			for (int i = 1; i <= 5; i++)
+			{
+				var star = Child(prefab, "Star" + i);
+				var rate = star.AddComponent<RateAppStar>();
+				rate.rateValue = i;
+				Set(rate, "star", star.AddComponent<Image>());
+			}
+		}
+
+		static void Star(int value)
+		{
+			Object.FindObjectsOfType<RateAppStar>().Single(s => s.rateValue == value).OnPointerClick(new PointerEventData(EventSystem.current));
+			Host.Run(30);
+		}
+
+		[Fact]
+		public void RatingTheAppFromSettingsWithFiveStarsOpensTheStorePage()
+		{
+			using (var game = new Game())
+			{
+				System.Console.SetOut(System.Console.Error); Debug.logger.logEnabled = true;
+				SettingsWindow();
+				RateWindow();
+				Application.OpenedURLs.Clear();
+				game.Get<OpenSettingsWindowSignal>().Dispatch();
+				game.Run(2);
+				var rate = new GameObject("Rate");
+				rate.AddComponent<Button>();
+				rate.AddComponent(typeof(SettingsSoundBehaviour).Assembly.GetType("Assets.Scripts.Billiards.Modules.Settings.Windows.SettingsRateBehaviour"));
+				rate.transform.SetParent(game.Boot.transform);
+				game.Run(2);
+				rate.GetComponent<Button>().onClick.Invoke();
+				game.Run(2);
+				Assert.Equal(2, game.Get<WindowManagerModel>().Count);
+				Star(5);
+				Assert.Equal(1, game.Get<WindowManagerModel>().Count);
+				Assert.Equal("market://details?id=com.example.billiardsapp", Application.OpenedURLs.Single());
+			}
+		}
+
+		[Fact]
+		public void AConvertedGuestIsLoggedOutForAFacebookLogin()
+		{
+			using (Site())
+			using (var game = new Game())
+			{
+				System.Console.SetOut(System.Console.Error); Debug.logger.logEnabled = true;
+				Connect(game);
+				Modals(game);
+				var app = Lobby(game);
+				game.Get<ShowConvertGuestWindowSignal>().Dispatch();
+				Assert.Equal("ConvertGuestWindow(Clone)", game.Get<WindowManagerModel>().Top.Content.name);
+				Assert.True(PlayerPrefs.HasKey("GuestID"));
+
+				game.Get<SucceedConvertGuestSignal>().Dispatch(LoginTypes.FACEBOOK);
+				game.Run(3);
+				var autoLogin = game.Get<AutoLoginModel>();
+				Assert.True(autoLogin.IsLoggedTo(LoginProviders.FACEBOOK));
+				Assert.False(autoLogin.IsLoggedTo(LoginProviders.GUEST));
+				Assert.False(PlayerPrefs.HasKey("GuestID"));
+				Assert.Equal(AppStates.LOGIN, app.FSM.CurrentState);
+				Assert.Equal(0, game.Get<WindowManagerModel>().Count);
+				Assert.Equal(Gamedesire.SGS.Applogic.SimpleConnectionStatuses.DISCONNECTED, game.Get<IMessageHandler>().GetCurrentSimpleConnectionStatus());
+				PlayerPrefs.DeleteAll();
+			}
+		}
+
+		[Fact]
+		public void TurningPushesOffInSettingsStopsDeviceNotifications()
+		{
+			using (var game = new Game())
+			{
+				System.Console.SetOut(System.Console.Error); Debug.logger.logEnabled = true;
+				SettingsWindow();
+				game.Get<OpenSettingsWindowSignal>().Dispatch();
+				game.Run(2);
+				Assert.True(Object.FindObjectOfType<SettingsPushesBehaviour>().GetComponent<Toggle>().isOn);
+				Press<SettingsPushesBehaviour>();
+				Assert.False(UTNotifications.Manager.Instance.NotificationsEnabled());
+				Assert.False(Object.FindObjectOfType<SettingsPushesBehaviour>().GetComponent<Toggle>().isOn);
+				Press<SettingsPushesBehaviour>();
+				Assert.True(UTNotifications.Manager.Instance.NotificationsEnabled());
+			}
+		}
+
+		[Fact]
+		public void SharingPostsAStoryWithTheAppLinkAndOneOfTheImages()
+		{
+			using (var game = new Game())
+			{
+				System.Console.SetOut(System.Console.Error); Debug.logger.logEnabled = true;
+				var share = new GameObject("Share");
+				var controller = share.AddComponent<ShareController>();
+				Set(controller, "ShareButtonFb", Add<Button>(game, "Fb"));
+				Set(controller, "ShareButtonTwitter", Add<Button>(game, "Twitter"));
+				var init = share.AddComponent<ShareInitController>();
+				Set(init, "ShareController", controller);
+				Set(init, "TitleIDS", "IDS_SHARE_TITLE");
+				Set(init, "DescriptionIDS", "IDS_SHARE_DESCRIPTION");
+				Set(init, "RandomImages", new System.Collections.Generic.List<string> { "table.png" });
+				Set(init, "Path", "share/");
+				share.transform.SetParent(game.Boot.transform);
+				game.Run(2);
+				Soomla.Profile.SoomlaProfile.Stories.Clear();
+				GameObject.Find("Twitter").GetComponent<Button>().onClick.Invoke();
+
+				var story = Soomla.Profile.SoomlaProfile.Stories.Single().Split(" | ");
+				Assert.Equal("TWITTER", story[0]);
+				Assert.Equal(WebAddress.LinkToApp(), story[4]);
+				Assert.Equal(WebAddress.LinkToCDN() + "share/plp_table.png", story[5]);
+			}
+		}
+	}
+}
