@@ -193,6 +193,7 @@ namespace Assets.Scripts.Billiards.App
 			injectionBinder.Bind<FacebookLoginService>().ToSingleton();
 			injectionBinder.Bind<GooglePlusLoginService>().ToSingleton();
 			injectionBinder.Bind<IAssetsRepository>().To<AssetBundlesRepository>().ToSingleton();
+			injectionBinder.Bind<AssetBundlesRepository>().ToValue(injectionBinder.GetInstance<IAssetsRepository>());
 			injectionBinder.Bind<RequiredBundlesService>().ToSingleton();
 			injectionBinder.Bind<BilliardsAssetManager>().ToSingleton().CrossContext();
 			injectionBinder.Bind<INativeShopService>().To<NativeShopService>().ToSingleton();

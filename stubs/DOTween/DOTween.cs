@@ -111,6 +111,16 @@ namespace DG.Tweening
 			}
 			return count;
 		}
+
+		public static int KillAll(bool complete = false)
+		{
+			var all = tweens.ToArray();
+			foreach (var tween in all)
+			{
+				tween.DoKill(complete);
+			}
+			return all.Length;
+		}
 	}
 
 	internal static class Lerp

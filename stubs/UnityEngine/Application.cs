@@ -101,6 +101,17 @@ namespace UnityEngine
 		public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
 		public static Object Load(string path, Type type)
 		{
+			if (type == typeof(Object))
+			{
+				Object text = Load(path, typeof(TextAsset));
+				if (text != null) return text;
+				type = typeof(GameObject);
+			}
+			if (typeof(Component).IsAssignableFrom(type))
+			{
+				GameObject prefab = (GameObject)Load(path, typeof(GameObject));
+				return prefab.GetComponent(type) ?? prefab.AddComponent(type);
+			}
 			string key = type.FullName + ":" + path;
 			Object o;
 			if (loaded.TryGetValue(key, out o)) return o;
@@ -115,7 +126,6 @@ namespace UnityEngine
 			{
 				if (type == typeof(TextAsset)) return null;
 				if (type.IsAssignableFrom(typeof(GameObject))) o = new GameObject(name, false);
-				else if (typeof(Component).IsAssignableFrom(type)) o = new GameObject(name, false).AddComponent(type);
 				else o = (Object)Activator.CreateInstance(type, true);
 			}
 			o.name = name;

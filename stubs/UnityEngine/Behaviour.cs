@@ -73,11 +73,21 @@ namespace UnityEngine
 			if (!go.activeInHierarchy) StopAllCoroutines();
 		}
 
+		bool dying;
+
+		// A destroyed object's behaviours all get OnDisable and OnDestroy before any of its components goes away.
+		internal override void Dying()
+		{
+			if (dying) return;
+			dying = true;
+			if (enabledCalled) { enabledCalled = false; Call("OnDisable"); }
+			if (awoken) Call("OnDestroy");
+		}
+
 		internal override void Kill()
 		{
 			if (destroyed) return;
-			if (enabledCalled) { enabledCalled = false; Call("OnDisable"); }
-			if (awoken) Call("OnDestroy");
+			Dying();
 			StopAllCoroutines();
 			CancelInvoke();
 			base.Kill();

@@ -304,6 +304,7 @@ namespace UnityEngine
 		internal override void Kill()
 		{
 			if (destroyed) return;
+			foreach (Component c in comps.ToArray()) c.Dying();
 			foreach (Component c in comps.ToArray()) if (!(c is Transform)) c.Kill();
 			foreach (Transform ch in transform.children.ToArray()) ch.gameObject.Kill();
 			transform.Attach(null, true);
@@ -334,6 +335,8 @@ namespace UnityEngine
 		public T[] GetComponentsInParent<T>() { return go.GetComponentsInParent<T>(); }
 		public T[] GetComponentsInParent<T>(bool includeInactive) { return go.GetComponentsInParent<T>(includeInactive); }
 		public Component GetComponentInParent(Type type) { return go.GetComponentInParent(type); }
+
+		internal virtual void Dying() { }
 
 		internal override void Kill()
 		{

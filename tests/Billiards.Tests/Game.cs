@@ -67,6 +67,7 @@ namespace Billiards.Tests
 		{
 			UnityEngine.Object.Destroy(Boot);
 			Host.Run(1);
+			DG.Tweening.DOTween.KillAll();
 			Host.Reset();
 			SocialClientWrapper.Reset();
 			strange.extensions.context.impl.Context.firstContext = null;
@@ -81,6 +82,7 @@ namespace Billiards.Tests
 	{
 		readonly System.Net.HttpListener listener = new System.Net.HttpListener();
 		public readonly List<string> Requests = new List<string>();
+		public readonly List<string> Posts = new List<string>(); // "url body" of each POST
 
 		public WebSite(Func<string, string> answer)
 		{
@@ -101,6 +103,8 @@ namespace Billiards.Tests
 					try { context = listener.GetContext(); } catch { return; }
 					string url = context.Request.RawUrl;
 					lock (Requests) Requests.Add(url);
+					if (context.Request.HasEntityBody)
+						lock (Requests) Posts.Add(url + " " + new System.IO.StreamReader(context.Request.InputStream).ReadToEnd());
 					byte[] body = System.Text.Encoding.UTF8.GetBytes(answer(url) ?? "");
 					context.Response.StatusCode = body.Length > 0 ? 200 : 404;
 					context.Response.OutputStream.Write(body, 0, body.Length);

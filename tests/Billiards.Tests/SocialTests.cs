@@ -16,6 +16,7 @@ using Assets.Scripts.Billiards.Modules.Lobby;
 using Assets.Scripts.Billiards.Modules.Lobby.GameConfig;
 using Assets.Scripts.Billiards.Modules.Lobby.Guest;
 using Assets.Scripts.Billiards.Modules.Lobby.Models;
+using Assets.Scripts.Billiards.Modules.PlayerProfile;
 using Assets.Scripts.Billiards.Modules.PlayerProfile.Controllers;
 using Assets.Scripts.Billiards.Modules.Preloader.Tasks;
 using Assets.Scripts.Billiards.Modules.RateYourApp;
@@ -36,18 +37,17 @@ namespace Billiards.Tests
 	{
 		const string Login = "{\"host\":\"127.0.0.1\",\"port\":\"4000\",\"user_id\":\"77\",\"sid\":\"s1\",\"group_id\":\"1\"," +
 			"\"affiliate_id\":\"5\",\"use_count\":3,\"user_uid\":\"guest77\",\"country\":\"PL\"}";
-		const string PlayerInfo = "\"player_info\":{\"active_cue\":\"cue1\",\"active_table_items\":{\"active_cloth\":\"c\",\"active_frame\":\"f\"," +
+		internal const string PlayerInfo = "\"player_info\":{\"active_cue\":\"cue1\",\"active_table_items\":{\"active_cloth\":\"c\",\"active_frame\":\"f\"," +
 			"\"active_print\":\"p\",\"active_set\":\"s\"},\"coins\":900,\"gift_points\":7,\"scratch_cards_amount\":1,\"tricks\":2,\"balls_potted\":0," +
 			"\"highest_break\":41,\"total_play_time\":0,\"total_won_coins\":3000,\"last_coins_bonus_awarded_timestamp\":100,\"games_played\":1}";
 
-		static WebSite Site()
+		internal static WebSite Site()
 		{
 			return new WebSite(url => url.StartsWith("/guest/") ? Login : null);
 		}
 
-		static void Connect(Game game)
+		internal static void Connect(Game game)
 		{
-			System.Console.SetOut(System.Console.Error); Debug.logger.logEnabled = true;
 			var button = new GameObject("GuestLogin");
 			button.AddComponent<Button>().image = button.AddComponent<Image>();
 			button.AddComponent<GuestLoginButton>();
@@ -57,14 +57,14 @@ namespace Billiards.Tests
 			Assert.True(game.RunUntil(() => game.Sent("load_config").Any()));
 		}
 
-		static T Add<T>(Game game, string name) where T : Component
+		internal static T Add<T>(Game game, string name) where T : Component
 		{
 			var go = new GameObject(name);
 			go.transform.SetParent(game.Boot.transform);
 			return go.AddComponent<T>();
 		}
 
-		static void Set(object target, string field, object value)
+		internal static void Set(object target, string field, object value)
 		{
 			target.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(target, value);
 		}
@@ -109,7 +109,7 @@ namespace Billiards.Tests
 		}
 
 		// The modal window prefabs, then the preloader task that puts the constructor in the root context
-		static void Modals(Game game)
+		internal static void Modals(Game game)
 		{
 			var constructorPrefab = (GameObject)Resources.Load("Prefabs/Windows/ModalWindowConstructor");
 			constructorPrefab.AddComponent<DynamicBinder>();
@@ -151,7 +151,6 @@ namespace Billiards.Tests
 			using (Site())
 			using (var game = new Game())
 			{
-				System.Console.SetOut(System.Console.Error); Debug.logger.logEnabled = true;
 				Connect(game);
 				((GameObject)Resources.Load("Prefabs/Lobby/Cup/CupConnector")).AddComponent<CupConnectionController>();
 				var app = Lobby(game, AppTransitions.SELECT_GAME, AppTransitions.SELECT_CUP_MODE, AppTransitions.PROCEED_TO_MATCHING_CUP);
@@ -186,7 +185,6 @@ namespace Billiards.Tests
 			using (Site())
 			using (var game = new Game())
 			{
-				System.Console.SetOut(System.Console.Error); Debug.logger.logEnabled = true;
 				Connect(game);
 				((GameObject)Resources.Load("Prefabs/Lobby/Cup/CupConnector")).AddComponent<CupConnectionController>();
 				var app = Lobby(game, AppTransitions.SELECT_GAME, AppTransitions.SELECT_CUP_MODE, AppTransitions.PROCEED_TO_MATCHING_CUP);
@@ -208,7 +206,6 @@ namespace Billiards.Tests
 			using (Site())
 			using (var game = new Game())
 			{
-				System.Console.SetOut(System.Console.Error); Debug.logger.logEnabled = true;
 				Connect(game);
 				var app = Lobby(game);
 				game.Get<PlayerFriendsModel>().PlayingFriends[88] = new FriendSocialModel { ID = 88, UID = "fb88", Nickname = "Ann", AvatarURL = "", Country = "DE" };
@@ -250,7 +247,6 @@ namespace Billiards.Tests
 			using (Site())
 			using (var game = new Game())
 			{
-				System.Console.SetOut(System.Console.Error); Debug.logger.logEnabled = true;
 				Connect(game);
 				Modals(game);
 				Lobby(game);
@@ -273,7 +269,6 @@ namespace Billiards.Tests
 			using (Site())
 			using (var game = new Game())
 			{
-				System.Console.SetOut(System.Console.Error); Debug.logger.logEnabled = true;
 				Connect(game);
 				Lobby(game, AppTransitions.SELECT_GAME);
 				var window = Add<GlobalRankingsWindow>(game, "GlobalRankings");
@@ -313,7 +308,6 @@ namespace Billiards.Tests
 			using (Site())
 			using (var game = new Game())
 			{
-				System.Console.SetOut(System.Console.Error); Debug.logger.logEnabled = true;
 				Connect(game);
 				var profile = new GameObject("PlayerProfile");
 				var model = profile.AddComponent<PlayerProfileModelController>();
@@ -339,12 +333,12 @@ namespace Billiards.Tests
 				Assert.Equal(12, loaded.gamesStatistics[GameTypes.Billiard8].GamesWon);
 				Assert.True(profile.GetComponentsInChildren<Toggle>()[(int)PROFIL_TAB_TYPE.MyCues].isOn);
 
-				game.Get<Assets.Scripts.Billiards.Modules.PlayerProfile.OpenPlayerProfileSignal>().Dispatch(88, PROFIL_TAB_TYPE.Comparision);
+				game.Get<OpenPlayerProfileSignal>().Dispatch(88, PROFIL_TAB_TYPE.Comparision);
 				Assert.Equal(new[] { "77", "77", "88" }, game.Sent("get_player_profile").Select(m => new JSON(m.Json)["user_id"].n.ToString()));
 			}
 		}
 
-		static GameObject SettingsWindow()
+		static void SettingsWindow()
 		{
 			var prefab = Resources.Load<GameObject>("Prefabs/Settings/SettingsWindow");
 			Item<SettingsSoundBehaviour>(prefab);
@@ -352,7 +346,6 @@ namespace Billiards.Tests
 			Item<SettingsLeftHandBehaviour>(prefab);
 			Item<SettingsPushesBehaviour>(prefab);
 			prefab.AddComponent<SettingsFeedbackBehaviour>().gameObject.AddComponent<Button>();
-			return prefab;
 		}
 
 		[Fact]
@@ -361,7 +354,6 @@ namespace Billiards.Tests
 			using (Site())
 			using (var game = new Game())
 			{
-				System.Console.SetOut(System.Console.Error); Debug.logger.logEnabled = true;
 				Connect(game);
 				SettingsWindow();
 				game.Feed("gamestate", "game_state_load", "{" + PlayerInfo + ",\"settings\":{\"chat_enabled\":0,\"music_enabled\":1,\"sound_enabled\":1," +
@@ -385,9 +377,9 @@ namespace Billiards.Tests
 		{
 			using (var game = new Game())
 			{
-				System.Console.SetOut(System.Console.Error); Debug.logger.logEnabled = true;
 				SettingsWindow();
 				RateWindow();
+				Application.OpenedURLs.Clear();
 				int opened = 0;
 				var feedback = new System.Collections.Generic.List<FeedbackType>();
 				game.Get<OpenFeedbackWindowSignal>().AddListener(() => opened++);
@@ -429,7 +421,6 @@ namespace Billiards.Tests
 		{
 			using (var game = new Game())
 			{
-				System.Console.SetOut(System.Console.Error); Debug.logger.logEnabled = true;
 				SettingsWindow();
 				RateWindow();
 				Application.OpenedURLs.Clear();
@@ -455,7 +446,6 @@ namespace Billiards.Tests
 			using (Site())
 			using (var game = new Game())
 			{
-				System.Console.SetOut(System.Console.Error); Debug.logger.logEnabled = true;
 				Connect(game);
 				Modals(game);
 				var app = Lobby(game);
@@ -481,7 +471,6 @@ namespace Billiards.Tests
 		{
 			using (var game = new Game())
 			{
-				System.Console.SetOut(System.Console.Error); Debug.logger.logEnabled = true;
 				SettingsWindow();
 				game.Get<OpenSettingsWindowSignal>().Dispatch();
 				game.Run(2);
@@ -499,7 +488,6 @@ namespace Billiards.Tests
 		{
 			using (var game = new Game())
 			{
-				System.Console.SetOut(System.Console.Error); Debug.logger.logEnabled = true;
 				var share = new GameObject("Share");
 				var controller = share.AddComponent<ShareController>();
 				Set(controller, "ShareButtonFb", Add<Button>(game, "Fb"));

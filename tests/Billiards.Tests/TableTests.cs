@@ -34,6 +34,7 @@ namespace Billiards.Tests
 		{
 			string login = "{\"host\":\"127.0.0.1\",\"port\":\"4000\",\"user_id\":\"77\",\"sid\":\"s1\",\"group_id\":\"1\"," +
 				"\"affiliate_id\":\"5\",\"use_count\":3,\"user_uid\":\"guest77\",\"country\":\"PL\"}";
+			PlayerPrefs.DeleteAll();
 			var game = new Game();
 			using (new WebSite(url => url.StartsWith("/guest/") ? login : null))
 			{
@@ -45,7 +46,6 @@ namespace Billiards.Tests
 				button.GetComponent<GuestLoginButton>().OnClick();
 				Assert.True(game.RunUntil(() => game.Sent("load_config").Any()));
 			}
-			Debug.logger.logEnabled = System.Environment.GetEnvironmentVariable("TTABLE_LOG") != null; // DEVONLY
 			game.Get<SoundSystem>().Init();
 			game.Get<ShopModel>().cueShopItemsModel.Add(new ShopCueItemVO { Id = "CUE_1" });
 			var player = game.Get<PlayerGamestateModel>();
@@ -108,6 +108,8 @@ namespace Billiards.Tests
 			Set(pool.GetComponent<DynamicBinder>(), "CrossContext", true);
 			pool.transform.SetParent(game.Boot.transform);
 			GameObjectHelper.BindInstances(pool);
+			Prefab("Prefabs/Table/Shared/PulsingBallHighlight", typeof(PulsingBallHighlightController));
+			Prefab("Prefabs/Table/Tutorial/RadialWave", typeof(Assets.Scripts.Billiards.Modules.Tutorial.RadialWave));
 			var scene = Prefab(path, typeof(AnimationBetweenScene), typeof(SimulationUpdater));
 			Cue(scene, "Cue");
 			Cue(scene, "SecondCue");
@@ -138,13 +140,12 @@ namespace Billiards.Tests
 			Set(window.GetComponent<ModalWindowController>(), "DialogueWindow", window.transform);
 			Set(constructor.GetComponent<ModalWindowConstructor>(), "ModalWindowPrefab", window.transform);
 			Set(constructor.GetComponent<ModalWindowConstructor>(), "ExpandPanelPrefab", Prefab("Prefabs/Windows/ExpandPanel").transform);
-			var title = (GameObject)Resources.Load("Prefabs/Windows/TitleDialogueText");
-			title.AddComponent<Text>();
-			title.AddComponent<VocabularyTextSetter>();
+			Prefab("Prefabs/Windows/TitleDialogueText", typeof(Text), typeof(VocabularyTextSetter));
 			foreach (var option in new[] { "RED", "GREEN", "BLUE" })
 			{
 				Part(Prefab("Prefabs/Windows/Buttons/" + option, typeof(Button), typeof(ModalDialogWindowButtonController)), "Label", typeof(Text), typeof(VocabularyTextSetter));
 			}
+			Set(constructor.GetComponent<DynamicBinder>(), "CrossContext", true);
 			var instance = Object.Instantiate(constructor);
 			instance.transform.SetParent(game.Boot.transform);
 			GameObjectHelper.BindInstances(instance);
@@ -210,6 +211,44 @@ namespace Billiards.Tests
 			return ((MVCSContext)GameObject.Find("MultiplayerTableConnection(Clone)").GetComponent<TableContextView>().context).injectionBinder;
 		}
 
+		// The single-player or tutorial table, made as the lobby's table commands would make it
+		internal static IInjectionBinder OpenTable(Game game, TypeOfGame type)
+		{
+			game.Get<TableConnectionModel>().GameType = game.Get<AppStateModel>().RealGameType;
+			BuildTableScene(game, "Test/TableScene");
+			var root = new GameObject("TableConnection");
+			Object.Instantiate(Resources.Load<GameObject>("Test/TableScene"), root.transform);
+			var start = new GameObject("Start");
+			start.transform.SetParent(root.transform);
+			start.AddComponent<PrefabSpawner>();
+			start.AddComponent<InitializerSingelPlayer>();
+			var view = root.AddComponent<TableContextView>();
+			view.type = type;
+			view.ConnectionModel = game.Get<TableConnectionModel>();
+			view.CreateContext();
+			GameObjectHelper.BindInstances(root);
+			root.transform.SetParent(game.Boot.transform);
+			game.Run(70);
+			return ((MVCSContext)view.context).injectionBinder;
+		}
+
+		// A view of the table scene, joined to the table's context
+		static T View<T>(Game game) where T : MonoBehaviour
+		{
+			var view = new GameObject(typeof(T).Name);
+			view.transform.SetParent(GameObject.Find("MultiplayerTableConnection(Clone)").transform);
+			return view.AddComponent<T>();
+		}
+
+		static void Turn(Game game, int player)
+		{
+			game.Feed("table", "status", "{\"current_player\":" + player + ",\"move_mode\":2,\"last_move_start_time\":1000,\"server_current_time\":1000}");
+		}
+
+		const string PlayerInfo = "{\"player_info\":{\"active_cue\":\"CUE_1\",\"active_table_items\":{\"active_cloth\":\"\",\"active_frame\":\"\",\"active_print\":\"\"," +
+			"\"active_set\":\"\"},\"coins\":500,\"gift_points\":5,\"scratch_cards_amount\":0,\"tricks\":2,\"balls_potted\":0,\"highest_break\":0," +
+			"\"total_play_time\":0,\"total_won_coins\":0,\"last_coins_bonus_awarded_timestamp\":0,\"games_played\":0}}";
+
 		[Fact]
 		public void AMatchStartsTakesTheTurnAndTheLogicFromTheServerAndSendsTheShot()
 		{
@@ -217,8 +256,9 @@ namespace Billiards.Tests
 			{
 				var table = Match(game, GameTypes.Billiard8);
 				Assert.Equal(AppStates.PLAYING_GAME, game.Get<AppStateModel>().FSM.CurrentState);
+				Assert.Equal(2, table.GetInstance<PhysicsEngine>().Balls.Count);
 
-				game.Feed("table", "status", "{\"current_player\":77,\"move_mode\":2,\"last_move_start_time\":1000,\"server_current_time\":1000}");
+				Turn(game, 77);
 				Assert.True(table.GetInstance<InputEnabledModel>().IsEnabled);
 				game.Feed("table", "logic_status", LogicStatus("game_id", 12, "game_move_id", 3, "white_in_hand", 1));
 				Assert.Equal(12, table.GetInstance<TableModel>().GameId);
@@ -228,7 +268,229 @@ namespace Billiards.Tests
 				table.GetInstance<MakeShootSignal>().Dispatch();
 				Assert.Contains("\"game_move_id\":3", game.Sent("table_cue_hit").Single().Json);
 				Assert.True(game.RunUntil(() => game.Sent("ball_logic").Any()));
-				System.Console.WriteLine(game.Sent("ball_logic").Single().Json);
+				Assert.NotEqual(-0.5, table.GetInstance<PhysicsEngine>().Balls[0].X, 3);
+			}
+		}
+
+		[Fact]
+		public void OnTheOpponentsTurnInputIsOffAndHisShotIsReplayed()
+		{
+			using (var game = LoggedIn())
+			{
+				var table = Match(game, GameTypes.Billiard8);
+				Turn(game, 8);
+				game.Feed("table", "logic_status", LogicStatus("game_id", 12, "game_move_id", 3, "white_in_hand", 1, "select_hole", 1));
+				Assert.False(table.GetInstance<InputEnabledModel>().IsEnabled);
+				Assert.False(table.GetInstance<DragModel>().CanDrag.Value);
+				Assert.False(table.GetInstance<PocketDeclarationModel>().SelectHole.Value);
+
+				game.Feed("table", "cue_position", "{\"game_move_id\":3,\"alpha\":0,\"ang\":0,\"force\":0.2,\"spin_force\":0.2,\"hit\":1}");
+				Assert.True(game.RunUntil(() => game.Sent("ball_logic").Any()));
+				Assert.NotEqual(-0.5, table.GetInstance<PhysicsEngine>().Balls[0].X, 3);
+				Assert.Empty(game.Sent("table_cue_hit"));
+			}
+		}
+
+		[Fact]
+		public void APowerUpSpendsOneTrickAndLastsUntilTheNextTurn()
+		{
+			using (var game = LoggedIn())
+			{
+				var table = Match(game, GameTypes.Billiard8);
+				Turn(game, 77);
+				var trigger = View<Assets.Scripts.Billiards.Modules.Table.PowerUp.LaserSightTrigger>(game);
+				game.Run(1);
+				trigger.ActiveteLaserSight();
+				trigger.ActiveteLaserSight();
+				Assert.Single(game.Sent("use_trick"));
+
+				var powerUps = table.GetInstance<PowerUpModel>();
+				Assert.False(powerUps.LaserSightActive.Value);
+				game.Feed("gamestate", "use_trick", PlayerInfo);
+				Assert.True(powerUps.LaserSightActive.Value);
+				Assert.Equal(2, game.Get<PlayerGamestateModel>().PlayerInventoryModel.PowerUps.Value);
+				Turn(game, 8);
+				Assert.False(powerUps.LaserSightActive.Value);
+			}
+		}
+
+		[Fact]
+		public void ChatMessagesGoToTheOpponentAndHisShowInHisBubbleUnlessChatIsOff()
+		{
+			using (var game = LoggedIn())
+			{
+				var table = Match(game, GameTypes.Billiard8);
+				var button = View<Assets.Scripts.Billiards.Modules.Table.Chat.SelectMessageButton>(game);
+				Set(button, "Text", button.gameObject.AddComponent<VocabularyTextSetter>());
+				button.MessageToSend = "IDS_CHAT_GOOD_LUCK";
+				game.Run(1);
+				button.OnClick();
+				Assert.Equal("{\"sender_id\":77,\"message_id\":\"IDS_CHAT_GOOD_LUCK\"}", game.Sent("chat_message").Single().Json);
+
+				var bubble = View<Assets.Scripts.Billiards.Modules.Table.Chat.ChatBubbleView>(game);
+				var text = new GameObject("Text").AddComponent<VocabularyTextSetter>();
+				text.transform.SetParent(bubble.transform);
+				Set(bubble, "textSetter", text);
+				Set(bubble, "text", text.gameObject.AddComponent<Text>());
+				Set(bubble, "backgroundImage", bubble.gameObject.AddComponent<Image>());
+				Set(bubble, "toScale", bubble.transform);
+				Set(bubble, "canvasGroup", bubble.gameObject.AddComponent<CanvasGroup>());
+				var controller = bubble.gameObject.AddComponent<Assets.Scripts.Billiards.Modules.Table.Chat.ChatBubbleController>();
+				Set(controller, "ChatBubbleView", bubble);
+				controller.Model = table.GetInstance<Assets.Scripts.Billiards.Modules.Table.Multiplayer.PlayerAvatar.PlayerInformation.PlayerInformationModel>("OpponentAvatarModel");
+				game.Run(1);
+				controller.StartAfterPool();
+
+				game.Feed("table", "chat_message", "{\"sender_id\":8,\"message_id\":\"IDS_CHAT_HELLO\"}");
+				Assert.Equal("IDS_CHAT_HELLO", text.IDS);
+				game.Get<Assets.Scripts.Billiards.Modules.Settings.SettingsModel>().ChatEnabled.Value = false;
+				game.Feed("table", "chat_message", "{\"sender_id\":8,\"message_id\":\"IDS_CHAT_OOPS\"}");
+				Assert.Equal("IDS_CHAT_HELLO", text.IDS);
+			}
+		}
+
+		[Fact]
+		public void TheBackButtonInAMatchAsksToConcedeAndConcedingTellsTheTable()
+		{
+			using (var game = LoggedIn())
+			{
+				BuildModalWindows(game);
+				new GameObject("Back").AddComponent<AndroidBackButtonController>().transform.SetParent(game.Boot.transform);
+				Match(game, GameTypes.Billiard8);
+				Back(game);
+				Assert.Contains("IDS_SURRENDER_WARNING", Texts(game));
+				Answer(game, "IDS_NO");
+				Assert.Empty(game.Sent("surrender"));
+
+				game.Get<FeaturesAvailabilityModel>().AddFeatureOverride("instant_concede", true);
+				Back(game);
+				Answer(game, "IDS_YES");
+				Assert.Equal("{\"immediately\":0}", game.Sent("surrender").Single().Json);
+				Assert.Equal(AppStates.GAME_SELECT, game.Get<AppStateModel>().FSM.CurrentState);
+			}
+		}
+
+		internal static void Back(Game game)
+		{
+			Input.KeysUp.Add(KeyCode.Escape);
+			game.Run(1);
+			Input.KeysUp.Clear();
+			game.Run(2);
+		}
+
+		[Fact]
+		public void TheResultsEndTheMatchWithTheirScreenAndXpAndARematchPlaysAgain()
+		{
+			using (var game = LoggedIn())
+			{
+				var table = Match(game, GameTypes.Billiard8);
+				var app = game.Get<AppStateModel>();
+				game.Feed("table", "results", "{\"winner_id\":77,\"stats\":{\"77\":{\"balls_potted\":7,\"faults_count\":1},\"8\":{\"balls_potted\":3,\"resigned\":1}}}");
+				game.Run(60);
+				var results = table.GetInstance<GameResultsModel>();
+				Assert.Equal(AppStates.GAME_RESULTS, app.FSM.CurrentState);
+				Assert.True(results.PlayerResultsModel.IsWinner);
+				Assert.Equal(7, results.PlayerResultsModel.BallsPocketed);
+				Assert.True(results.OpponentResultsModel.PlayerConceded);
+				Assert.Equal(Window.RESULT_SCREEN, game.Get<WindowManagerModel>().GetCurrentWindow());
+
+				game.Feed("gamestate", "gs_game_results", "{\"xp_gained\":60,\"xp_gained_opponent\":10}");
+				var me = table.GetInstance<Assets.Scripts.Billiards.Modules.Table.Multiplayer.PlayerAvatar.PlayerInformation.PlayerInformationModel>("PlayerAvatarModel");
+				Assert.Equal(210, me.Xp.Value);
+				Assert.Equal(3, me.Level.Value);
+
+				table.GetInstance<RematchRequestedSignal>().Dispatch();
+				Assert.Single(game.Sent("rematch"));
+				game.Feed("table", "rematch", "{\"status\":\"Success\"}");
+				Assert.Equal(AppStates.PLAYING_GAME, app.FSM.CurrentState);
+				Assert.Equal(0, game.Get<WindowManagerModel>().Count);
+			}
+		}
+
+		[Fact]
+		public void TheNextOpponentButtonSearchesAgainOnlyWithCoinsForTheStake()
+		{
+			using (var game = LoggedIn())
+			{
+				BuildModalWindows(game);
+				Match(game, GameTypes.Billiard8);
+				game.Feed("table", "results", "{\"winner_id\":8,\"stats\":{}}");
+				game.Run(30);
+				var next = View<Assets.Scripts.Billiards.Modules.Table.Multiplayer.ResultScreen.NextOpponentButtonController>(game);
+				game.Run(1);
+				var coins = game.Get<PlayerGamestateModel>().PlayerInventoryModel.Galsaro;
+				coins.Value = 9;
+				next.OnClick();
+				Assert.Single(game.Sent("find_game"));
+				Assert.Equal(AppStates.GAME_RESULTS, game.Get<AppStateModel>().FSM.CurrentState);
+				coins.Value = 10;
+				next.OnClick();
+				Assert.Equal(2, game.Sent("find_game").Count);
+				Assert.Equal(AppStates.MATCHING_PLAYERS, game.Get<AppStateModel>().FSM.CurrentState);
+			}
+		}
+
+		[Fact]
+		public void PracticeSetsUpTheRackAndPlaysShotsWithoutTheServer()
+		{
+			using (var game = LoggedIn())
+			{
+				var app = game.Get<AppStateModel>();
+				app.FSM.ChangeState(AppTransitions.GO_TO_LOBBY);
+				app.CurrentGame = GameTypes.Billiard8;
+				app.FSM.ChangeState(AppTransitions.SELECT_GAME);
+				app.FSM.ChangeState(AppTransitions.BEGIN_TRAINING);
+				int sent = Gamedesire.SGS.SocialClientWrapper.Sent.Count;
+				var table = OpenTable(game, TypeOfGame.SINGLE_PLAYER);
+				var input = table.GetInstance<InputEnabledModel>();
+				Assert.Equal(16, table.GetInstance<PhysicsEngine>().Balls.Count);
+				Assert.True(input.IsEnabled);
+
+				table.GetInstance<CueModel>().Force.Value = 0.2;
+				table.GetInstance<MakeShootSignal>().Dispatch();
+				Assert.True(game.RunUntil(() => !input.IsEnabled));
+				Assert.True(game.RunUntil(() => input.IsEnabled));
+				Assert.NotEqual(-0.495, table.GetInstance<PhysicsEngine>().Balls[0].X, 3);
+				Assert.Equal(sent, Gamedesire.SGS.SocialClientWrapper.Sent.Count);
+			}
+		}
+
+		[Fact]
+		public void TheFirstTutorialRecordsItsStepsAndEndsInAFirstMatch()
+		{
+			using (var game = LoggedIn())
+			{
+				var app = game.Get<AppStateModel>();
+				app.FSM.ChangeState(AppTransitions.START_TUTORIAL);
+				var table = OpenTable(game, TypeOfGame.TUTORIAL);
+				var tutorial = game.Get<AppTutorialModel>();
+				Assert.True(tutorial.TutorialReady);
+				Assert.True(table.GetInstance<InputEnabledModel>().IsEnabled);
+
+				table.GetInstance<Assets.Scripts.Billiards.Modules.Tutorial.TutorialStepEndedSignal>().Dispatch(0);
+				Assert.Equal(0, tutorial.LastFinishedStep);
+				table.GetInstance<Assets.Scripts.Billiards.Modules.Tutorial.TutorialEndedSignal>().Dispatch();
+				Assert.True(tutorial.TutorialFinished);
+				Assert.Equal(AppStates.MATCHING_PLAYERS, app.FSM.CurrentState);
+				Assert.Equal("{\"game_id\":\"pool8\",\"table_id\":0}", game.Sent("find_game").Single().Json);
+			}
+		}
+
+		[Fact]
+		public void TheBackButtonOffersToSkipTheTutorial()
+		{
+			using (var game = LoggedIn())
+			{
+				BuildModalWindows(game);
+				new GameObject("Back").AddComponent<AndroidBackButtonController>().transform.SetParent(game.Boot.transform);
+				var app = game.Get<AppStateModel>();
+				app.FSM.ChangeState(AppTransitions.START_TUTORIAL);
+				OpenTable(game, TypeOfGame.TUTORIAL);
+				Back(game);
+				Assert.Contains("IDS_QUESTION_SKIP_TUTORIAL", Texts(game));
+				Answer(game, "IDS_OK");
+				Assert.Equal(AppStates.GAME_SELECT, app.FSM.CurrentState);
+				Assert.False(game.Get<AppTutorialModel>().TutorialReady);
 			}
 		}
 	}
