@@ -367,6 +367,8 @@ namespace Assets.Scripts.Billiards.App
 			commandBinder.Bind<OnFindGameMessageSignal>().To<OnFindGameMessageCommand>();
 			commandBinder.Bind<FindGameSuccessSignal>().To<OnFindGameSuccessCommand>();
 			commandBinder.Bind<CreateTableSignal>().To<CreateTableCommand>();
+			commandBinder.Bind<OpenPracticeSignal>().To<OpenPracticeCommand>();
+			commandBinder.Bind<OpenTutorialSignal>().To<OpenTutorialCommand>();
 			commandBinder.Bind<OnGameCanceledMessageSignal>().To<OnGameCancelledCommand>();
 			commandBinder.Bind<OnChallengeMessageSignal>().To<OnChallengeMessageCommand>();
 			commandBinder.Bind<OnInviteOponentMessageSignal>().To<OnInviteOponentMessageCommand>();

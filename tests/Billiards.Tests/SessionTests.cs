@@ -1,13 +1,21 @@
 using System.Linq;
 using Assets.Scripts.Billiards.App.Components;
+using Assets.Scripts.Billiards.App.Models;
+using Assets.Scripts.Billiards.App.Models.PlayerModels;
+using Assets.Scripts.Billiards.App.Services.LoginService;
 using Assets.Scripts.Billiards.App.ModalWindowsManager;
 using Assets.Scripts.Billiards.App.TextFormaters;
 using Assets.Scripts.Billiards.App.WindowManager;
 using Assets.Scripts.Billiards.Modules;
+using Assets.Scripts.Billiards.Modules.Lobby.Facebook;
+using Assets.Scripts.Billiards.Modules.Lobby.GooglePlus;
+using Assets.Scripts.Billiards.Modules.Lobby.Guest;
+using Assets.Scripts.Billiards.Modules.Lobby.Models;
 using Assets.Scripts.Billiards.Modules.Preloader;
 using Assets.Scripts.Billiards.Modules.Rankings.Services;
 using Assets.Scripts.Billiards.Modules.Rankings.View;
 using Assets.Scripts.Common.Helpers;
+using Soomla.Profile;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -127,6 +135,95 @@ namespace Billiards.Tests
 				Assert.False(finished());
 			}
 			PlayerPrefs.DeleteAll();
+		}
+
+		const string Login = "{\"host\":\"127.0.0.1\",\"port\":\"4000\",\"user_id\":\"77\",\"sid\":\"s1\",\"group_id\":\"1\"," +
+			"\"affiliate_id\":5,\"use_count\":3,\"user_uid\":\"77\",\"country\":\"PL\"}";
+
+		// A login button of the lobby's login screen, clicked
+		static void Click<T>(Game game) where T : LoginButton
+		{
+			var button = new GameObject(typeof(T).Name);
+			button.AddComponent<Button>().image = button.AddComponent<Image>();
+			button.AddComponent<T>();
+			button.transform.SetParent(game.Boot.transform);
+			game.Run(2);
+			button.GetComponent<T>().OnClick();
+		}
+
+		[Fact]
+		public void AFacebookLoginSignsInThroughSoomlaConnectsAndLoadsTheFriends()
+		{
+			string friends = "[{\"user_id\":\"88\",\"display_name\":\"Ann\",\"user_uid\":\"fb88\",\"country\":\"DE\",\"pic\":\"\"}," +
+				"{\"user_id\":null,\"display_name\":\"Bob\",\"user_uid\":\"fb99\",\"country\":\"GB\",\"pic\":\"\"}]";
+			using (var web = new WebSite(url => url == "/facebook/?user_uid=" + StandInUser.Id + "&access_token=" + StandInUser.Token ? Login
+				: url.StartsWith("/facebook/?r=datafeed/allfriends/&sid=s1&access_token=") ? friends : null))
+			using (var game = new Game())
+			{
+				Click<FacebookLoginButton>(game);
+				Assert.True(game.RunUntil(() => game.Get<PlayerFriendsModel>().NotPlayingFriends.Count == 2));
+
+				var player = game.Get<PlayerGamestateModel>().PlayerSocialModel;
+				Assert.Equal(77, player.ID);
+				Assert.Equal(StandInUser.Name, player.Nickname);
+				Assert.Equal("https://graph.facebook.com/" + StandInUser.Id + "/picture?type=large", player.AvatarURL);
+				Assert.Equal("Ann", game.Get<PlayerFriendsModel>().PlayingFriends[88].Nickname);
+				Assert.Equal(LoginTypes.FACEBOOK, game.Get<LoginModel>().LoginType.Value);
+				Assert.True(game.Get<AutoLoginModel>().IsLoggedTo(LoginProviders.FACEBOOK));
+				Assert.Single(game.Sent("load_config"));
+				SoomlaProfile.Logout(Provider.FACEBOOK);
+			}
+		}
+
+		[Fact]
+		public void AGooglePlusLoginPostsTheProfileAndSendsItsSocialInfoOnceTheGamestateLoads()
+		{
+			using (var web = new WebSite(url => url == "/google/?user_uid=" + StandInUser.Id + "&access_token=" + StandInUser.Token ? Login : null))
+			using (var game = new Game())
+			{
+				Click<GooglePlusLoginButton>(game);
+				Assert.True(game.RunUntil(() => game.Sent("game_state_load").Any()));
+				Assert.Contains("display_name=" + StandInUser.Name + "&country=" + StandInUser.Country, web.Posts.Single());
+				Assert.True(game.Get<AutoLoginModel>().IsLoggedTo(LoginProviders.GOOGLE));
+
+				game.Feed("gamestate", "game_state_load", "{}");
+				game.Run(5);
+				var social = new JSON(game.Sent("set_social_info").Single().Json);
+				Assert.Equal(StandInUser.Name, social["nick"].str);
+				Assert.Equal(StandInUser.Country, social["country"].str);
+				Assert.Equal(StandInUser.Id, social["uid"].str);
+				game.Run(400);
+				Assert.True(game.Get<LoginModel>().IsLoggedIn.Value);
+				SoomlaProfile.Logout(Provider.GOOGLE);
+			}
+		}
+
+		[Fact]
+		public void WithoutALoginAnswerOrInMaintenanceThePlayerIsBackAtTheLogin()
+		{
+			using (var web = new WebSite(url => null))
+			using (var game = new Game())
+			{
+				Click<GuestLoginButton>(game);
+				Assert.True(game.RunUntil(() => !game.Get<ConnectToInternetModel>().CanConnectToInternet.Value));
+				Assert.False(game.Get<LoginModel>().IsDurringLogin.Value);
+				Assert.False(game.Get<LoginModel>().IsLoggedIn.Value);
+				Assert.False(game.Get<AutoLoginModel>().IsLogged());
+				Assert.Empty(game.Sent("load_config"));
+			}
+			using (var web = new WebSite(url => "{\"type\":\"gamesdown\",\"data\":{\"current_time\":\"1000\",\"end_time\":\"1001\"}}"))
+			using (var game = new Game())
+			{
+				Preloader(game);
+				Click<GuestLoginButton>(game);
+				Assert.True(game.RunUntil(() => game.Get<WindowManagerModel>().Count > 0));
+				Assert.Equal("CheckMaintenance(Clone)", game.Get<WindowManagerModel>().Top.Content.name);
+				Assert.True(game.Get<LoginModel>().IsLoggedIn.Value);
+				game.Run(70);
+				Assert.Equal(0, game.Get<WindowManagerModel>().Count);
+				Assert.False(game.Get<LoginModel>().IsLoggedIn.Value);
+				Assert.Empty(game.Sent("load_config"));
+			}
 		}
 	}
 }

@@ -211,25 +211,21 @@ namespace Billiards.Tests
 			return ((MVCSContext)GameObject.Find("MultiplayerTableConnection(Clone)").GetComponent<TableContextView>().context).injectionBinder;
 		}
 
-		// The single-player or tutorial table, made as the lobby's table commands would make it
-		internal static IInjectionBinder OpenTable(Game game, TypeOfGame type)
+		// The single-player or tutorial table prefab (its scene, and the spawner that sets up the rack); the lobby opens it on that state
+		internal static IInjectionBinder OpenTable(Game game, string path, TypeOfGame type, params AppTransitions[] transitions)
 		{
-			game.Get<TableConnectionModel>().GameType = game.Get<AppStateModel>().RealGameType;
-			BuildTableScene(game, "Test/TableScene");
-			var root = new GameObject("TableConnection");
-			Object.Instantiate(Resources.Load<GameObject>("Test/TableScene"), root.transform);
-			var start = new GameObject("Start");
-			start.transform.SetParent(root.transform);
-			start.AddComponent<PrefabSpawner>();
-			start.AddComponent<InitializerSingelPlayer>();
-			var view = root.AddComponent<TableContextView>();
-			view.type = type;
-			view.ConnectionModel = game.Get<TableConnectionModel>();
-			view.CreateContext();
-			GameObjectHelper.BindInstances(root);
-			root.transform.SetParent(game.Boot.transform);
-			game.Run(70);
-			return ((MVCSContext)view.context).injectionBinder;
+			var root = Prefab(path, typeof(TableContextView));
+			root.GetComponent<TableContextView>().type = type;
+			Part(root, "Start", typeof(PrefabSpawner), typeof(InitializerSingelPlayer));
+			BuildTableScene(game, path);
+			new GameObject("Lobby").AddComponent<LobbyController>().transform.SetParent(game.Boot.transform);
+			game.Run(1);
+			foreach (var transition in transitions)
+			{
+				game.Get<AppStateModel>().FSM.ChangeState(transition);
+			}
+			game.Run(110);
+			return ((MVCSContext)Object.FindObjectOfType<TableContextView>().context).injectionBinder;
 		}
 
 		// A view of the table scene, joined to the table's context
@@ -435,15 +431,12 @@ namespace Billiards.Tests
 		{
 			using (var game = LoggedIn())
 			{
-				var app = game.Get<AppStateModel>();
-				app.FSM.ChangeState(AppTransitions.GO_TO_LOBBY);
-				app.CurrentGame = GameTypes.Billiard8;
-				app.FSM.ChangeState(AppTransitions.SELECT_GAME);
-				app.FSM.ChangeState(AppTransitions.BEGIN_TRAINING);
+				game.Get<AppStateModel>().RealGameType = RealGameTypes.Billiard9;
 				int sent = Gamedesire.SGS.SocialClientWrapper.Sent.Count;
-				var table = OpenTable(game, TypeOfGame.SINGLE_PLAYER);
+				var table = OpenTable(game, "Prefabs/Table/SinglePlayer/SinglePlayerTableConnection", TypeOfGame.SINGLE_PLAYER,
+					AppTransitions.GO_TO_LOBBY, AppTransitions.SELECT_GAME, AppTransitions.BEGIN_TRAINING);
 				var input = table.GetInstance<InputEnabledModel>();
-				Assert.Equal(16, table.GetInstance<PhysicsEngine>().Balls.Count);
+				Assert.Equal(10, table.GetInstance<PhysicsEngine>().Balls.Count);
 				Assert.True(input.IsEnabled);
 
 				table.GetInstance<CueModel>().Force.Value = 0.2;
@@ -455,14 +448,15 @@ namespace Billiards.Tests
 			}
 		}
 
+		const string Tutorial = "Prefabs/Table/Tutorial/TutorialTableConnection";
+
 		[Fact]
 		public void TheFirstTutorialRecordsItsStepsAndEndsInAFirstMatch()
 		{
 			using (var game = LoggedIn())
 			{
+				var table = OpenTable(game, Tutorial, TypeOfGame.TUTORIAL, AppTransitions.START_TUTORIAL);
 				var app = game.Get<AppStateModel>();
-				app.FSM.ChangeState(AppTransitions.START_TUTORIAL);
-				var table = OpenTable(game, TypeOfGame.TUTORIAL);
 				var tutorial = game.Get<AppTutorialModel>();
 				Assert.True(tutorial.TutorialReady);
 				Assert.True(table.GetInstance<InputEnabledModel>().IsEnabled);
@@ -483,9 +477,8 @@ namespace Billiards.Tests
 			{
 				BuildModalWindows(game);
 				new GameObject("Back").AddComponent<AndroidBackButtonController>().transform.SetParent(game.Boot.transform);
+				OpenTable(game, Tutorial, TypeOfGame.TUTORIAL, AppTransitions.GO_TO_LOBBY, AppTransitions.START_TUTORIAL);
 				var app = game.Get<AppStateModel>();
-				app.FSM.ChangeState(AppTransitions.START_TUTORIAL);
-				OpenTable(game, TypeOfGame.TUTORIAL);
 				Back(game);
 				Assert.Contains("IDS_QUESTION_SKIP_TUTORIAL", Texts(game));
 				Answer(game, "IDS_OK");
