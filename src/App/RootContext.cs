@@ -19,6 +19,7 @@ using Assets.Scripts.Billiards.App.Models;
 using Assets.Scripts.Billiards.App.Models.Lobby;
 using Assets.Scripts.Billiards.App.Models.PlayerModels;
 using Assets.Scripts.Billiards.App.Payments;
+using Assets.Scripts.Billiards.App.Popups;
 using Assets.Scripts.Billiards.App.Popups.Signals;
 using Assets.Scripts.Billiards.App.Services;
 using Assets.Scripts.Billiards.App.Services.Assets;
@@ -194,6 +195,7 @@ namespace Assets.Scripts.Billiards.App
 			injectionBinder.Bind<GooglePlusLoginService>().ToSingleton();
 			injectionBinder.Bind<IAssetsRepository>().To<AssetBundlesRepository>().ToSingleton();
 			injectionBinder.Bind<AssetBundlesRepository>().ToValue(injectionBinder.GetInstance<IAssetsRepository>());
+			injectionBinder.GetInstance<ChangeLanguageSignal>().AddListener(injectionBinder.GetInstance<IVocabularyService>().Initialize);
 			injectionBinder.Bind<RequiredBundlesService>().ToSingleton();
 			injectionBinder.Bind<BilliardsAssetManager>().ToSingleton().CrossContext();
 			injectionBinder.Bind<INativeShopService>().To<NativeShopService>().ToSingleton();
@@ -215,7 +217,6 @@ namespace Assets.Scripts.Billiards.App
 			injectionBinder.Bind<FeaturesParsedSignal>().ToSingleton();
 			injectionBinder.Bind<TryReconnectToTableSignal>().ToSingleton();
 			injectionBinder.Bind<GamesInfoResultSignal>().ToSingleton();
-			injectionBinder.Bind<ShowReconnectWindowSignal>().ToSingleton();
 			injectionBinder.Bind<FacebookLoginCanceledSignal>().ToSingleton();
 			injectionBinder.Bind<FacebookLoginFailedSignal>().ToSingleton();
 			injectionBinder.Bind<FacebookLoginSuccededSignal>().ToSingleton();
@@ -379,6 +380,7 @@ namespace Assets.Scripts.Billiards.App
 			commandBinder.Bind<ParsePlayersStatusUpdateSignal>().To<ParsePlayersStatusUpdateCommand>();
 			commandBinder.Bind<ShowCupWinnerScreenSignal>().To<ShowCupWinnerScreenCommand>();
 			commandBinder.Bind<ReconnectToTournamentSignal>().To<TryReconnectToTournamentCommand>();
+			commandBinder.Bind<TryReconnectToTableSignal>().To<TryReconnectToTableCommand>();
 			commandBinder.Bind<OpenPlayerProfileSignal>().To<OpenPlayerProfileCommand>();
 			commandBinder.Bind<ShowGlobalRankingsSignal>().To<ShowGlobalRankingsCommand>();
 			commandBinder.Bind<GetRankingsSignal>().To<GetRankingsCommand>();
@@ -439,6 +441,7 @@ namespace Assets.Scripts.Billiards.App
 			commandBinder.Bind<NextScratchSignal>().To<ResetCurrentScratchcardStatusCommand>().To<GetScratchcardCommand>();
 			commandBinder.Bind<GetSpecialOfferSignal>().To<GetSpecialOfferCommand>();
 			commandBinder.Bind<OnGetSpecialOfferSignal>().To<ParseSpecialOfferCommand>();
+			commandBinder.Bind<ChangeStateSignal>().To<CheckShowSpecialOfferCommand>();
 			commandBinder.Bind<PrepareGoToSpecialOfferSignal>().To<PrepareGoToSpecialOfferCommand>();
 			commandBinder.Bind<PrepareBuyItemSpecialOfferSignal>().To<PrepareBuyItemSpecialOfferCommand>();
 			commandBinder.Bind<PrepareAddItemSpecialOfferSignal>().To<PrepareAddItemSpecialOfferCommand>();

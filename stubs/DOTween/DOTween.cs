@@ -27,7 +27,7 @@ namespace DG.Tweening
 		{
 			foreach (var tween in tweens.ToArray())
 			{
-				if (!tween.active || !tween.isPlaying)
+				if (!tween.active || !tween.isPlaying || tween.bornFrame == Time.frameCount)
 					continue;
 				if (tween.target is UnityEngine.Object && (UnityEngine.Object)tween.target == null)
 				{

@@ -17,6 +17,8 @@ namespace DG.Tweening
 		internal Ease ease = Ease.OutQuad;
 		internal bool autoKill = true, ignoreTimeScale, active = true, isPlaying = true, isComplete, startupDone, playedOnce;
 		internal Sequence sequenceParent;
+		// a tween made during a frame first moves on the next one, as DOTween's own update has run by then
+		internal readonly int bornFrame = UnityEngine.Time.frameCount;
 		// where the tween stands: time since its start (delay excluded), loops done, and the loop and time within it
 		internal float fullPosition, position;
 		internal int completedLoops, loopIndex;

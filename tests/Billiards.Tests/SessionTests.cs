@@ -1,12 +1,16 @@
 using System.Linq;
 using Assets.Scripts.Billiards.App.Components;
+using Assets.Scripts.Billiards.App.Logic.Models;
 using Assets.Scripts.Billiards.App.Models;
 using Assets.Scripts.Billiards.App.Models.PlayerModels;
+using Assets.Scripts.Billiards.App.Services;
 using Assets.Scripts.Billiards.App.Services.LoginService;
 using Assets.Scripts.Billiards.App.ModalWindowsManager;
 using Assets.Scripts.Billiards.App.TextFormaters;
 using Assets.Scripts.Billiards.App.WindowManager;
 using Assets.Scripts.Billiards.Modules;
+using Assets.Scripts.Billiards.Modules.Cup;
+using Assets.Scripts.Billiards.Modules.Lobby.GameConfig;
 using Assets.Scripts.Billiards.Modules.Lobby.Facebook;
 using Assets.Scripts.Billiards.Modules.Lobby.GooglePlus;
 using Assets.Scripts.Billiards.Modules.Lobby.Guest;
@@ -14,7 +18,10 @@ using Assets.Scripts.Billiards.Modules.Lobby.Models;
 using Assets.Scripts.Billiards.Modules.Preloader;
 using Assets.Scripts.Billiards.Modules.Rankings.Services;
 using Assets.Scripts.Billiards.Modules.Rankings.View;
+using Assets.Scripts.Billiards.Modules.Settings;
 using Assets.Scripts.Common.Helpers;
+using Gamedesire.SGS;
+using Gamedesire.SGS.Applogic;
 using Soomla.Profile;
 using UnityEngine;
 using UnityEngine.UI;
@@ -32,6 +39,14 @@ namespace Billiards.Tests
 			int checks = 0;
 			return new WebSite(url => url.Contains("gamesdown") ? "{\"status\":\"" + maintenance[System.Math.Min(checks++, maintenance.Length - 1)] + "\"," +
 				"\"data\":{\"current_time\":\"1000\",\"end_time\":\"1002\"}}" : url.Contains("mobileVersion") ? Version.Replace("{0}", version) : null);
+		}
+
+		// The parts of the CheckMaintenance prefab that its controller takes
+		static void MaintenancePrefab()
+		{
+			var maintenance = TableTests.Prefab("Prefabs/Preloader/CheckMaintenance", typeof(Slider), typeof(Text), typeof(MaintenanceWaitingController));
+			TableTests.Set(maintenance.GetComponent<MaintenanceWaitingController>(), "TimeLeft", maintenance.GetComponent<Text>());
+			TableTests.Set(maintenance.GetComponent<MaintenanceWaitingController>(), "Slider", maintenance.GetComponent<Slider>());
 		}
 
 		// The LoadingScreen prefab's preloader, on its host, with the prefab parts its tasks take; true once loading finished
@@ -53,9 +68,7 @@ namespace Billiards.Tests
 			((GameObject)Resources.Load("Prefabs/Shop/ShopScene")).AddComponent<Camera>();
 			((GameObject)Resources.Load("Prefabs/Rankings/GlobalRankings")).AddComponent<GlobalRankingsWindow>();
 			((GameObject)Resources.Load("Prefabs/FriendsRankings/FriendsRanking")).AddComponent<FriendsRankingWindow>();
-			var maintenance = TableTests.Prefab("Prefabs/Preloader/CheckMaintenance", typeof(Slider), typeof(Text), typeof(MaintenanceWaitingController));
-			TableTests.Set(maintenance.GetComponent<MaintenanceWaitingController>(), "TimeLeft", maintenance.GetComponent<Text>());
-			TableTests.Set(maintenance.GetComponent<MaintenanceWaitingController>(), "Slider", maintenance.GetComponent<Slider>());
+			MaintenancePrefab();
 
 			var screen = new GameObject("LoadingScreen");
 			var loader = new GameObject("Loader");
@@ -186,7 +199,7 @@ namespace Billiards.Tests
 				Assert.Contains("display_name=" + StandInUser.Name + "&country=" + StandInUser.Country, web.Posts.Single());
 				Assert.True(game.Get<AutoLoginModel>().IsLoggedTo(LoginProviders.GOOGLE));
 
-				game.Feed("gamestate", "game_state_load", "{}");
+				game.Feed("gamestate", "game_state_load", "{" + SocialTests.PlayerInfo + "}");
 				game.Run(5);
 				var social = new JSON(game.Sent("set_social_info").Single().Json);
 				Assert.Equal(StandInUser.Name, social["nick"].str);
@@ -214,7 +227,7 @@ namespace Billiards.Tests
 			using (var web = new WebSite(url => "{\"type\":\"gamesdown\",\"data\":{\"current_time\":\"1000\",\"end_time\":\"1001\"}}"))
 			using (var game = new Game())
 			{
-				Preloader(game);
+				MaintenancePrefab();
 				Click<GuestLoginButton>(game);
 				Assert.True(game.RunUntil(() => game.Get<WindowManagerModel>().Count > 0));
 				Assert.Equal("CheckMaintenance(Clone)", game.Get<WindowManagerModel>().Top.Content.name);
@@ -223,6 +236,149 @@ namespace Billiards.Tests
 				Assert.Equal(0, game.Get<WindowManagerModel>().Count);
 				Assert.False(game.Get<LoginModel>().IsLoggedIn.Value);
 				Assert.Empty(game.Sent("load_config"));
+			}
+		}
+
+		// A guest logged in (as in StartTests) and connected to the game server, in the lobby with the window prefabs
+		static Game Connected()
+		{
+			var game = new Game();
+			using (new WebSite(url => Login))
+			{
+				Click<GuestLoginButton>(game);
+				Assert.True(game.RunUntil(() => game.Sent("load_config").Any()));
+			}
+			TableTests.BuildModalWindows(game);
+			game.Get<AppStateModel>().FSM.ChangeState(AppTransitions.GO_TO_LOBBY);
+			return game;
+		}
+
+		[Fact]
+		public void LoggingOutFromTheSettingsDisconnectsAndStartsAFreshSession()
+		{
+			using (var game = Connected())
+			{
+				var session = game.Get<PlayerGamestateModel>();
+				var logout = new GameObject("Logout").AddComponent<LogoutSetting>();
+				logout.transform.SetParent(game.Boot.transform);
+				game.Run(1);
+				logout.OnClick();
+				game.Run(2);
+				Assert.Equal(new[] { "IDS_LOGOUT_WARNING", "IDS_CANCEL", "IDS_OK" }, TableTests.Texts(game));
+				TableTests.Answer(game, "IDS_OK");
+
+				Assert.Equal(AppStates.LOGIN, game.Get<AppStateModel>().FSM.CurrentState);
+				Assert.Equal(SimpleConnectionStatuses.DISCONNECTED, game.Get<IMessageHandler>().GetCurrentSimpleConnectionStatus());
+				Assert.NotSame(session, game.Get<PlayerGamestateModel>());
+				Assert.Equal(0, game.Get<PlayerGamestateModel>().PlayerSocialModel.ID);
+				Assert.False(game.Get<LoginModel>().IsLoggedIn.Value);
+				Assert.False(game.Get<AutoLoginModel>().IsLogged());
+				Assert.Equal(0, game.Get<WindowManagerModel>().Count);
+			}
+		}
+
+		static string CurrentGame(int mode, string data)
+		{
+			return "{" + SocialTests.PlayerInfo + ",\"current_game\":{\"location_id\":\"table.7\",\"game_mode\":" + mode + ",\"location_data\":{" + data + "}}}";
+		}
+
+		[Fact]
+		public void AnInterruptedMatchIsJoinedAgainOnceWithTheOpponentFromHisProfile()
+		{
+			using (var game = Connected())
+			{
+				game.Get<ConfigModel>().TableConfigs[GameTypes.Billiard8] = new GameConfigData();
+				game.Get<ConfigModel>().TableConfigs[GameTypes.Billiard8].TableConfigs[2] = new TableConfigData { Cost = 10 };
+				game.Feed("gamestate", "game_state_load", CurrentGame(1, "\"opponent_id\":88,\"game_id\":\"pool8\",\"table_id\":2"));
+				game.Run(5);
+				Assert.Contains("\"user_id\":88", game.Sent("get_player_profile").Single().Json);
+				game.Feed("gamestate", "get_player_profile", "{\"user_id\":88," + SocialTests.PlayerInfo + ",\"social\":{\"social\":{\"nick\":\"Rival\"," +
+					"\"img_url\":\"\",\"country\":\"DE\"}},\"games\":{\"games\":[{\"game_id\":\"pool8\",\"level\":3,\"xp\":250,\"user_achievements\":[]," +
+					"\"stats\":{\"games_won\":1,\"games_played\":2,\"tournaments_won\":0,\"tournaments_played\":0,\"daily_won_coins\":0}}]}}");
+
+				var table = game.Get<TableConnectionModel>();
+				Assert.Equal(AppStates.CONNECTING_TO_TABLE, game.Get<AppStateModel>().FSM.CurrentState);
+				Assert.True(table.Reconnect);
+				Assert.Equal("table.7", table.Location);
+				Assert.Equal("Rival", table.OpponentNick);
+				Assert.Equal(250, table.OpponentXp);
+				Assert.Equal(10, table.TableConfig.Cost);
+
+				game.Feed("gamestate", "game_state_load", CurrentGame(1, "\"opponent_id\":88,\"game_id\":\"pool8\",\"table_id\":2"));
+				game.Run(5);
+				Assert.Single(game.Sent("get_player_profile"));
+			}
+		}
+
+		[Fact]
+		public void AnInterruptedCupIsOfferedAndJoinedAgain()
+		{
+			using (var game = Connected())
+			{
+				((GameObject)Resources.Load("Prefabs/Lobby/Cup/CupConnector")).AddComponent<CupConnectionController>();
+				game.Feed("gamestate", "game_state_load", CurrentGame(3, "\"game_id\":\"snooker\",\"config_id\":3"));
+				game.Run(5);
+				Assert.Equal(new[] { "IDS_TRY_RETURN_TO_TOURNAMENT", "IDS_CANCEL", "IDS_OK" }, TableTests.Texts(game));
+				TableTests.Answer(game, "IDS_OK");
+
+				Assert.Equal(0, game.Get<WindowManagerModel>().Count);
+				Assert.Equal(AppStates.MATCHING_CUP_PLAYERS, game.Get<AppStateModel>().FSM.CurrentState);
+				Assert.Equal(GameTypes.Snooker, game.Get<AppStateModel>().CurrentGame);
+				Assert.Equal("table.7", Object.FindObjectOfType<CupConnectionController>().LocationID);
+			}
+		}
+
+		[Fact]
+		public void ALostGamestateConnectionShowsReconnectingAndReloadsTheStateWhenBack()
+		{
+			using (var game = Connected())
+			{
+				var app = game.Get<AppStateModel>();
+				app.CurrentGame = GameTypes.Billiard8;
+				foreach (var transition in new[] { AppTransitions.SELECT_GAME, AppTransitions.SELECT_GAME_MODE, AppTransitions.PROCEED_TO_MATCHING })
+				{
+					app.FSM.ChangeState(transition);
+				}
+				SocialClientWrapper.FeedReconnectionBegin("gamestate", "Connection dropped");
+				game.Run(3);
+				Assert.Equal(new[] { "IDS_RECONNECTING" }, TableTests.Texts(game));
+				Assert.True(game.Get<LogicConnectionStatusModel>().IsReconnecting);
+
+				SocialClientWrapper.FeedReconnectionSuccess("gamestate", "Reconnected");
+				game.Run(3);
+				Assert.Equal(2, game.Sent("game_state_load").Count);
+				Assert.False(game.Get<LogicConnectionStatusModel>().ReconnectionNotificationActive);
+				Assert.Equal(AppStates.GAME_MODE_SELECT, app.FSM.CurrentState);
+				Assert.Single(game.Sent("find_game_exit"));
+			}
+		}
+
+		[Fact]
+		public void WhenReconnectingTimesOutThePlayerIsLoggedOutAndToldTheConnectionWasLost()
+		{
+			using (var game = Connected())
+			{
+				SocialClientWrapper.FeedReconnectionBegin("gamestate", "Connection dropped");
+				SocialClientWrapper.FeedReconnectionTimeout("gamestate", "ReconnectionTimeout");
+				game.Run(3);
+
+				Assert.Equal(new[] { "IDS_ERROR_LOST_CONNECTION", "IDS_OK" }, TableTests.Texts(game));
+				Assert.Equal(1, game.Get<WindowManagerModel>().Count);
+				Assert.Equal(AppStates.LOGIN, game.Get<AppStateModel>().FSM.CurrentState);
+				Assert.False(game.Get<LoginModel>().IsLoggedIn.Value);
+			}
+		}
+
+		[Fact]
+		public void ALanguageChangeFromTheServerReachesTheVocabulary()
+		{
+			using (var game = Connected())
+			{
+				string changed = null;
+				game.Get<IVocabularyService>().LanguageChanged += language => changed = language;
+				game.Feed("gamestate", "change_language", "{\"language\":\"pl\"}");
+				Assert.Equal("pl", changed);
+				Assert.Equal("pl", game.Get<IVocabularyService>().CurrentLanguage);
 			}
 		}
 	}

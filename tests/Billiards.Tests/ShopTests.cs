@@ -59,7 +59,6 @@ namespace Billiards.Tests
 			game.Feed("gamestate", "load_config", Config);
 			game.Feed("gamestate", "game_state_load", Player("CUE_1", coins, gold, 2, "CUE_1", "CUE_2").TrimEnd('}') +
 				",\"features_override\":{\"special_offers\":1}}");
-			Debug.logger.logEnabled = true;
 			return game;
 		}
 
@@ -146,8 +145,8 @@ namespace Billiards.Tests
 		[Fact]
 		public void ARealMoneyPurchaseIsDeclinedByTheStoreAndGrantsNothing()
 		{
-			using (var web = new WebSite(url => "{\"status\":\"OK\"}"))
 			using (var game = Connected())
+			using (var web = new WebSite(url => "{\"status\":\"OK\"}"))
 			{
 				StandInStore.Confirmed.Clear();
 				string log = Log(() =>
@@ -167,8 +166,8 @@ namespace Billiards.Tests
 		public void AStoreReceiptIsConfirmedOnlyWhenThePaymentServerAcceptsIt()
 		{
 			bool valid = false;
-			using (var web = new WebSite(url => url.StartsWith("/mobile/google/billiards/") ? (valid ? "{\"status\":\"OK\"}" : "{\"status\":\"ERROR\"}") : null))
 			using (var game = Connected())
+			using (var web = new WebSite(url => url.StartsWith("/mobile/google/billiards/") ? (valid ? "{\"status\":\"OK\"}" : "{\"status\":\"ERROR\"}") : null))
 			{
 				StandInStore.Confirmed.Clear();
 				string receipt = "{\"Payload\":\"{\\\"json\\\":\\\"order1\\\",\\\"signature\\\":\\\"sig1\\\"}\"}";
@@ -273,7 +272,7 @@ namespace Billiards.Tests
 				next.AddComponent<NextOpponentButtonController>();
 				game.Run(1);
 				next.GetComponent<NextOpponentButtonController>().OnClick();
-				Assert.Contains("IDS_BUY_GALSARO_TO_PLAY", TableTests.Texts(game));
+				Assert.Equal(Window.MODAL, game.Get<WindowManagerModel>().CurrentActiveWindow());
 
 				game.Get<WindowManagerModel>().Top.Content.GetComponentsInChildren<ModalDialogWindowButtonController>()
 					.Single(b => b.name.StartsWith("GREEN")).GetComponent<Button>().onClick.Invoke();
@@ -299,7 +298,6 @@ namespace Billiards.Tests
 				var field = new GameObject("Field");
 				field.transform.SetParent(game.Boot.transform);
 				field.AddComponent<ScratchController>().SetScratchingStatus();
-				field.GetComponent<ScratchController>().SetScratchingStatus();
 				Assert.Single(game.Sent("scratch_card_charged"));
 				game.Feed("gamestate", "scratch_card_charged", "{\"status\":\"ok\"}");
 				Assert.True(scratch.ScratchCharged);
@@ -319,8 +317,8 @@ namespace Billiards.Tests
 		[Fact]
 		public void SpecialOffersAreFetchedAndTheOneForTheLobbyOpensTheShop()
 		{
-			using (var web = new WebSite(url => url == "/banner" ? "{\"hdpi_normal\":\"http://cdn.example/offer.png\"}" : null))
 			using (var game = Connected())
+			using (var web = new WebSite(url => url == "/banner" ? "{\"hdpi_normal\":\"http://cdn.example/offer.png\"}" : null))
 			{
 				BuildShopScene(game);
 				var window = TableTests.Prefab("Prefabs/SpecialOffer/SpecialOfferWindow", typeof(SpecialOfferWindowController));

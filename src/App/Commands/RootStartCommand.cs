@@ -25,6 +25,8 @@ namespace Assets.Scripts.Billiards.App.Commands
         {
 			VocabularyService.Initialize(Globalization.GetLocale());
             coroutineRunner.Init();
+            if (!PlayerPrefs.HasKey("FirstRunTimestamp"))
+                PlayerPrefs.SetString("FirstRunTimestamp", DateTimeUtil.ToUnixTimestamp(System.DateTime.UtcNow).ToString());
 
             GameObject prefabLoadingSceneContext = Resources.Load<GameObject>("Prefabs/AssetManager/LoadingScreen");
             GameObject go = GameObjectHelper.InstantiateWithSubPrefabs(prefabLoadingSceneContext, Injector);

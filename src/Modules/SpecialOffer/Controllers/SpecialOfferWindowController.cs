@@ -52,8 +52,8 @@ namespace Assets.Scripts.Billiards.Modules.SpecialOffer.Controllers
 		private void OnAction()
 		{
 			SendAnalyticsEvent("accepted");
-			action();
 			CloseTopWindowSignal.Dispatch();
+			action();
 		}
 
 		private void OnBack()

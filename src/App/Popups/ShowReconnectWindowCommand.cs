@@ -1,0 +1,30 @@
+using System;
+using Assets.Scripts.Billiards.App.ModalWindowsManager;
+using Assets.Scripts.Billiards.App.ModalWindowsManager.Elements;
+using Assets.Scripts.Billiards.App.WindowManager;
+using strange.extensions.command.impl;
+using UnityEngine;
+
+namespace Assets.Scripts.Billiards.App.Popups
+{
+	// Asks whether to return to what the player left; the accepted action closes the window itself
+	public class ShowReconnectWindowCommand : Command
+	{
+		[Inject]
+		public string Ids { get; set; }
+
+		[Inject]
+		public Action OnAccept { get; set; }
+
+		[Inject]
+		public ModalWindowConstructor ModalWindowConstructor { get; set; }
+
+		public override void Execute()
+		{
+			GameObject cancelButton = ButtonFactory.GetButtonWithText(ModalButtonOption.BLUE, "IDS_CANCEL", () => { });
+			GameObject okButton = ButtonFactory.GetButtonWithText(ModalButtonOption.GREEN, "IDS_OK", () => OnAccept(), AdditionalButtonOption.DISABLE_CLOSE_ON_CLICK);
+
+			ModalWindowConstructor.CreateModalWindow(Window.MODAL, new TitleTextDialogWindowElement(Ids), null, new AnswerButtonsDialogWindowElement(cancelButton, okButton));
+		}
+	}
+}
