@@ -217,6 +217,7 @@ namespace Assets.Scripts.Billiards.App
 			injectionBinder.Bind<FeaturesParsedSignal>().ToSingleton();
 			injectionBinder.Bind<TryReconnectToTableSignal>().ToSingleton();
 			injectionBinder.Bind<GamesInfoResultSignal>().ToSingleton();
+			injectionBinder.Bind<ShowReconnectWindowSignal>().ToSingleton();
 			injectionBinder.Bind<FacebookLoginCanceledSignal>().ToSingleton();
 			injectionBinder.Bind<FacebookLoginFailedSignal>().ToSingleton();
 			injectionBinder.Bind<FacebookLoginSuccededSignal>().ToSingleton();
@@ -380,6 +381,7 @@ namespace Assets.Scripts.Billiards.App
 			commandBinder.Bind<ParsePlayersStatusUpdateSignal>().To<ParsePlayersStatusUpdateCommand>();
 			commandBinder.Bind<ShowCupWinnerScreenSignal>().To<ShowCupWinnerScreenCommand>();
 			commandBinder.Bind<ReconnectToTournamentSignal>().To<TryReconnectToTournamentCommand>();
+			commandBinder.Bind<ShowReconnectWindowSignal>().To<ShowReconnectWindowCommand>();
 			commandBinder.Bind<TryReconnectToTableSignal>().To<TryReconnectToTableCommand>();
 			commandBinder.Bind<OpenPlayerProfileSignal>().To<OpenPlayerProfileCommand>();
 			commandBinder.Bind<ShowGlobalRankingsSignal>().To<ShowGlobalRankingsCommand>();

@@ -318,8 +318,8 @@ namespace Billiards.Tests
 				((GameObject)Resources.Load("Prefabs/Lobby/Cup/CupConnector")).AddComponent<CupConnectionController>();
 				game.Feed("gamestate", "game_state_load", CurrentGame(3, "\"game_id\":\"snooker\",\"config_id\":3"));
 				game.Run(5);
-				Assert.Equal(new[] { "IDS_TRY_RETURN_TO_TOURNAMENT", "IDS_CANCEL", "IDS_OK" }, TableTests.Texts(game));
-				TableTests.Answer(game, "IDS_OK");
+				Assert.Equal(new[] { "IDS_TRY_RETURN_TO_TOURNAMENT", "IDS_NO", "IDS_YES" }, TableTests.Texts(game));
+				TableTests.Answer(game, "IDS_YES");
 
 				Assert.Equal(0, game.Get<WindowManagerModel>().Count);
 				Assert.Equal(AppStates.MATCHING_CUP_PLAYERS, game.Get<AppStateModel>().FSM.CurrentState);

@@ -21,10 +21,10 @@ namespace Assets.Scripts.Billiards.App.Popups
 
 		public override void Execute()
 		{
-			GameObject cancelButton = ButtonFactory.GetButtonWithText(ModalButtonOption.BLUE, "IDS_CANCEL", () => { });
-			GameObject okButton = ButtonFactory.GetButtonWithText(ModalButtonOption.GREEN, "IDS_OK", () => OnAccept(), AdditionalButtonOption.DISABLE_CLOSE_ON_CLICK);
+			GameObject noButton = ButtonFactory.GetButtonWithText(ModalButtonOption.RED, "IDS_NO", () => { });
+			GameObject yesButton = ButtonFactory.GetButtonWithText(ModalButtonOption.GREEN, "IDS_YES", () => OnAccept(), AdditionalButtonOption.DISABLE_CLOSE_ON_CLICK);
 
-			ModalWindowConstructor.CreateModalWindow(Window.MODAL, new TitleTextDialogWindowElement(Ids), null, new AnswerButtonsDialogWindowElement(cancelButton, okButton));
+			ModalWindowConstructor.CreateModalWindow(Window.MODAL, new TitleTextDialogWindowElement(Ids), null, new AnswerButtonsDialogWindowElement(noButton, yesButton));
 		}
 	}
 }
