@@ -348,6 +348,8 @@ namespace Assets.Scripts.Billiards.App
 			commandBinder.Bind<SgsLoginViaGooglePlusRequestedSignal>().To<SgsLoginViaGooglePlusCommand>();
 			commandBinder.Bind<ParseSocialFriendsSignal>().To<ParseFriendsCommand>();
 			commandBinder.Bind<GameStateResultSignal>().To<FirstGamestateLoadedCommand>();
+			commandBinder.Bind<LoginFlowFinishedSignal>().To<LoginFlowFinishedCommand>();
+			commandBinder.Bind<LoadingFinishedSignal>().To<AutoLoginCommand>();
 			commandBinder.Bind<LogoutRequestedSignal>().To<SgsLogoutAndCleanupCommand>();
 			commandBinder.Bind<LoggedOutFromSgsSignal>().To<ShowLoginScreenCommand>().To<CleanupModelsCommand>();
 			commandBinder.Bind<SucceedConvertGuestSignal>().To<SucceedConvertGuestToFbCommand>();

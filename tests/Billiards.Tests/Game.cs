@@ -22,6 +22,7 @@ namespace Billiards.Tests
 		{
 			Host.Reset();
 			SocialClientWrapper.Reset();
+			PlayerPrefs.DeleteAll();
 			strange.extensions.context.impl.Context.firstContext = null;
 			Boot = new GameObject("Boot");
 			Boot.AddComponent<RootContextView>();

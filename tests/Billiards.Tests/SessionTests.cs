@@ -84,6 +84,7 @@ namespace Billiards.Tests
 		[Fact]
 		public void ThePreloaderChecksMaintenanceAndVersionThenFinishesLoading()
 		{
+			PlayerPrefs.DeleteAll();
 			using (var web = Site("2.6.5", "inactive"))
 			using (var game = new Game())
 			{
@@ -96,6 +97,8 @@ namespace Billiards.Tests
 				Assert.NotNull(game.Get<ModalWindowConstructor>());
 				Assert.NotNull(game.Get<GlobalRankingsWindow>());
 				Assert.Equal(0, game.Get<WindowManagerModel>().Count);
+				// on a first run the preloader's end logs the player in as a guest
+				Assert.True(game.RunUntil(() => web.Requests.Any(r => r.StartsWith("/guest/"))));
 			}
 		}
 
@@ -249,7 +252,9 @@ namespace Billiards.Tests
 				Assert.True(game.RunUntil(() => game.Sent("load_config").Any()));
 			}
 			TableTests.BuildModalWindows(game);
-			game.Get<AppStateModel>().FSM.ChangeState(AppTransitions.GO_TO_LOBBY);
+			game.Get<AppTutorialModel>().FinishTutorial();
+			game.Feed("gamestate", "game_state_load", "{" + SocialTests.PlayerInfo + "}");
+			game.Run(5);
 			return game;
 		}
 

@@ -56,6 +56,7 @@ namespace Billiards.Tests
 				button.GetComponent<GuestLoginButton>().OnClick();
 				Assert.True(game.RunUntil(() => game.Sent("load_config").Any()));
 			}
+			game.Get<AppTutorialModel>().FinishTutorial();
 			game.Feed("gamestate", "load_config", Config);
 			game.Feed("gamestate", "game_state_load", Player("CUE_1", coins, gold, 2, "CUE_1", "CUE_2").TrimEnd('}') +
 				",\"features_override\":{\"special_offers\":1}}");
@@ -333,7 +334,8 @@ namespace Billiards.Tests
 				game.Feed("gamestate", "get_crm_offers", "{\"crm_offers\":[{\"action_type\":\"OPEN_SHOP\",\"banner_urls\":{\"en\":\"http://cdn.example/banner\"}," +
 					"\"priority\":1,\"promotion_id\":7,\"payload\":{\"payment_item_id\":\"COINS\",\"places\":[\"game_select\"],\"conditions\":[\"NO_WINDOWS\"]}}]}");
 
-				game.Get<AppStateModel>().FSM.ChangeState(AppTransitions.GO_TO_LOBBY);
+				game.Get<AppStateModel>().FSM.ChangeState(AppTransitions.SELECT_GAME);
+				game.Get<AppStateModel>().FSM.ChangeState(AppTransitions.GO_BACK);
 				Assert.True(game.RunUntil(() => game.Get<WindowManagerModel>().Count == 1));
 				Object.FindObjectOfType<SpecialOfferWindowController>().GetComponentsInChildren<Button>().Single(b => b.name.StartsWith("Take")).onClick.Invoke();
 				game.Run(5);

@@ -40,6 +40,9 @@ namespace Billiards.Tests
 				Assert.Equal(77, game.Get<PlayerGamestateModel>().PlayerSocialModel.ID);
 				Assert.Equal("5", game.Get<ConfigModel>().AffiliateId);
 				Assert.Single(game.Sent("game_state_load"));
+				game.Feed("gamestate", "game_state_load", "{" + SocialTests.PlayerInfo + "}");
+				game.Run(5);
+				Assert.Contains(game.Get<AppStateModel>().FSM.CurrentState, new[] { AppStates.GAME_SELECT, AppStates.TUTORIAL });
 			}
 		}
 	}
