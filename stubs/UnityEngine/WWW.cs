@@ -1,8 +1,8 @@
 // Stand-in for Unity's WWW and WWWForm: a real HTTP request (GET, or POST with a form or raw bytes) made with
 // HttpClient in the background, 5 s timeout; on failure `error` is set. A coroutine waits on it (keepWaiting).
-// Requests to the maker's web hosts that the code names (payments.example, stats.example: any ".example" host)
-// go to WebBase instead, keeping path and query: the setting BILLIARDS_WEB_ADDRESS that WebAddress also reads,
-// default http://127.0.0.1:8080/ (this machine).
+// Requests to any host but this machine (the maker's web hosts that the code names, payments.example,
+// stats.example, and others such as avatar addresses) go to WebBase instead, keeping path and query: the setting
+// BILLIARDS_WEB_ADDRESS that WebAddress also reads, default http://127.0.0.1:8080/ (this machine).
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -40,7 +40,7 @@ namespace UnityEngine
 		static string Address(string url)
 		{
 			Uri uri;
-			if (!Uri.TryCreate(url, UriKind.Absolute, out uri) || !uri.Host.EndsWith(".example"))
+			if (!Uri.TryCreate(url, UriKind.Absolute, out uri) || uri.IsLoopback)
 			{
 				return url;
 			}
