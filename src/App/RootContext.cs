@@ -356,7 +356,7 @@ namespace Assets.Scripts.Billiards.App
 			commandBinder.Bind<FailConvertGuestSignal>().To<FailConvertGuestToFbCommand>();
 			commandBinder.Bind<ShowConvertGuestWindowSignal>().To<ShowConvertGuestWindowCommand>();
 			commandBinder.Bind<OnLoadConfigMessageSignal>().To<OnLoadConfigMessageCommand>();
-			commandBinder.Bind<GameConfigResultSignal>().To<ParseShopItemsCommand>().To<ParseShopCueItemsCommand>().To<ParseDailyBonusCommand>();
+			commandBinder.Bind<GameConfigResultSignal>().To<ParseShopItemsCommand>().To<ParseShopCueItemsCommand>().To<ParseDailyBonusCommand>().To<ParseGameConfigCommand>();
 			commandBinder.Bind<OnLoadGamestateMessageSignal>().To<OnLoadGamestateMessageCommand>();
 			commandBinder.Bind<ParsePlayerInfoSignal>().To<ParsePlayerInfoCommand>();
 			commandBinder.Bind<OnGetPlayerProfileSignal>().To<OnLoadPlayerProfileMessageCommand>();

@@ -143,7 +143,10 @@ namespace Billiards.Tests
 				Assert.Equal(AppStates.CONNECTING_TO_TABLE, app.FSM.CurrentState);
 				Assert.Equal("table.5", table.Location);
 				Assert.Equal("Bob", table.OpponentNick);
-				Assert.Equal(game.Get<ConfigModel>().TableConfigs[GameTypes.Billiard9].TableConfigs[1], table.TableConfig);
+				var config = game.Get<ConfigModel>();
+				Assert.Equal(config.TableConfigs[GameTypes.Billiard9].TableConfigs[1], table.TableConfig);
+				Assert.True(table.TableConfig.TricksAllowed && table.TableConfig.TurnMiliseconds == 30000 && table.TableConfig.RealPrize == 180);
+				Assert.Equal(new[] { 10, 50 }, new[] { table.TableConfig.Cost, config.CupConfigs[GameTypes.Billiard9].TableConfigs[1].Cost });
 				Assert.Equal(SimpleConnectionStatuses.STATUS_CONNECTED_TO_PROXY, game.Get<LogicConnectionStatusModel>().TableServiceConnectionStatus);
 			}
 		}

@@ -32,7 +32,7 @@ namespace Billiards.Tests
 	{
 		const string Login = "{\"host\":\"127.0.0.1\",\"port\":\"4000\",\"user_id\":\"77\",\"sid\":\"s1\",\"group_id\":\"1\"," +
 			"\"affiliate_id\":\"5\",\"use_count\":3,\"user_uid\":\"guest77\",\"country\":\"PL\"}";
-		const string Config = "{\"payments_items\":[" +
+		const string Config = "{\"games\":[],\"payments_items\":[" +
 			"{\"id\":1,\"item\":\"COINS_1\",\"item_in_game\":\"coins\",\"value\":1.99,\"preselect\":0,\"best_value\":0,\"quantity\":100,\"currency\":\"USD\",\"was_value\":0}," +
 			"{\"id\":2,\"item\":\"COINS_2\",\"item_in_game\":\"coins\",\"value\":4.99,\"preselect\":1,\"best_value\":0,\"quantity\":300,\"currency\":\"USD\",\"was_value\":50}," +
 			"{\"id\":3,\"item\":\"GOLD_1\",\"item_in_game\":\"gift_points\",\"value\":0.99,\"preselect\":0,\"best_value\":1,\"quantity\":20,\"currency\":\"USD\",\"was_value\":0}," +

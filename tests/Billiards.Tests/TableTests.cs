@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using Assets.Scripts.Billiards.App;
 using Assets.Scripts.Billiards.App.Context;
@@ -9,7 +8,6 @@ using Assets.Scripts.Billiards.App.SceneAnimationManager;
 using Assets.Scripts.Billiards.App.WindowManager;
 using Assets.Scripts.Billiards.App.Components;
 using Assets.Scripts.Billiards.Modules.Lobby;
-using Assets.Scripts.Billiards.Modules.Lobby.GameConfig;
 using Assets.Scripts.Billiards.Modules.Lobby.Guest;
 using Assets.Scripts.Billiards.Modules.Shop.Models;
 using Assets.Scripts.Billiards.Modules.Table;
@@ -46,20 +44,22 @@ namespace Billiards.Tests
 				button.GetComponent<GuestLoginButton>().OnClick();
 				Assert.True(game.RunUntil(() => game.Sent("load_config").Any()));
 			}
+			string games = string.Join(",", new[] { "pool8", "pool9", "blackball", "snooker" }.Select(id => "{\"game_id\":\"" + id +
+				"\",\"xp_required\":[0,100,200,400],\"tables\":[" + Config + "],\"cups\":[" + Config.Replace("\"cost\":10", "\"cost\":50") + "]}"));
+			game.Feed("gamestate", "load_config", "{\"payments_items\":[],\"cue_items\":[],\"games\":[" + games + "]}");
 			game.Get<SoundSystem>().Init();
 			game.Get<ShopModel>().cueShopItemsModel.Add(new ShopCueItemVO { Id = "CUE_1" });
 			var player = game.Get<PlayerGamestateModel>();
 			player.PlayerInventoryModel.ActiveCue = "CUE_1";
-			var config = game.Get<ConfigModel>();
 			foreach (GameTypes type in new[] { GameTypes.Billiard8, GameTypes.Billiard9, GameTypes.Billiard8UK, GameTypes.Snooker })
 			{
 				player.GameStatisticsModel[type] = new GameStatisticsModel { Xp = 150, Level = 2 };
-				config.TableXPRequired[type] = new List<int> { 0, 100, 200, 400 };
-				config.TableConfigs[type] = new GameConfigData();
-				config.TableConfigs[type].TableConfigs[1] = new TableConfigData { Turn = 30, Cost = 10, Prize = 18, TricksAllowed = true };
 			}
 			return game;
 		}
+
+		const string Config = "{\"id\":1,\"sub_type\":0,\"prize\":18,\"rank\":0,\"turn\":30,\"cost\":10,\"table_time\":0,\"tricks_allowed\":true," +
+			"\"pocket_declaration\":false,\"constant_pocket_declaration\":false,\"show_ruler\":false,\"xp_needed\":0,\"level_needed\":0}";
 
 		internal static void Set(object target, string field, object value)
 		{
