@@ -54,7 +54,7 @@ namespace Billiards.Tests
 			for (int i = 0; i < frames && !condition(); i++)
 			{
 				Host.Frame();
-				System.Threading.Thread.Sleep(2);
+				System.Threading.Thread.Sleep(5);
 			}
 			return condition();
 		}
