@@ -362,6 +362,7 @@ namespace Assets.Scripts.Billiards.App
 			commandBinder.Bind<OnGetPlayerProfileSignal>().To<OnLoadPlayerProfileMessageCommand>();
 			commandBinder.Bind<ParsePlayerProfileSignal>().To<ParsePlayerProfileCommand>();
 			commandBinder.Bind<OnLoadGamesInfoMessageSignal>().To<OnLoadGamesInfoMessageCommand>();
+			commandBinder.Bind<GamesInfoResultSignal>().To<ParseGamesInfoCommand>();
 			commandBinder.Bind<OnSetSocialInfoMessageSignal>().To<OnSetSocialInfoCommand>();
 			commandBinder.Bind<OnChangeLanguageMessageSignal>().To<OnChangeLanguageMessageCommand>();
 			commandBinder.Bind<OnAchievementsGrantedMessageSignal>().To<OnAchievementsGrantedMessageCommand>();

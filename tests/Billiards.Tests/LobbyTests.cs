@@ -47,6 +47,8 @@ namespace Billiards.Tests
 		{
 			using (var game = TableTests.LoggedIn())
 			{
+				game.Feed("gamestate", "get_current_games_info", "{\"games\":[{\"game_id\":\"snooker\",\"tables\":[{\"id\":1,\"players\":5}," +
+					"{\"id\":9,\"players\":7}],\"tournaments\":[{\"id\":0,\"players\":3}]},{\"game_id\":\"pool9\",\"tables\":[{\"id\":0,\"players\":2}]}]}");
 				var games = TableTests.Prefab("Test/GameList");
 				TableTests.Set(Spawner(games, "Snooker", GameCard(), typeof(ChooseGameInitializer)), "GameType", GameTypes.Snooker);
 				var modes = TableTests.Prefab("Test/SnookerModes");
@@ -60,12 +62,14 @@ namespace Billiards.Tests
 				TableTests.Set(middle, "snookerGameModesPrefab", modes);
 				TableTests.Set(middle, "snookerExpertChooseStakesPrefab", TableTests.Prefab("Test/ExpertStakes"));
 				game.Run(2);
+				Assert.EndsWith(" 15", GameObject.Find("GameCard(Clone)").transform.Find("Online").GetComponent<Text>().text);
 
 				Click("GameCard(Clone)");
 				game.Run(60);
 				Assert.Equal(GameTypes.Snooker, app.CurrentGame);
 				Assert.Equal(AppStates.GAME_MODE_SELECT, app.FSM.CurrentState);
 				Assert.Null(GameObject.Find("GameList(Clone)"));
+				Assert.EndsWith(" 7", GameObject.Find("ExpertCard(Clone)").transform.Find("OnlineText").GetComponent<Text>().text);
 
 				Click("ExpertCard(Clone)");
 				game.Run(60);
