@@ -19,10 +19,9 @@ namespace Billiards.Tests
 		[Fact]
 		public void TheDailyBonusIsShownInTheLobbyAndCollected()
 		{
-			using (SocialTests.Site())
 			using (var game = new Game())
 			{
-				SocialTests.Connect(game);
+				game.LogInAsGuest();
 				Assert.Single(game.Sent("get_progressive_bonus"));
 				SocialTests.Add<LobbyController>(game, "Lobby");
 				game.Feed("gamestate", "get_progressive_bonus", "{\"active_day\":1,\"active_week\":0,\"progressive_bonus\":[" +
@@ -50,10 +49,9 @@ namespace Billiards.Tests
 		[Fact]
 		public void WithNoBonusToCollectTheNextCheckIsScheduledAndNoWindowOpens()
 		{
-			using (SocialTests.Site())
 			using (var game = new Game())
 			{
-				SocialTests.Connect(game);
+				game.LogInAsGuest();
 				game.Get<AppStateModel>().FSM.ChangeState(AppTransitions.GO_TO_LOBBY);
 				SocialTests.Add<LobbyController>(game, "Lobby");
 				long due = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 24 * 3600 + 2;
@@ -70,22 +68,21 @@ namespace Billiards.Tests
 		[Fact]
 		public void TheRetentionBonusClaimWaitsForTheConnectionThenAsksForTheNextBonus()
 		{
-			using (SocialTests.Site())
 			using (var game = new Game())
 			{
-				SocialTests.Modals(game);
+				TableTests.BuildModalWindows(game);
 				var button = SocialTests.Add<RetentionBonusButton>(game, "RetentionBonus");
 				button.gameObject.AddComponent<Button>();
-				SocialTests.Set(button, "buttonText", SocialTests.Add<Text>(game, "ButtonText").gameObject.AddComponent<VocabularyTextSetter>());
-				SocialTests.Set(button, "timerText", SocialTests.Add<Text>(game, "TimerText").gameObject.AddComponent<VocabularyTextSetter>());
-				SocialTests.Set(button, "progressBar", SocialTests.Add<Image>(game, "Progress"));
+				TableTests.Set(button, "buttonText", SocialTests.Add<Text>(game, "ButtonText").gameObject.AddComponent<VocabularyTextSetter>());
+				TableTests.Set(button, "timerText", SocialTests.Add<Text>(game, "TimerText").gameObject.AddComponent<VocabularyTextSetter>());
+				TableTests.Set(button, "progressBar", SocialTests.Add<Image>(game, "Progress"));
 				game.Run(2);
 				Assert.True(button.GetComponent<Button>().interactable);
 				button.ClaimRetentionBonus();
 				game.Run(90);
 				Assert.Empty(game.Sent("claim_retention_bonus"));
 
-				SocialTests.Connect(game);
+				game.LogInAsGuest();
 				game.Run(90);
 				Assert.Single(game.Sent("claim_retention_bonus"));
 				Assert.Single(game.Sent("get_retention_bonus"));
@@ -101,10 +98,9 @@ namespace Billiards.Tests
 		[Fact]
 		public void AGrantedWarmUpBonusIsCollectedIntoTheInventory()
 		{
-			using (SocialTests.Site())
 			using (var game = new Game())
 			{
-				SocialTests.Connect(game);
+				game.LogInAsGuest();
 				game.Feed("gamestate", "bonus_warmup_granted", "{\"first_match_prize\":500}");
 				var player = game.Get<PlayerGamestateModel>();
 				Assert.True(player.ExtrasModel.ShouldShowWarmupBonus);
@@ -121,10 +117,9 @@ namespace Billiards.Tests
 		[Fact]
 		public void ClaimedBonusCoinsUpdateTheGalsaroAndTheBonusTime()
 		{
-			using (SocialTests.Site())
 			using (var game = new Game())
 			{
-				SocialTests.Connect(game);
+				game.LogInAsGuest();
 				int claimed = 0;
 				game.Get<GalsaroBonusClaimedSignal>().AddListener(() => claimed++);
 				game.Feed("gamestate", "collect_coins_bounus", "{\"status\":\"ok\",\"player_info\":{\"coins\":1234,\"last_coins_bonus_awarded_timestamp\":100}," +

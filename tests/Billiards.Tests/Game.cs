@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using Assets.Scripts.Billiards.App;
 using Assets.Scripts.Billiards.App.Components;
+using Assets.Scripts.Billiards.Modules.Lobby.Facebook;
+using Assets.Scripts.Billiards.Modules.Lobby.Guest;
 using Gamedesire.SGS;
 using strange.extensions.context.impl;
 using UnityEngine;
@@ -29,6 +31,31 @@ namespace Billiards.Tests
 			Boot.AddComponent<NetUpdater>();
 			Host.Run(2);
 			Context = (RootContext)Boot.GetComponent<RootContextView>().context;
+		}
+
+		// The web answer to a guest login: where the game server is and who the player is
+		public const string GuestLogin = "{\"host\":\"127.0.0.1\",\"port\":\"4000\",\"user_id\":\"77\",\"sid\":\"s1\",\"group_id\":\"1\"," +
+			"\"affiliate_id\":\"5\",\"use_count\":3,\"user_uid\":\"guest77\",\"country\":\"PL\"}";
+
+		// A login button of the lobby's login screen, clicked
+		public void ClickLogin<T>() where T : LoginButton
+		{
+			var button = new GameObject(typeof(T).Name);
+			button.AddComponent<UnityEngine.UI.Button>().image = button.AddComponent<UnityEngine.UI.Image>();
+			button.AddComponent<T>();
+			button.transform.SetParent(Boot.transform);
+			Host.Run(2);
+			button.GetComponent<T>().OnClick();
+		}
+
+		// A guest logs in, answered by a web site of the test's, until the game asks the server for its config
+		public void LogInAsGuest()
+		{
+			using (new WebSite(url => url.StartsWith("/guest/") ? GuestLogin : null))
+			{
+				ClickLogin<GuestLoginButton>();
+				Xunit.Assert.True(RunUntil(() => Sent("load_config").Any()));
+			}
 		}
 
 		public T Get<T>(object name = null)

@@ -156,17 +156,6 @@ namespace Billiards.Tests
 		const string Login = "{\"host\":\"127.0.0.1\",\"port\":\"4000\",\"user_id\":\"77\",\"sid\":\"s1\",\"group_id\":\"1\"," +
 			"\"affiliate_id\":5,\"use_count\":3,\"user_uid\":\"77\",\"country\":\"PL\"}";
 
-		// A login button of the lobby's login screen, clicked
-		static void Click<T>(Game game) where T : LoginButton
-		{
-			var button = new GameObject(typeof(T).Name);
-			button.AddComponent<Button>().image = button.AddComponent<Image>();
-			button.AddComponent<T>();
-			button.transform.SetParent(game.Boot.transform);
-			game.Run(2);
-			button.GetComponent<T>().OnClick();
-		}
-
 		[Fact]
 		public void AFacebookLoginSignsInThroughSoomlaConnectsAndLoadsTheFriends()
 		{
@@ -176,7 +165,7 @@ namespace Billiards.Tests
 				: url.StartsWith("/facebook/?r=datafeed/allfriends/&sid=s1&access_token=") ? friends : null))
 			using (var game = new Game())
 			{
-				Click<FacebookLoginButton>(game);
+				game.ClickLogin<FacebookLoginButton>();
 				Assert.True(game.RunUntil(() => game.Get<PlayerFriendsModel>().NotPlayingFriends.Count == 2));
 
 				var player = game.Get<PlayerGamestateModel>().PlayerSocialModel;
@@ -197,7 +186,7 @@ namespace Billiards.Tests
 			using (var web = new WebSite(url => url == "/google/?user_uid=" + StandInUser.Id + "&access_token=" + StandInUser.Token ? Login : null))
 			using (var game = new Game())
 			{
-				Click<GooglePlusLoginButton>(game);
+				game.ClickLogin<GooglePlusLoginButton>();
 				Assert.True(game.RunUntil(() => game.Sent("game_state_load").Any()));
 				Assert.Contains("display_name=" + StandInUser.Name + "&country=" + StandInUser.Country, web.Posts.Single());
 				Assert.True(game.Get<AutoLoginModel>().IsLoggedTo(LoginProviders.GOOGLE));
@@ -220,7 +209,7 @@ namespace Billiards.Tests
 			using (var web = new WebSite(url => null))
 			using (var game = new Game())
 			{
-				Click<GuestLoginButton>(game);
+				game.ClickLogin<GuestLoginButton>();
 				Assert.True(game.RunUntil(() => !game.Get<ConnectToInternetModel>().CanConnectToInternet.Value));
 				Assert.False(game.Get<LoginModel>().IsDurringLogin.Value);
 				Assert.False(game.Get<LoginModel>().IsLoggedIn.Value);
@@ -231,7 +220,7 @@ namespace Billiards.Tests
 			using (var game = new Game())
 			{
 				MaintenancePrefab();
-				Click<GuestLoginButton>(game);
+				game.ClickLogin<GuestLoginButton>();
 				Assert.True(game.RunUntil(() => game.Get<WindowManagerModel>().Count > 0));
 				Assert.Equal("CheckMaintenance(Clone)", game.Get<WindowManagerModel>().Top.Content.name);
 				Assert.True(game.Get<LoginModel>().IsLoggedIn.Value);
@@ -248,7 +237,7 @@ namespace Billiards.Tests
 			var game = new Game();
 			using (new WebSite(url => Login))
 			{
-				Click<GuestLoginButton>(game);
+				game.ClickLogin<GuestLoginButton>();
 				Assert.True(game.RunUntil(() => game.Sent("load_config").Any()));
 			}
 			TableTests.BuildModalWindows(game);

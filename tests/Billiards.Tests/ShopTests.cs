@@ -30,8 +30,6 @@ namespace Billiards.Tests
 {
 	public class ShopTests
 	{
-		const string Login = "{\"host\":\"127.0.0.1\",\"port\":\"4000\",\"user_id\":\"77\",\"sid\":\"s1\",\"group_id\":\"1\"," +
-			"\"affiliate_id\":\"5\",\"use_count\":3,\"user_uid\":\"guest77\",\"country\":\"PL\"}";
 		const string Config = "{\"games\":[],\"payments_items\":[" +
 			"{\"id\":1,\"item\":\"COINS_1\",\"item_in_game\":\"coins\",\"value\":1.99,\"preselect\":0,\"best_value\":0,\"quantity\":100,\"currency\":\"USD\",\"was_value\":0}," +
 			"{\"id\":2,\"item\":\"COINS_2\",\"item_in_game\":\"coins\",\"value\":4.99,\"preselect\":1,\"best_value\":0,\"quantity\":300,\"currency\":\"USD\",\"was_value\":50}," +
@@ -46,16 +44,7 @@ namespace Billiards.Tests
 		static Game Connected(int coins = 100, int gold = 50)
 		{
 			var game = new Game();
-			using (new WebSite(url => url.StartsWith("/guest/") ? Login : null))
-			{
-				var button = new GameObject("GuestLogin");
-				button.AddComponent<Button>().image = button.AddComponent<Image>();
-				button.AddComponent<GuestLoginButton>();
-				button.transform.SetParent(game.Boot.transform);
-				game.Run(2);
-				button.GetComponent<GuestLoginButton>().OnClick();
-				Assert.True(game.RunUntil(() => game.Sent("load_config").Any()));
-			}
+			game.LogInAsGuest();
 			game.Get<AppTutorialModel>().FinishTutorial();
 			game.Feed("gamestate", "load_config", Config);
 			game.Feed("gamestate", "game_state_load", Player("CUE_1", coins, gold, 2, "CUE_1", "CUE_2").TrimEnd('}') +

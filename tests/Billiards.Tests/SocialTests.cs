@@ -35,38 +35,15 @@ namespace Billiards.Tests
 {
 	public class SocialTests
 	{
-		const string Login = "{\"host\":\"127.0.0.1\",\"port\":\"4000\",\"user_id\":\"77\",\"sid\":\"s1\",\"group_id\":\"1\"," +
-			"\"affiliate_id\":\"5\",\"use_count\":3,\"user_uid\":\"guest77\",\"country\":\"PL\"}";
 		internal const string PlayerInfo = "\"player_info\":{\"active_cue\":\"cue1\",\"active_table_items\":{\"active_cloth\":\"c\",\"active_frame\":\"f\"," +
 			"\"active_print\":\"p\",\"active_set\":\"s\"},\"coins\":900,\"gift_points\":7,\"scratch_cards_amount\":1,\"tricks\":2,\"balls_potted\":0," +
 			"\"highest_break\":41,\"total_play_time\":0,\"total_won_coins\":3000,\"last_coins_bonus_awarded_timestamp\":100,\"games_played\":1}";
-
-		internal static WebSite Site()
-		{
-			return new WebSite(url => url.StartsWith("/guest/") ? Login : null);
-		}
-
-		internal static void Connect(Game game)
-		{
-			var button = new GameObject("GuestLogin");
-			button.AddComponent<Button>().image = button.AddComponent<Image>();
-			button.AddComponent<GuestLoginButton>();
-			button.transform.SetParent(game.Boot.transform);
-			game.Run(2);
-			button.GetComponent<GuestLoginButton>().OnClick();
-			Assert.True(game.RunUntil(() => game.Sent("load_config").Any()));
-		}
 
 		internal static T Add<T>(Game game, string name) where T : Component
 		{
 			var go = new GameObject(name);
 			go.transform.SetParent(game.Boot.transform);
 			return go.AddComponent<T>();
-		}
-
-		internal static void Set(object target, string field, object value)
-		{
-			target.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(target, value);
 		}
 
 		// The lobby in the given state, with the 8-ball config that load_config would give
@@ -108,31 +85,6 @@ namespace Billiards.Tests
 			Object.FindObjectOfType<T>().GetComponent<Button>().onClick.Invoke();
 		}
 
-		// The modal window prefabs, then the preloader task that puts the constructor in the root context
-		internal static void Modals(Game game)
-		{
-			var constructorPrefab = (GameObject)Resources.Load("Prefabs/Windows/ModalWindowConstructor");
-			constructorPrefab.AddComponent<DynamicBinder>();
-			var constructor = constructorPrefab.AddComponent<ModalWindowConstructor>();
-			var window = Resources.Load<GameObject>("Prefabs/Windows/ModalWindow");
-			Set(window.AddComponent<ModalWindowController>(), "DialogueWindow", window.transform);
-			Set(constructor, "ModalWindowPrefab", window.transform);
-			Set(constructor, "ExpandPanelPrefab", Resources.Load<GameObject>("Prefabs/Windows/ExpandPanel").transform);
-			var title = (GameObject)Resources.Load("Prefabs/Windows/TitleDialogueText");
-			title.AddComponent<Text>();
-			title.AddComponent<VocabularyTextSetter>();
-			foreach (var option in new[] { "GREEN", "RED", "BLUE" })
-			{
-				var button = Resources.Load<GameObject>("Prefabs/Windows/Buttons/" + option);
-				button.AddComponent<ModalDialogWindowButtonController>();
-				button.AddComponent<Button>();
-			}
-			var task = new CreateModalWindowPreloaderTask();
-			game.Context.injectionBinder.injector.Inject(task);
-			task.Start();
-			game.Run(5);
-		}
-
 		static string ModalTitle(Game game)
 		{
 			return game.Get<WindowManagerModel>().Top.Content.GetComponentInChildren<VocabularyTextSetter>().IDS;
@@ -148,10 +100,9 @@ namespace Billiards.Tests
 		[Fact]
 		public void ACupIsEnteredFromTheLobbyAndItsFirstMatchGoesToTheTable()
 		{
-			using (Site())
 			using (var game = new Game())
 			{
-				Connect(game);
+				game.LogInAsGuest();
 				((GameObject)Resources.Load("Prefabs/Lobby/Cup/CupConnector")).AddComponent<CupConnectionController>();
 				var app = Lobby(game, AppTransitions.SELECT_GAME, AppTransitions.SELECT_CUP_MODE, AppTransitions.PROCEED_TO_MATCHING_CUP);
 				Assert.Contains("\"config_id\":2", game.Sent("subscribe_to_tournament_req").Single().Json);
@@ -182,10 +133,9 @@ namespace Billiards.Tests
 		[Fact]
 		public void ARefusedCupSubscriptionConnectsNowhereAndLeavingTheCupTellsTheServer()
 		{
-			using (Site())
 			using (var game = new Game())
 			{
-				Connect(game);
+				game.LogInAsGuest();
 				((GameObject)Resources.Load("Prefabs/Lobby/Cup/CupConnector")).AddComponent<CupConnectionController>();
 				var app = Lobby(game, AppTransitions.SELECT_GAME, AppTransitions.SELECT_CUP_MODE, AppTransitions.PROCEED_TO_MATCHING_CUP);
 				game.Feed("gamestate", "subscribe_to_tournament_req", "{\"status\":\"Full\",\"tournament_id\":\"\"}");
@@ -203,10 +153,9 @@ namespace Billiards.Tests
 		[Fact]
 		public void AFriendIsChallengedAndTheChallengeLeadsToTheTable()
 		{
-			using (Site())
 			using (var game = new Game())
 			{
-				Connect(game);
+				game.LogInAsGuest();
 				var app = Lobby(game);
 				game.Get<PlayerFriendsModel>().PlayingFriends[88] = new FriendSocialModel { ID = 88, UID = "fb88", Nickname = "Ann", AvatarURL = "", Country = "DE" };
 				var challenge = Add<FriendChallengeButton>(game, "Challenge");
@@ -244,11 +193,10 @@ namespace Billiards.Tests
 		[Fact]
 		public void AFriendsInvitationIsOfferedInTheLobbyAndAcceptedOrFails()
 		{
-			using (Site())
 			using (var game = new Game())
 			{
-				Connect(game);
-				Modals(game);
+				game.LogInAsGuest();
+				TableTests.BuildModalWindows(game);
 				Lobby(game);
 				game.Feed("gamestate", "invite_oponent", "{\"oponent_id\":88,\"opponent_uid\":\"fb88\",\"opponent_name\":\"Ann\",\"opponent_img_url\":\"\"," +
 					"\"game_id\":\"pool8\",\"invitation_id\":\"i1\"}");
@@ -266,18 +214,17 @@ namespace Billiards.Tests
 		[Fact]
 		public void GlobalRankingsAreDownloadedOnceShownAndFriendsWinningsParsed()
 		{
-			using (Site())
 			using (var game = new Game())
 			{
-				Connect(game);
+				game.LogInAsGuest();
 				Lobby(game, AppTransitions.SELECT_GAME);
 				var window = Add<GlobalRankingsWindow>(game, "GlobalRankings");
 				var top = Add<VocabularyTextSetter>(game, "TopPanel");
-				Set(window, "TopPanel", top.gameObject);
-				Set(window, "loadingIndicatorPrefab", Resources.Load<GameObject>("Prefabs/Rankings/Loading"));
+				TableTests.Set(window, "TopPanel", top.gameObject);
+				TableTests.Set(window, "loadingIndicatorPrefab", Resources.Load<GameObject>("Prefabs/Rankings/Loading"));
 				var background = Add<Image>(game, "Background").gameObject;
-				Set(window, "background", background);
-				Set(window, "rankingList", window.gameObject);
+				TableTests.Set(window, "background", background);
+				TableTests.Set(window, "rankingList", window.gameObject);
 				game.Context.injectionBinder.Bind<GlobalRankingsWindow>().ToValue(window);
 
 				game.Get<ShowGlobalRankingsSignal>().Dispatch();
@@ -305,18 +252,17 @@ namespace Billiards.Tests
 		[Fact]
 		public void MyProfileIsLoadedIntoTheProfileWindow()
 		{
-			using (Site())
 			using (var game = new Game())
 			{
-				Connect(game);
+				game.LogInAsGuest();
 				var profile = new GameObject("PlayerProfile");
 				var model = profile.AddComponent<PlayerProfileModelController>();
 				var content = profile.AddComponent<PlayerProfileChangeContent>();
 				var group = profile.AddComponent<ToggleGroup>();
 				for (int i = 0; i < 4; i++) Add<Toggle>(game, "Tab" + i).transform.SetParent(profile.transform);
 				foreach (var tab in profile.GetComponentsInChildren<Toggle>()) tab.group = group;
-				Set(content, "Model", model);
-				Set(content, "Content", Add<CanvasGroup>(game, "Content").gameObject);
+				TableTests.Set(content, "Model", model);
+				TableTests.Set(content, "Content", Add<CanvasGroup>(game, "Content").gameObject);
 				content.Loading = content.MyCues = Resources.Load<GameObject>("Prefabs/PlayerProfile/Tab");
 				profile.transform.SetParent(game.Boot.transform);
 				game.Context.injectionBinder.Bind<GameObject>().ToValue(profile).ToName("PlayerProfile");
@@ -351,10 +297,9 @@ namespace Billiards.Tests
 		[Fact]
 		public void SettingsLoadedFromTheServerAreChangedInTheWindowAndSentBack()
 		{
-			using (Site())
 			using (var game = new Game())
 			{
-				Connect(game);
+				game.LogInAsGuest();
 				SettingsWindow();
 				game.Feed("gamestate", "game_state_load", "{" + PlayerInfo + ",\"settings\":{\"chat_enabled\":0,\"music_enabled\":1,\"sound_enabled\":1," +
 					"\"auto_reconnect_enabled\":1,\"left_hand\":0}}");
@@ -406,7 +351,7 @@ namespace Billiards.Tests
 				var star = Child(prefab, "Star" + i);
 				var rate = star.AddComponent<RateAppStar>();
 				rate.rateValue = i;
-				Set(rate, "star", star.AddComponent<Image>());
+				TableTests.Set(rate, "star", star.AddComponent<Image>());
 			}
 		}
 
@@ -443,11 +388,10 @@ namespace Billiards.Tests
 		[Fact]
 		public void AConvertedGuestIsLoggedOutForAFacebookLogin()
 		{
-			using (Site())
 			using (var game = new Game())
 			{
-				Connect(game);
-				Modals(game);
+				game.LogInAsGuest();
+				TableTests.BuildModalWindows(game);
 				var app = Lobby(game);
 				game.Get<ShowConvertGuestWindowSignal>().Dispatch();
 				Assert.Equal("ConvertGuestWindow(Clone)", game.Get<WindowManagerModel>().Top.Content.name);
@@ -490,14 +434,14 @@ namespace Billiards.Tests
 			{
 				var share = new GameObject("Share");
 				var controller = share.AddComponent<ShareController>();
-				Set(controller, "ShareButtonFb", Add<Button>(game, "Fb"));
-				Set(controller, "ShareButtonTwitter", Add<Button>(game, "Twitter"));
+				TableTests.Set(controller, "ShareButtonFb", Add<Button>(game, "Fb"));
+				TableTests.Set(controller, "ShareButtonTwitter", Add<Button>(game, "Twitter"));
 				var init = share.AddComponent<ShareInitController>();
-				Set(init, "ShareController", controller);
-				Set(init, "TitleIDS", "IDS_SHARE_TITLE");
-				Set(init, "DescriptionIDS", "IDS_SHARE_DESCRIPTION");
-				Set(init, "RandomImages", new System.Collections.Generic.List<string> { "table.png" });
-				Set(init, "Path", "share/");
+				TableTests.Set(init, "ShareController", controller);
+				TableTests.Set(init, "TitleIDS", "IDS_SHARE_TITLE");
+				TableTests.Set(init, "DescriptionIDS", "IDS_SHARE_DESCRIPTION");
+				TableTests.Set(init, "RandomImages", new System.Collections.Generic.List<string> { "table.png" });
+				TableTests.Set(init, "Path", "share/");
 				share.transform.SetParent(game.Boot.transform);
 				game.Run(2);
 				Soomla.Profile.SoomlaProfile.Stories.Clear();

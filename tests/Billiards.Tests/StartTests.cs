@@ -24,17 +24,10 @@ namespace Billiards.Tests
 		[Fact]
 		public void AGuestLogsInConnectsAndLoadsTheSession()
 		{
-			string login = "{\"host\":\"127.0.0.1\",\"port\":\"4000\",\"user_id\":\"77\",\"sid\":\"s1\",\"group_id\":\"1\"," +
-				"\"affiliate_id\":\"5\",\"use_count\":3,\"user_uid\":\"guest77\",\"country\":\"PL\"}";
-			using (var web = new WebSite(url => url.StartsWith("/guest/") ? login : null))
+			using (var web = new WebSite(url => url.StartsWith("/guest/") ? Game.GuestLogin : null))
 			using (var game = new Game())
 			{
-				var button = new GameObject("GuestLogin");
-				button.AddComponent<Button>().image = button.AddComponent<Image>();
-				button.AddComponent<GuestLoginButton>();
-				button.transform.SetParent(game.Boot.transform);
-				game.Run(2);
-				button.GetComponent<GuestLoginButton>().OnClick();
+				game.ClickLogin<GuestLoginButton>();
 
 				Assert.True(game.RunUntil(() => game.Sent("load_config").Any()));
 				Assert.Equal(77, game.Get<PlayerGamestateModel>().PlayerSocialModel.ID);

@@ -30,20 +30,8 @@ namespace Billiards.Tests
 		// A guest logged in and connected (as in StartTests), with what the preloader and load_config/game_state_load give
 		internal static Game LoggedIn()
 		{
-			string login = "{\"host\":\"127.0.0.1\",\"port\":\"4000\",\"user_id\":\"77\",\"sid\":\"s1\",\"group_id\":\"1\"," +
-				"\"affiliate_id\":\"5\",\"use_count\":3,\"user_uid\":\"guest77\",\"country\":\"PL\"}";
-			PlayerPrefs.DeleteAll();
 			var game = new Game();
-			using (new WebSite(url => url.StartsWith("/guest/") ? login : null))
-			{
-				var button = new GameObject("GuestLogin");
-				button.AddComponent<Button>().image = button.AddComponent<Image>();
-				button.AddComponent<GuestLoginButton>();
-				button.transform.SetParent(game.Boot.transform);
-				game.Run(2);
-				button.GetComponent<GuestLoginButton>().OnClick();
-				Assert.True(game.RunUntil(() => game.Sent("load_config").Any()));
-			}
+			game.LogInAsGuest();
 			string games = string.Join(",", new[] { "pool8", "pool9", "blackball", "snooker" }.Select(id => "{\"game_id\":\"" + id +
 				"\",\"xp_required\":[0,100,200,400],\"tables\":[" + Config + "],\"cups\":[" + Config.Replace("\"cost\":10", "\"cost\":50") + "]}"));
 			game.Feed("gamestate", "load_config", "{\"payments_items\":[],\"cue_items\":[],\"games\":[" + games + "]}");
