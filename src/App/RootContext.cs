@@ -215,9 +215,6 @@ namespace Assets.Scripts.Billiards.App
 			injectionBinder.Bind<AppOpenedFromNotificationSignal>().ToSingleton();
 			injectionBinder.Bind<SuitcaseClickedSignal>().ToSingleton();
 			injectionBinder.Bind<FeaturesParsedSignal>().ToSingleton();
-			injectionBinder.Bind<TryReconnectToTableSignal>().ToSingleton();
-			injectionBinder.Bind<GamesInfoResultSignal>().ToSingleton();
-			injectionBinder.Bind<ShowReconnectWindowSignal>().ToSingleton();
 			injectionBinder.Bind<FacebookLoginCanceledSignal>().ToSingleton();
 			injectionBinder.Bind<FacebookLoginFailedSignal>().ToSingleton();
 			injectionBinder.Bind<FacebookLoginSuccededSignal>().ToSingleton();
@@ -243,7 +240,6 @@ namespace Assets.Scripts.Billiards.App
 			injectionBinder.Bind<FeedbackWindowOpenedSignal>().ToSingleton();
 			injectionBinder.Bind<FindGameFailSignal>().ToSingleton();
 			injectionBinder.Bind<FindGameSearchingSignal>().ToSingleton();
-			injectionBinder.Bind<FindGameSuccessSignal>().ToSingleton();
 			injectionBinder.Bind<FinishedParsingTotalWinningsSignal>().ToSingleton();
 			injectionBinder.Bind<GalsaroBonusAnimationSignal>().ToSingleton();
 			injectionBinder.Bind<GalsaroBonusClaimedSignal>().ToSingleton();
@@ -287,7 +283,6 @@ namespace Assets.Scripts.Billiards.App
 			injectionBinder.Bind<SGSReconnectionTimeoutSignal>().ToSingleton().CrossContext();
 			injectionBinder.Bind<UpdateAvatarStateSignal>().ToSingleton();
 			injectionBinder.Bind<UpdateBackButtonStateSignal>().ToSingleton();
-			injectionBinder.Bind<LoadingFinishedSignal>().ToSingleton();
 			injectionBinder.Bind<LoadingStartedSignal>().ToSingleton();
 			injectionBinder.Bind<FirstTimeLobbySeenSignal>().ToSingleton();
 			injectionBinder.Bind<AllWindowClosedSignal>().ToSingleton().CrossContext();
@@ -298,10 +293,6 @@ namespace Assets.Scripts.Billiards.App
 			injectionBinder.Bind<UpdateShopCountersStateSignal>().ToSingleton();
 			injectionBinder.Bind<UpdateTopBarStateSignal>().ToSingleton();
 			injectionBinder.Bind<SendFeedbackEmailSignal>().ToSingleton();
-			injectionBinder.Bind<CreateTableSignal>().ToSingleton();
-			injectionBinder.Bind<LoginFlowFinishedSignal>().ToSingleton();
-			injectionBinder.Bind<OpenPracticeSignal>().ToSingleton();
-			injectionBinder.Bind<OpenTutorialSignal>().ToSingleton();
 			injectionBinder.Bind<CupGameplayUpdateSignal>().ToSingleton();
 			injectionBinder.Bind<NewWinnerInCupSignal>().ToSingleton();
 			injectionBinder.Bind<PlayersStatusUpdateSignal>().ToSingleton();
@@ -336,7 +327,7 @@ namespace Assets.Scripts.Billiards.App
 			commandBinder.Bind<DisableMultitouchSignal>().To<DisableMultitouchCommand>();
 			commandBinder.Bind<EnableMultitouchSignal>().To<EnableMultitouchCommand>();
 			commandBinder.Bind<MapRootSoundSignal>().To<MapRootSoundsCommand>();
-			commandBinder.Bind<ChangeStateSignal>().To<OnConnectingToTableCommand>().To<FindGameCommand>();
+			commandBinder.Bind<ChangeStateSignal>().To<OnConnectingToTableCommand>().To<FindGameCommand>().To<CheckShowSpecialOfferCommand>();
 			commandBinder.Bind<SGSConnectedSignal>().To<SGSConnectedCommand>();
 			commandBinder.Bind<SGSDisonnectedSignal>().To<SGSDisconnectedCommand>();
 			commandBinder.Bind<SGSReconnectionBeginSignal>().To<SGSReconnectionBeginCommand>();
@@ -446,7 +437,6 @@ namespace Assets.Scripts.Billiards.App
 			commandBinder.Bind<NextScratchSignal>().To<ResetCurrentScratchcardStatusCommand>().To<GetScratchcardCommand>();
 			commandBinder.Bind<GetSpecialOfferSignal>().To<GetSpecialOfferCommand>();
 			commandBinder.Bind<OnGetSpecialOfferSignal>().To<ParseSpecialOfferCommand>();
-			commandBinder.Bind<ChangeStateSignal>().To<CheckShowSpecialOfferCommand>();
 			commandBinder.Bind<PrepareGoToSpecialOfferSignal>().To<PrepareGoToSpecialOfferCommand>();
 			commandBinder.Bind<PrepareBuyItemSpecialOfferSignal>().To<PrepareBuyItemSpecialOfferCommand>();
 			commandBinder.Bind<PrepareAddItemSpecialOfferSignal>().To<PrepareAddItemSpecialOfferCommand>();
