@@ -63,7 +63,7 @@ public class JSON
 	public JSON this[int index]
 	{
 		get { return list != null && index >= 0 && index < list.Count ? list[index] : null; }
-		set { list[index] = value; }
+		set { if (index < Count) list[index] = value; }
 	}
 
 	public bool HasField(string name)

@@ -185,19 +185,19 @@ namespace Billiards.Tests
 		}
 
 		// A card spawner of a lobby list prefab, with the initializer that sets the card up
-		static MonoBehaviour Spawner(GameObject list, string name, GameObject card, System.Type initializer)
+		internal static MonoBehaviour Spawner(GameObject list, string name, GameObject card, System.Type initializer)
 		{
 			var spawner = TableTests.Part(list, name, typeof(PrefabSpawner), initializer);
 			spawner.GetComponent<PrefabSpawner>().PrefabToInstantiate = card;
 			return (MonoBehaviour)spawner.GetComponent(initializer);
 		}
 
-		static void Click(string card)
+		internal static void Click(string card)
 		{
 			GameObject.Find(card).GetComponent<Button>().onClick.Invoke();
 		}
 
-		static GameObject GameCard()
+		internal static GameObject GameCard()
 		{
 			var card = TableTests.Prefab("Test/GameCard", typeof(Button), typeof(CardButtonController), typeof(GameTypeContentController));
 			var content = card.GetComponent<GameTypeContentController>();
@@ -207,7 +207,7 @@ namespace Billiards.Tests
 			return card;
 		}
 
-		static GameObject ModeCard(string name)
+		internal static GameObject ModeCard(string name)
 		{
 			var card = TableTests.Prefab("Test/" + name, typeof(Button), typeof(CardButtonController), typeof(GameModeController), typeof(CardImageController), typeof(Image));
 			TableTests.Set(card.GetComponent<CardImageController>(), "frontfaceCardImage", card.GetComponent<Image>());

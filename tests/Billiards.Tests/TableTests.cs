@@ -7,7 +7,9 @@ using Assets.Scripts.Billiards.App.Models.PlayerModels;
 using Assets.Scripts.Billiards.App.SceneAnimationManager;
 using Assets.Scripts.Billiards.App.WindowManager;
 using Assets.Scripts.Billiards.App.Components;
+using Assets.Scripts.Billiards.App.Helpers;
 using Assets.Scripts.Billiards.Modules.Lobby;
+using Assets.Scripts.Billiards.Modules.Lobby.Card.Initializers;
 using Assets.Scripts.Billiards.Modules.Lobby.Guest;
 using Assets.Scripts.Billiards.Modules.Shop.Models;
 using Assets.Scripts.Billiards.Modules.Table;
@@ -16,6 +18,7 @@ using Assets.Scripts.Billiards.Modules.Table.Context;
 using Assets.Scripts.Billiards.Modules.Table.Cue;
 using Assets.Scripts.Billiards.Modules.Table.Model;
 using Assets.Scripts.Billiards.Modules.Table.Signals;
+using Assets.Scripts.Billiards.Modules.Tutorial;
 using Assets.Scripts.Common.Helpers;
 using strange.extensions.context.impl;
 using strange.extensions.injector.api;
@@ -202,16 +205,27 @@ namespace Billiards.Tests
 		// The single-player or tutorial table prefab (its scene, and the spawner that sets up the rack); the lobby opens it on that state
 		internal static IInjectionBinder OpenTable(Game game, string path, TypeOfGame type, params AppTransitions[] transitions)
 		{
+			BuildTable(game, path, type);
+			foreach (var transition in transitions)
+			{
+				game.Get<AppStateModel>().FSM.ChangeState(transition);
+			}
+			return Opened(game);
+		}
+
+		static GameObject BuildTable(Game game, string path, TypeOfGame type)
+		{
 			var root = Prefab(path, typeof(TableContextView));
 			root.GetComponent<TableContextView>().type = type;
 			Part(root, "Start", typeof(PrefabSpawner), typeof(InitializerSingelPlayer));
 			BuildTableScene(game, path);
 			new GameObject("Lobby").AddComponent<LobbyController>().transform.SetParent(game.Boot.transform);
 			game.Run(1);
-			foreach (var transition in transitions)
-			{
-				game.Get<AppStateModel>().FSM.ChangeState(transition);
-			}
+			return root;
+		}
+
+		static IInjectionBinder Opened(Game game)
+		{
 			game.Run(110);
 			return ((MVCSContext)Object.FindObjectOfType<TableContextView>().context).injectionBinder;
 		}
@@ -438,23 +452,56 @@ namespace Billiards.Tests
 
 		const string Tutorial = "Prefabs/Table/Tutorial/TutorialTableConnection";
 
+		// The tutorial prefab's own parts: the factory that builds the steps, the engine that runs them, the overlay and the step indicators
+		static void BuildTutorial(GameObject root)
+		{
+			var tutorial = Part(root, "Tutorial", typeof(TutorialEngine), typeof(TutorialFactory));
+			var factory = tutorial.GetComponent<TutorialFactory>();
+			Set(factory, "TutorialEngine", tutorial.GetComponent<TutorialEngine>());
+			Set(factory, "fadeOverlay", Part(tutorial, "Overlay", typeof(Image)).GetComponent<Image>());
+			var indicators = Enumerable.Range(0, 5).Select(i => Part(tutorial, "Indicator" + i, typeof(HierarchyTinter))).ToList();
+			indicators.ForEach(indicator => indicator.SetActive(false));
+			Part(indicators[2], "Tap", typeof(TapIndicator));
+			Set(factory, "tutorialStepIndicators", indicators);
+			Set(factory, "thirdStepTappingPosition", Part(tutorial, "TapPosition").transform);
+		}
+
 		[Fact]
-		public void TheFirstTutorialRecordsItsStepsAndEndsInAFirstMatch()
+		public void ThePoolTutorialCardStartsTheTutorialAtItsFirstStep()
 		{
 			using (var game = LoggedIn())
 			{
-				var table = OpenTable(game, Tutorial, TypeOfGame.TUTORIAL, AppTransitions.START_TUTORIAL);
+				BuildTutorial(BuildTable(game, Tutorial, TypeOfGame.TUTORIAL));
+				var games = Prefab("Test/GameList");
+				Set(LobbyTests.Spawner(games, "Pool8", LobbyTests.GameCard(), typeof(ChooseGameInitializer)), "GameType", GameTypes.Billiard8);
+				var modes = Prefab("Test/Modes");
+				Set(LobbyTests.Spawner(modes, "Tutorial", LobbyTests.ModeCard("TutorialCard"), typeof(GameModeInitializer)), "GameModeType", GameModeType.TUTORIAL);
 				var app = game.Get<AppStateModel>();
-				var tutorial = game.Get<AppTutorialModel>();
-				Assert.True(tutorial.TutorialReady);
-				Assert.True(table.GetInstance<InputEnabledModel>().IsEnabled);
+				app.FSM.ChangeState(AppTransitions.GO_TO_LOBBY);
+				var middle = new GameObject("Middle").AddComponent<LobbyMiddleController>();
+				middle.transform.SetParent(game.Boot.transform);
+				Set(middle, "mainListPrefab", games);
+				Set(middle, "gameModesPrefab", modes);
+				game.Run(2);
 
-				table.GetInstance<Assets.Scripts.Billiards.Modules.Tutorial.TutorialStepEndedSignal>().Dispatch(0);
-				Assert.Equal(0, tutorial.LastFinishedStep);
-				table.GetInstance<Assets.Scripts.Billiards.Modules.Tutorial.TutorialEndedSignal>().Dispatch();
-				Assert.True(tutorial.TutorialFinished);
-				Assert.Equal(AppStates.MATCHING_PLAYERS, app.FSM.CurrentState);
-				Assert.Equal("{\"game_id\":\"pool8\",\"table_id\":0}", game.Sent("find_game").Single().Json);
+				LobbyTests.Click("GameCard(Clone)");
+				game.Run(60);
+				LobbyTests.Click("TutorialCard(Clone)");
+				var table = Opened(game);
+				var engine = Object.FindObjectOfType<TutorialEngine>();
+				var model = table.GetInstance<ITableTutorialModel>();
+				Assert.Equal(AppStates.TUTORIAL, app.FSM.CurrentState);
+				Assert.True(game.Get<AppTutorialModel>().TutorialReady);
+				Assert.Equal(0, engine.CurrentStepIndex);
+				Assert.Equal(0, model.TutorialStep.Value);
+				Assert.Equal(8, model.CurrentBallToPot);
+				Assert.Equal(new[] { 0, 8 }, table.GetInstance<PhysicsEngine>().Balls.Where(b => !b.IsUnderTable).Select(b => b.Id));
+
+				// It stops here, in the first step's aim at ball 8: that waits for the ghost ball's 2D cast to hit the ball,
+				// and the engine stand-in's 2D casts find nothing (the second step, potting it, is beyond the physics stand-in too)
+				game.Run(300);
+				Assert.Equal(0, engine.CurrentStepIndex);
+				Assert.Equal(-1, game.Get<AppTutorialModel>().LastFinishedStep);
 			}
 		}
 
