@@ -47,7 +47,7 @@ namespace Billiards.Tests
 		{
 			using (var game = TableTests.LoggedIn())
 			{
-				game.Feed("gamestate", "get_current_games_info", "{\"games\":[{\"game_id\":\"snooker\",\"tables\":[{\"id\":1,\"players\":5}," +
+				game.Feed("gamestate", "get_current_games_info", "{\"games\":[{\"game_id\":\"carrom\",\"tables\":[]},{\"game_id\":\"snooker\",\"tables\":[{\"id\":1,\"players\":5}," +
 					"{\"id\":9,\"players\":7}],\"tournaments\":[{\"id\":0,\"players\":3}]},{\"game_id\":\"pool9\",\"tables\":[{\"id\":0,\"players\":2}]}]}");
 				var games = TableTests.Prefab("Test/GameList");
 				TableTests.Set(Spawner(games, "Snooker", GameCard(), typeof(ChooseGameInitializer)), "GameType", GameTypes.Snooker);

@@ -30,6 +30,10 @@ namespace Assets.Scripts.Billiards.App.Commands
 			foreach (JSON game in new JSON(MessageParams)["games"].list)
 			{
 				GameTypes gameType = game.GetField("game_id").str.GetGameTypeEnum();
+				if (!players.ContainsKey(gameType))
+				{
+					continue;
+				}
 				ParsePlayers(players[gameType], game.GetField("tables"));
 				if (tournamentPlayers.ContainsKey(gameType))
 				{
