@@ -323,7 +323,7 @@ namespace Billiards.Tests
 		}
 
 		[Fact]
-		public void ALostGamestateConnectionShowsReconnectingAndReloadsTheStateWhenBack()
+		public void ALostGamestateConnectionShowsReconnectingAndClosesItAndReloadsTheStateWhenBack()
 		{
 			using (var game = Connected())
 			{
@@ -342,6 +342,7 @@ namespace Billiards.Tests
 				game.Run(3);
 				Assert.Equal(2, game.Sent("game_state_load").Count);
 				Assert.False(game.Get<LogicConnectionStatusModel>().ReconnectionNotificationActive);
+				Assert.Equal(0, game.Get<WindowManagerModel>().Count);
 				Assert.Equal(AppStates.GAME_MODE_SELECT, app.FSM.CurrentState);
 				Assert.Single(game.Sent("find_game_exit"));
 			}

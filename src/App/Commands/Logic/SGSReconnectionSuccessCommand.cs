@@ -1,5 +1,6 @@
 using Assets.Scripts.Billiards.App.Models;
 using Assets.Scripts.Billiards.App.Services.Player;
+using Assets.Scripts.Billiards.App.WindowManager;
 using Assets.Scripts.Billiards.Modules.Scratch;
 using strange.extensions.command.impl;
 
@@ -13,6 +14,8 @@ namespace Assets.Scripts.Billiards.App.Commands.Logic
         public IPlayerService PlayerService { get; set; }
         [Inject]
         public ScratchModel ScratchModel { get; set; }
+        [Inject]
+        public CloseTopWindowSignal CloseTopWindowSignal { get; set; }
 
         protected override void OnGamestateConnectorAction()
         {
@@ -43,6 +46,7 @@ namespace Assets.Scripts.Billiards.App.Commands.Logic
                 && LogicConnectionStatusModel.ReconnectionNotificationActive)
             {
                 LogicConnectionStatusModel.ReconnectionNotificationActive = false;
+                CloseTopWindowSignal.Dispatch();
             }
         }
 
