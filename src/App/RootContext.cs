@@ -223,7 +223,6 @@ namespace Assets.Scripts.Billiards.App
 			injectionBinder.Bind<GooglePlusLoginFailedSignal>().ToSingleton();
 			injectionBinder.Bind<GooglePlusLoginSuccededSignal>().ToSingleton();
 			injectionBinder.Bind<StartLogingSignal>().ToSingleton();
-			injectionBinder.Bind<AppInFocusSignal>().ToSingleton();
 			injectionBinder.Bind<AppOutOfFocusSignal>().ToSingleton();
 			injectionBinder.Bind<AutoscratchSignal>().ToSingleton();
 			injectionBinder.Bind<BoughtCueUpdatedSignal>().ToSingleton();
@@ -327,6 +326,7 @@ namespace Assets.Scripts.Billiards.App
 			commandBinder.Bind<DisableMultitouchSignal>().To<DisableMultitouchCommand>();
 			commandBinder.Bind<EnableMultitouchSignal>().To<EnableMultitouchCommand>();
 			commandBinder.Bind<MapRootSoundSignal>().To<MapRootSoundsCommand>();
+			commandBinder.Bind<AppInFocusSignal>().To<ResetLocalNotificationsCommand>();
 			commandBinder.Bind<ChangeStateSignal>().To<OnConnectingToTableCommand>().To<FindGameCommand>().To<CheckShowSpecialOfferCommand>();
 			commandBinder.Bind<SGSConnectedSignal>().To<SGSConnectedCommand>();
 			commandBinder.Bind<SGSDisonnectedSignal>().To<SGSDisconnectedCommand>();

@@ -1,6 +1,7 @@
 // Stand-in for Unity's engine: behaviours, their life cycle, coroutines, Invoke, time and the frame loop (Host).
 // Host.Frame() runs one frame: Start for new behaviours, Update, Invoke timers, coroutines, the FrameUpdate
 // event, LateUpdate, end-of-frame coroutines, then the pending Destroy calls. Time advances only by frames.
+// Host.Focus(focused) sends OnApplicationFocus, as the device does when the app gains or loses the focus.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -30,24 +31,24 @@ namespace UnityEngine
 
 		static readonly Dictionary<Type, Dictionary<string, MethodInfo>> methods = new Dictionary<Type, Dictionary<string, MethodInfo>>();
 
-		internal static MethodInfo Method(Type type, string name)
+		internal static MethodInfo Method(Type type, string name, int arity = 0)
 		{
 			Dictionary<string, MethodInfo> d;
 			if (!methods.TryGetValue(type, out d)) methods[type] = d = new Dictionary<string, MethodInfo>();
 			MethodInfo m;
-			if (d.TryGetValue(name, out m)) return m;
+			if (d.TryGetValue(name + arity, out m)) return m;
 			for (Type t = type; m == null && t != typeof(MonoBehaviour) && t != null; t = t.BaseType)
 				foreach (MethodInfo x in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (x.Name == name && x.GetParameters().Length == 0 && !x.IsGenericMethodDefinition) { m = x; break; }
-			return d[name] = m;
+					if (x.Name == name && x.GetParameters().Length == arity && !x.IsGenericMethodDefinition) { m = x; break; }
+			return d[name + arity] = m;
 		}
 
 		// Calls a message method (private or public) by name, as the engine does; an exception is logged.
-		internal object Call(string name)
+		internal object Call(string name, params object[] args)
 		{
-			MethodInfo m = Method(GetType(), name);
+			MethodInfo m = Method(GetType(), name, args.Length);
 			if (m == null) return null;
-			try { return m.Invoke(this, null); }
+			try { return m.Invoke(this, args); }
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
 			return null;
 		}
@@ -279,6 +280,12 @@ namespace UnityEngine
 		public static void Run(int frames)
 		{
 			for (int i = 0; i < frames; i++) Frame();
+		}
+
+		// The application gains or loses the focus: OnApplicationFocus on each active behaviour.
+		public static void Focus(bool focused)
+		{
+			foreach (MonoBehaviour b in behaviours.ToArray()) if (b.isActiveAndEnabled && !b.destroyed) b.Call("OnApplicationFocus", focused);
 		}
 
 		// Forgets every object, behaviour, coroutine, timer and loaded asset, and starts the clock again.

@@ -1,6 +1,7 @@
 using System.Linq;
 using Assets.Scripts.Billiards.App.Analytics.Helper;
 using Assets.Scripts.Billiards.App.Components;
+using Assets.Scripts.Billiards.App.Controllers;
 using Assets.Scripts.Billiards.App.ModalWindowsManager;
 using Assets.Scripts.Billiards.App.Models;
 using Assets.Scripts.Billiards.App.Models.PlayerModels;
@@ -424,6 +425,26 @@ namespace Billiards.Tests
 				Assert.False(Object.FindObjectOfType<SettingsPushesBehaviour>().GetComponent<Toggle>().isOn);
 				Press<SettingsPushesBehaviour>();
 				Assert.True(UTNotifications.Manager.Instance.NotificationsEnabled());
+			}
+		}
+
+		[Fact]
+		public void BackInFocusTheAppClearsItsDeviceNotificationsAndHearsTheirTapsAfterwards()
+		{
+			using (var game = new Game())
+			{
+				var device = UTNotifications.Manager.Instance;
+				var data = new System.Collections.Generic.Dictionary<string, string> { { "notification_id", "bonus" }, { "ids", "IDS_BONUS" } };
+				device.ScheduleNotification(System.DateTime.Now, "", "", 0, data, "");
+				Add<AppFocusNotifier>(game, "Focus");
+				Host.Focus(true);
+				Assert.Empty(device.Scheduled);
+
+				NotificationData opened = null;
+				game.Get<AppOpenedFromNotificationSignal>().AddListener(n => opened = n);
+				device.ScheduleNotification(System.DateTime.Now, "", "", 0, data, "");
+				device.Click(0);
+				Assert.Equal("bonus", opened.NotificationId);
 			}
 		}
 

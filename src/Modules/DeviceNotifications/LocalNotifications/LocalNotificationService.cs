@@ -32,6 +32,7 @@ namespace Assets.Scripts.Billiards.Modules.DeviceNotifications.LocalNotification
 
 		public bool IsInitialized { get; private set; }
 
+		[PostConstruct]
 		public void Initialize () {
 			this.IsInitialized = true;
 			NotificationManager.OnNotificationClicked += OnNotificationClicked;
