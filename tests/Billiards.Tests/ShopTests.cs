@@ -93,7 +93,7 @@ namespace Billiards.Tests
 
 		// The shop scene as CreateShopPreloaderTask leaves it (bound as "ShopScene", its views started, then hidden):
 		// a container whose galsaro tab holds the galsaro list
-		static void BuildShopScene(Game game)
+		internal static void BuildShopScene(Game game)
 		{
 			var pool = Object.Instantiate(TableTests.Prefab("Prefabs/GlobalServices", typeof(DynamicBinder), typeof(PoolGlobal)));
 			pool.transform.SetParent(game.Boot.transform);
@@ -249,7 +249,7 @@ namespace Billiards.Tests
 		}
 
 		[Fact]
-		public void ShortOfGalsaroForTheNextMatchTheSmallestSufficientPackIsOffered()
+		public void ShortOfGalsaroForTheNextMatchTheSmallestSufficientPackOrElseTheShopIsOffered()
 		{
 			using (var game = Connected(coins: 50))
 			{
@@ -269,6 +269,13 @@ namespace Billiards.Tests
 				game.Run(5);
 				Assert.Equal("COINS_2", ((ShopItemVO)offered).Item);
 				Assert.Equal(50, Inventory(game).Galsaro.Value);
+
+				BuildShopScene(game);
+				game.Get<TableConnectionModel>().TableConfig.Cost = 1000;
+				next.GetComponent<NextOpponentButtonController>().OnClick();
+				game.Run(5);
+				Assert.Equal(Window.SHOP, game.Get<WindowManagerModel>().CurrentActiveWindow());
+				Assert.Equal(ShopType.GALSARO, game.Get<ShopStateModel>().GetShopState());
 			}
 		}
 

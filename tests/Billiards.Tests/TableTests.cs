@@ -397,6 +397,7 @@ namespace Billiards.Tests
 			using (var game = LoggedIn())
 			{
 				BuildModalWindows(game);
+				ShopTests.BuildShopScene(game);
 				Match(game, GameTypes.Billiard8);
 				game.Feed("table", "results", "{\"winner_id\":8,\"stats\":{}}");
 				game.Run(30);

@@ -3,6 +3,7 @@ using Assets.Scripts.Billiards.App.Analytics;
 using Assets.Scripts.Billiards.App.Analytics.Helper;
 using Assets.Scripts.Billiards.App.ModalWindowsManager;
 using Assets.Scripts.Billiards.App.ModalWindowsManager.Elements;
+using Assets.Scripts.Billiards.App.Models;
 using Assets.Scripts.Billiards.App.Services;
 using Assets.Scripts.Billiards.App.Services.Player;
 using Assets.Scripts.Billiards.App.Signals;
@@ -37,6 +38,12 @@ namespace Assets.Scripts.Billiards.Modules.QuickOffer
 
 		[Inject]
 		public StartPaymentSignal startPaymentSignal { get; set; }
+
+		[Inject]
+		public ShopStateModel ShopStateModel { get; set; }
+
+		[Inject]
+		public ShowShopSignal ShowShopSignal { get; set; }
 
 		public override void Execute()
 		{
@@ -74,6 +81,8 @@ namespace Assets.Scripts.Billiards.Modules.QuickOffer
 
 		private void GoToShop()
 		{
+			ShopStateModel.SetShopState(ShopType.GALSARO);
+			ShowShopSignal.Dispatch();
 		}
 
 		private void ShowWindow(ShopItemVO offer)
