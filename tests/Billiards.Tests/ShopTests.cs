@@ -30,7 +30,7 @@ namespace Billiards.Tests
 {
 	public class ShopTests
 	{
-		const string Config = "{\"games\":[],\"payments_items\":[" +
+		const string Config = "{\"games\":[],\"scratch_rewards\":[100,200,500,1000,2500,5000],\"payments_items\":[" +
 			"{\"id\":1,\"item\":\"COINS_1\",\"item_in_game\":\"coins\",\"value\":1.99,\"preselect\":0,\"best_value\":0,\"quantity\":100,\"currency\":\"USD\",\"was_value\":0}," +
 			"{\"id\":2,\"item\":\"COINS_2\",\"item_in_game\":\"coins\",\"value\":4.99,\"preselect\":1,\"best_value\":0,\"quantity\":300,\"currency\":\"USD\",\"was_value\":50}," +
 			"{\"id\":3,\"item\":\"GOLD_1\",\"item_in_game\":\"gift_points\",\"value\":0.99,\"preselect\":0,\"best_value\":1,\"quantity\":20,\"currency\":\"USD\",\"was_value\":0}," +
@@ -279,6 +279,26 @@ namespace Billiards.Tests
 			}
 		}
 
+		// The scratch window's card: nine fields, each a cover over a hidden symbol, and the reward icons the window hands on
+		static GameObject ScratchCard(Game game)
+		{
+			var card = TableTests.Prefab("Test/ScratchCard", typeof(GridLayoutGroup), typeof(Scratch));
+			for (int i = 0; i < 9; i++)
+			{
+				var field = TableTests.Part(card, "Field" + i, typeof(Image), typeof(ScratchMaskController), typeof(ScratchHiddenImage), typeof(ScratchRewardHighlighter));
+				var mask = field.GetComponent<ScratchMaskController>();
+				field.GetComponent<Image>().sprite = Resources.Load<Sprite>("Test/Cover");
+				TableTests.Set(mask, "Foregorund", field.GetComponent<Image>());
+				TableTests.Set(mask, "Material", Resources.Load<Material>("Test/Mask"));
+				TableTests.Set(mask, "UpdateMaskMaterial", Resources.Load<Material>("Test/Mask"));
+				TableTests.Set(mask, "ScratchCompletionPoints", new List<Vector2>());
+			}
+			card = Object.Instantiate(card, game.Boot.transform);
+			card.GetComponent<Scratch>().RewardIcons = Enumerable.Range(0, 6).Select(i => Resources.Load<Sprite>("Test/Symbol" + i)).ToList();
+			game.Run(1);
+			return card;
+		}
+
 		[Fact]
 		public void AScratchcardIsFetchedChargedOnTheFirstScratchAndAwarded()
 		{
@@ -288,9 +308,12 @@ namespace Billiards.Tests
 				game.Get<ScratchcardAwardedSignal>().AddListener(awarded.Add);
 				game.Get<ScratchcardShownSignal>().Dispatch();
 				Assert.Single(game.Sent("get_scratch_card"));
+				BuildShopScene(game);
+				var card = ScratchCard(game);
 				game.Feed("gamestate", "get_scratch_card", "{\"scratch_item_id\":2}");
 				var scratch = game.Get<ScratchModel>();
 				Assert.Equal(2, scratch.CurrentReward.Value);
+				Assert.Equal(3, card.GetComponentsInChildren<ScratchRewardHighlighter>().Count(h => h.SymbolNumber == 2));
 
 				var field = new GameObject("Field");
 				field.transform.SetParent(game.Boot.transform);

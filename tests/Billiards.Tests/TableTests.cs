@@ -34,7 +34,7 @@ namespace Billiards.Tests
 			game.LogInAsGuest();
 			string games = string.Join(",", new[] { "pool8", "pool9", "blackball", "snooker" }.Select(id => "{\"game_id\":\"" + id +
 				"\",\"xp_required\":[0,100,200,400],\"tables\":[" + Config + "],\"cups\":[" + Config.Replace("\"cost\":10", "\"cost\":50") + "]}"));
-			game.Feed("gamestate", "load_config", "{\"payments_items\":[],\"cue_items\":[],\"games\":[" + games + "]}");
+			game.Feed("gamestate", "load_config", "{\"payments_items\":[],\"cue_items\":[],\"scratch_rewards\":[],\"games\":[" + games + "]}");
 			game.Get<SoundSystem>().Init();
 			game.Get<ShopModel>().cueShopItemsModel.Add(new ShopCueItemVO { Id = "CUE_1" });
 			var player = game.Get<PlayerGamestateModel>();

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using strange.extensions.command.impl;
 using Assets.Scripts.Billiards.App.Models;
 using Assets.Scripts.Billiards.Modules.Lobby.GameConfig;
+using Assets.Scripts.Billiards.Modules.Scratch;
 
 namespace Assets.Scripts.Billiards.App.Commands
 {
@@ -12,6 +13,9 @@ namespace Assets.Scripts.Billiards.App.Commands
 
 		[Inject]
 		public ConfigModel ConfigModel { get; set; }
+
+		[Inject]
+		public ScratchModel ScratchModel { get; set; }
 
 		public override void Execute()
 		{
@@ -25,6 +29,11 @@ namespace Assets.Scripts.Billiards.App.Commands
 				{
 					ConfigModel.TableXPRequired[gameType].Add((int)xp.n);
 				}
+			}
+			ScratchModel.Rewards.Clear();
+			foreach (JSON reward in jsonData["scratch_rewards"].list)
+			{
+				ScratchModel.Rewards.Add(new ScratchReward((int)reward.n));
 			}
 		}
 
