@@ -30,7 +30,7 @@ namespace Billiards.Tests
 {
 	public class ShopTests
 	{
-		const string Config = "{\"games\":[],\"payments_items\":[" +
+		const string Config = "{\"games\":[],\"scratch_rewards\":[100,200,500,1000,2500,5000],\"payments_items\":[" +
 			"{\"id\":1,\"item\":\"COINS_1\",\"item_in_game\":\"coins\",\"value\":1.99,\"preselect\":0,\"best_value\":0,\"quantity\":100,\"currency\":\"USD\",\"was_value\":0}," +
 			"{\"id\":2,\"item\":\"COINS_2\",\"item_in_game\":\"coins\",\"value\":4.99,\"preselect\":1,\"best_value\":0,\"quantity\":300,\"currency\":\"USD\",\"was_value\":50}," +
 			"{\"id\":3,\"item\":\"GOLD_1\",\"item_in_game\":\"gift_points\",\"value\":0.99,\"preselect\":0,\"best_value\":1,\"quantity\":20,\"currency\":\"USD\",\"was_value\":0}," +
@@ -93,7 +93,7 @@ namespace Billiards.Tests
 
 		// The shop scene as CreateShopPreloaderTask leaves it (bound as "ShopScene", its views started, then hidden):
 		// a container whose galsaro tab holds the galsaro list
-		static void BuildShopScene(Game game)
+		internal static void BuildShopScene(Game game)
 		{
 			var pool = Object.Instantiate(TableTests.Prefab("Prefabs/GlobalServices", typeof(DynamicBinder), typeof(PoolGlobal)));
 			pool.transform.SetParent(game.Boot.transform);
@@ -249,7 +249,7 @@ namespace Billiards.Tests
 		}
 
 		[Fact]
-		public void ShortOfGalsaroForTheNextMatchTheSmallestSufficientPackIsOffered()
+		public void ShortOfGalsaroForTheNextMatchTheSmallestSufficientPackOrElseTheShopIsOffered()
 		{
 			using (var game = Connected(coins: 50))
 			{
@@ -269,7 +269,34 @@ namespace Billiards.Tests
 				game.Run(5);
 				Assert.Equal("COINS_2", ((ShopItemVO)offered).Item);
 				Assert.Equal(50, Inventory(game).Galsaro.Value);
+
+				BuildShopScene(game);
+				game.Get<TableConnectionModel>().TableConfig.Cost = 1000;
+				next.GetComponent<NextOpponentButtonController>().OnClick();
+				game.Run(5);
+				Assert.Equal(Window.SHOP, game.Get<WindowManagerModel>().CurrentActiveWindow());
+				Assert.Equal(ShopType.GALSARO, game.Get<ShopStateModel>().GetShopState());
 			}
+		}
+
+		// The scratch window's card: nine fields, each a cover over a hidden symbol, and the reward icons the window hands on
+		static GameObject ScratchCard(Game game)
+		{
+			var card = TableTests.Prefab("Test/ScratchCard", typeof(GridLayoutGroup), typeof(Scratch));
+			for (int i = 0; i < 9; i++)
+			{
+				var field = TableTests.Part(card, "Field" + i, typeof(Image), typeof(ScratchMaskController), typeof(ScratchHiddenImage), typeof(ScratchRewardHighlighter));
+				var mask = field.GetComponent<ScratchMaskController>();
+				field.GetComponent<Image>().sprite = Resources.Load<Sprite>("Test/Cover");
+				TableTests.Set(mask, "Foregorund", field.GetComponent<Image>());
+				TableTests.Set(mask, "Material", Resources.Load<Material>("Test/Mask"));
+				TableTests.Set(mask, "UpdateMaskMaterial", Resources.Load<Material>("Test/Mask"));
+				TableTests.Set(mask, "ScratchCompletionPoints", new List<Vector2>());
+			}
+			card = Object.Instantiate(card, game.Boot.transform);
+			card.GetComponent<Scratch>().RewardIcons = Enumerable.Range(0, 6).Select(i => Resources.Load<Sprite>("Test/Symbol" + i)).ToList();
+			game.Run(1);
+			return card;
 		}
 
 		[Fact]
@@ -281,9 +308,12 @@ namespace Billiards.Tests
 				game.Get<ScratchcardAwardedSignal>().AddListener(awarded.Add);
 				game.Get<ScratchcardShownSignal>().Dispatch();
 				Assert.Single(game.Sent("get_scratch_card"));
+				BuildShopScene(game);
+				var card = ScratchCard(game);
 				game.Feed("gamestate", "get_scratch_card", "{\"scratch_item_id\":2}");
 				var scratch = game.Get<ScratchModel>();
 				Assert.Equal(2, scratch.CurrentReward.Value);
+				Assert.Equal(3, card.GetComponentsInChildren<ScratchRewardHighlighter>().Count(h => h.SymbolNumber == 2));
 
 				var field = new GameObject("Field");
 				field.transform.SetParent(game.Boot.transform);
