@@ -40,14 +40,6 @@ namespace DG.Tweening
 			return this;
 		}
 
-		internal void Prepend(float interval)
-		{
-			foreach (var item in items)
-				item.at += interval;
-			duration += interval;
-			lastInsertTime += interval;
-		}
-
 		private float TimeOf(int loop, float pos)
 		{
 			return loopType == LoopType.Yoyo && loop % 2 == 1 ? duration - pos : pos;

@@ -10,7 +10,7 @@ namespace DG.Tweening
 	{
 		public object target;
 
-		internal TweenCallback onStart, onPlay, onUpdate, onStepComplete, onComplete, onKill;
+		internal TweenCallback onStart, onUpdate, onStepComplete, onComplete, onKill;
 		internal float delay, elapsedDelay, duration;
 		internal int loops = 1;
 		internal LoopType loopType;
@@ -72,7 +72,7 @@ namespace DG.Tweening
 			if (!silent && !playedOnce)
 			{
 				playedOnce = true;
-				if (!Fire(onStart) || !Fire(onPlay))
+				if (!Fire(onStart))
 					return;
 			}
 			int done, loop;
@@ -147,8 +147,6 @@ namespace DG.Tweening
 			if (!active || isPlaying || isComplete)
 				return;
 			isPlaying = true;
-			if (playedOnce)
-				Fire(onPlay);
 		}
 
 		internal void DoRewind(bool includeDelay)

@@ -40,12 +40,6 @@ namespace DG.Tweening
 			return t;
 		}
 
-		public static T OnPlay<T>(this T t, TweenCallback action) where T : Tween
-		{
-			t.onPlay = action;
-			return t;
-		}
-
 		public static T OnUpdate<T>(this T t, TweenCallback action) where T : Tween
 		{
 			t.onUpdate = action;
@@ -91,21 +85,9 @@ namespace DG.Tweening
 			return s;
 		}
 
-		public static Sequence PrependInterval(this Sequence s, float interval)
-		{
-			s.Prepend(interval);
-			return s;
-		}
-
 		public static Sequence AppendCallback(this Sequence s, TweenCallback callback)
 		{
 			return s.Add(s.duration, null, callback);
-		}
-
-		public static Sequence InsertCallback(this Sequence s, float atPosition, TweenCallback callback)
-		{
-			s.duration = System.Math.Max(s.duration, atPosition);
-			return s.Add(atPosition, null, callback);
 		}
 	}
 

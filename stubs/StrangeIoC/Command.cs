@@ -1,7 +1,7 @@
 // Stand-in for StrangeIoC: commands and the signal command binder. A signal bound here is a singleton of the
 // injection binder; dispatching it creates each bound command anew, injects it (the dispatched values by type),
 // and runs Execute: all at once, or InSequence one after another (a retained command holds the sequence until
-// Release; Fail stops it). Once() unbinds the signal after its first dispatch.
+// Release). Once() unbinds the signal after its first dispatch.
 using System;
 using System.Collections.Generic;
 using strange.extensions.command.api;
@@ -31,7 +31,7 @@ namespace strange.extensions.command.impl
 	public class Command
 	{
 		internal Action<Command> done;
-		internal bool retained, failed;
+		internal bool retained;
 
 		public virtual void Execute() { }
 
@@ -43,12 +43,6 @@ namespace strange.extensions.command.impl
 			Action<Command> d = done;
 			done = null;
 			if (d != null) d(this);
-		}
-
-		public void Fail()
-		{
-			failed = true;
-			Release();
 		}
 	}
 
@@ -123,7 +117,7 @@ namespace strange.extensions.command.impl
 				if (b.sequence)
 				{
 					int next = i + 1;
-					c.done = x => { if (!x.failed) Run(b, values, next); };
+					c.done = x => Run(b, values, next);
 				}
 				c.Execute();
 				if (!b.sequence) continue;

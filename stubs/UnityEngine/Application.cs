@@ -48,9 +48,6 @@ namespace UnityEngine
 		public static int GetInt(string key) { return Get(key, 0); }
 		public static int GetInt(string key, int defaultValue) { return Get(key, defaultValue); }
 		public static void SetInt(string key, int value) { prefs[key] = value; }
-		public static float GetFloat(string key) { return Get(key, 0f); }
-		public static float GetFloat(string key, float defaultValue) { return Get(key, defaultValue); }
-		public static void SetFloat(string key, float value) { prefs[key] = value; }
 		public static string GetString(string key) { return Get(key, ""); }
 		public static string GetString(string key, string defaultValue) { return Get(key, defaultValue); }
 		public static void SetString(string key, string value) { prefs[key] = value; }
@@ -134,7 +131,6 @@ namespace UnityEngine
 		public static ResourceRequest LoadAsync(string path) { return LoadAsync(path, typeof(Object)); }
 		public static ResourceRequest LoadAsync<T>(string path) where T : Object { return LoadAsync(path, typeof(T)); }
 		public static ResourceRequest LoadAsync(string path, Type type) { return new ResourceRequest { asset = Load(path, type), isDone = true }; }
-		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true }; }
 	}
 
 	public struct Resolution
@@ -216,18 +212,10 @@ namespace UnityEngine
 	}
 }
 
+// Imported by two table files; no member of it is called.
 namespace UnityEngine.SceneManagement
 {
-	public struct Scene
-	{
-		public string name { get; internal set; }
-	}
-
-	// Scenes are not loaded: the scene asked for is recorded as the active one.
 	public static class SceneManager
 	{
-		static Scene active = new Scene { name = "Boot" };
-		public static Scene GetActiveScene() { return active; }
-		public static void LoadScene(string sceneName) { active = new Scene { name = sceneName }; }
 	}
 }

@@ -113,8 +113,6 @@ namespace UnityEngine
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Host.invokes.Add(new Invocation { owner = this, name = methodName, at = Time.time + time, rate = repeatRate }); }
 		public void CancelInvoke() { Host.invokes.RemoveAll(i => i.owner == this); }
 		public void CancelInvoke(string methodName) { Host.invokes.RemoveAll(i => i.owner == this && i.name == methodName); }
-		public bool IsInvoking() { return Host.invokes.Exists(i => i.owner == this); }
-		public bool IsInvoking(string methodName) { return Host.invokes.Exists(i => i.owner == this && i.name == methodName); }
 	}
 
 	class Invocation
@@ -229,8 +227,6 @@ namespace UnityEngine
 		public static float timeScale = 1;
 		public static int frameCount { get; internal set; }
 		public static float time { get; internal set; }
-		public static float unscaledTime { get; internal set; }
-		public static float realtimeSinceStartup { get { return unscaledTime; } }
 		public static float deltaTime { get { return Host.FrameTime * timeScale; } }
 		public static float smoothDeltaTime { get { return deltaTime; } }
 		public static float unscaledDeltaTime { get { return Host.FrameTime; } }
@@ -253,7 +249,6 @@ namespace UnityEngine
 			inFrame = true;
 			Time.frameCount++;
 			Time.time += Time.deltaTime;
-			Time.unscaledTime += FrameTime;
 			MonoBehaviour[] bs = behaviours.ToArray();
 			foreach (MonoBehaviour b in bs) if (!b.started && b.isActiveAndEnabled && !b.destroyed) b.CallStart();
 			foreach (MonoBehaviour b in bs) if (b.started && b.isActiveAndEnabled && !b.destroyed) b.Call("Update");
@@ -292,7 +287,7 @@ namespace UnityEngine
 			invokes.Clear();
 			destroys.Clear();
 			Time.frameCount = 0;
-			Time.time = Time.unscaledTime = 0;
+			Time.time = 0;
 			Time.timeScale = 1;
 			Random.InitState(0);
 			Resources.loaded.Clear();

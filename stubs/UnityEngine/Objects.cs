@@ -408,16 +408,6 @@ namespace UnityEngine
 			rotation = wr;
 			ls = p == null ? sc : new Vector3(Div(sc.x, p.lossyScale.x), Div(sc.y, p.lossyScale.y), Div(sc.z, p.lossyScale.z));
 		}
-		public int GetSiblingIndex() { return parentT == null ? 0 : parentT.children.IndexOf(this); }
-		public void SetSiblingIndex(int i)
-		{
-			if (parentT == null) return;
-			List<Transform> l = parentT.children;
-			l.Remove(this);
-			l.Insert(Math.Max(0, Math.Min(i, l.Count)), this);
-		}
-		public void SetAsFirstSibling() { SetSiblingIndex(0); }
-		public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
 
 		// A child by name, or by a path of names separated by '/'
 		public Transform Find(string n)

@@ -17,15 +17,6 @@ namespace Assets.Scripts.Billiards.App.Components
 			bounds = new Bounds(transform.position, size);
 		}
 
-		public void Resize(Vector3 newSize)
-		{
-			bounds.size = newSize;
-			if (Resized != null)
-			{
-				Resized();
-			}
-		}
-
 		public void UpdateBoundsPosition()
 		{
 			bounds.center = transform.position;

@@ -19,11 +19,6 @@ namespace UnityEngine.Events
 		{
 			calls.RemoveAll(c => c.Equals(call));
 		}
-
-		public void RemoveAllListeners()
-		{
-			calls.Clear();
-		}
 	}
 
 	public class UnityEvent : UnityEventBase<UnityAction>

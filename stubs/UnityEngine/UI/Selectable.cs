@@ -10,8 +10,6 @@ namespace UnityEngine.UI
 
 		public bool interactable { get { return m_Interactable; } set { m_Interactable = value; } }
 
-		public Graphic targetGraphic { get { return m_TargetGraphic; } set { m_TargetGraphic = value; } }
-
 		public Image image { get { return m_TargetGraphic as Image; } set { m_TargetGraphic = value; } }
 
 		public virtual bool IsInteractable()

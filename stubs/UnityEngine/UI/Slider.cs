@@ -11,17 +11,10 @@ namespace UnityEngine.UI
 
 		[SerializeField] private float m_MinValue;
 		[SerializeField] private float m_MaxValue = 1f;
-		[SerializeField] private bool m_WholeNumbers;
 		[SerializeField] protected float m_Value;
 		[SerializeField] private SliderEvent m_OnValueChanged = new SliderEvent();
 
 		public SliderEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
-
-		public float minValue { get { return m_MinValue; } set { m_MinValue = value; Set(m_Value); } }
-
-		public float maxValue { get { return m_MaxValue; } set { m_MaxValue = value; Set(m_Value); } }
-
-		public bool wholeNumbers { get { return m_WholeNumbers; } set { m_WholeNumbers = value; Set(m_Value); } }
 
 		public virtual float value { get { return m_Value; } set { Set(value); } }
 
@@ -34,8 +27,6 @@ namespace UnityEngine.UI
 		private void Set(float input)
 		{
 			float newValue = Mathf.Clamp(input, m_MinValue, m_MaxValue);
-			if (m_WholeNumbers)
-				newValue = (float)System.Math.Round(newValue);
 			if (m_Value == newValue)
 				return;
 			m_Value = newValue;

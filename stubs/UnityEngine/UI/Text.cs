@@ -3,13 +3,10 @@ namespace UnityEngine.UI
 {
 	public class Text : MaskableGraphic, ILayoutElement
 	{
-		[SerializeField] private Font m_Font;
 		[SerializeField] private int m_FontSize = 14;
 		[SerializeField] protected string m_Text = string.Empty;
 
 		public virtual string text { get { return m_Text; } set { m_Text = value ?? string.Empty; } }
-
-		public Font font { get { return m_Font; } set { m_Font = value; } }
 
 		public int fontSize { get { return m_FontSize; } set { m_FontSize = value; } }
 
