@@ -13,9 +13,16 @@ namespace Assets.Scripts.Billiards.App.Commands
 
 		public override void Execute()
 		{
-			var table = Object.Instantiate(Resources.Load<GameObject>("Prefabs/Table/Multiplayer/MultiplayerTableConnection")).GetComponent<TableContextView>();
+			Open("Prefabs/Table/Multiplayer/MultiplayerTableConnection");
+		}
+
+		// The table prefab's context view, injected, makes the table's context
+		protected GameObject Open(string prefab)
+		{
+			var table = Object.Instantiate(Resources.Load<GameObject>(prefab)).GetComponent<TableContextView>();
 			Injector.Inject(table, false);
 			table.CreateContext();
+			return table.gameObject;
 		}
 	}
 }
