@@ -9,6 +9,8 @@ namespace Assets.Scripts.Billiards.Modules.Shop.Models
     {
         private VerticalSpriteShopItemBounder bounder;
         private VerticalSpriteShopItemBounder parentBounder;
+        // the scale before the first call: a repeated call gives the same scale
+        private Vector3? unscaled;
 
         public void Setup()
         {
@@ -24,7 +26,8 @@ namespace Assets.Scripts.Billiards.Modules.Shop.Models
                 return;
             }
 
-            transform.localScale *= parentBounder.bounds.size.x / bounder.bounds.size.x;
+            unscaled = unscaled ?? transform.localScale;
+            transform.localScale = unscaled.Value * (parentBounder.bounds.size.x / bounder.bounds.size.x);
             bounder.UpdateBoundsPosition();
         }
     }
