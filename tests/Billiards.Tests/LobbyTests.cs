@@ -87,11 +87,11 @@ namespace Billiards.Tests
 				var modes = TableTests.Prefab("Test/Modes");
 				TableTests.Set(Spawner(modes, "Cup", ModeCard("CupCard"), typeof(GameModeInitializer)), "GameModeType", GameModeType.TOURNAMENT);
 				var app = game.Get<AppStateModel>();
-				foreach (var type in new[] { GameTypes.Billiard9, GameTypes.Billiard8 })
+				foreach (var type in new[] { GameTypes.Billiard9, GameTypes.Billiard8, GameTypes.Snooker })
 				{
 					app.CurrentGame = type;
 					var list = GameObjectHelper.InstantiateWithSubPrefabs(modes, game.Get<strange.extensions.injector.api.IInjector>());
-					Assert.Equal(type == GameTypes.Billiard8, list.GetComponentInChildren<Button>().interactable);
+					Assert.Equal(type != GameTypes.Billiard9, list.GetComponentInChildren<Button>().interactable);
 					Object.Destroy(list);
 					game.Run(1);
 				}
@@ -110,22 +110,14 @@ namespace Billiards.Tests
 				app.CurrentGame = GameTypes.Billiard8;
 				app.FSM.ChangeState(AppTransitions.SELECT_GAME);
 
-				Back(game);
+				TableTests.Back(game);
 				Assert.Equal(AppStates.GAME_SELECT, app.FSM.CurrentState);
-				Back(game);
+				TableTests.Back(game);
 				Assert.Equal(AppStates.GAME_SELECT, app.FSM.CurrentState);
 				Assert.Contains("IDS_QUESTION_EXIT_GAME", TableTests.Texts(game));
-				Back(game);
+				TableTests.Back(game);
 				Assert.Equal(0, game.Get<WindowManagerModel>().Count);
 			}
-		}
-
-		static void Back(Game game)
-		{
-			Input.KeysUp.Add(KeyCode.Escape);
-			game.Run(1);
-			Input.KeysUp.Clear();
-			game.Run(2);
 		}
 
 		[Fact]

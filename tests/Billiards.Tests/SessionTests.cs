@@ -235,11 +235,7 @@ namespace Billiards.Tests
 		static Game Connected()
 		{
 			var game = new Game();
-			using (new WebSite(url => Login))
-			{
-				game.ClickLogin<GuestLoginButton>();
-				Assert.True(game.RunUntil(() => game.Sent("load_config").Any()));
-			}
+			game.LogInAsGuest();
 			TableTests.BuildModalWindows(game);
 			game.Get<AppTutorialModel>().FinishTutorial();
 			game.Feed("gamestate", "game_state_load", "{" + SocialTests.PlayerInfo + "}");

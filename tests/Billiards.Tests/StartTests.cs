@@ -35,7 +35,7 @@ namespace Billiards.Tests
 				Assert.Single(game.Sent("game_state_load"));
 				game.Feed("gamestate", "game_state_load", "{" + SocialTests.PlayerInfo + "}");
 				game.Run(5);
-				Assert.Contains(game.Get<AppStateModel>().FSM.CurrentState, new[] { AppStates.GAME_SELECT, AppStates.TUTORIAL });
+				Assert.Equal(AppStates.TUTORIAL, game.Get<AppStateModel>().FSM.CurrentState);
 			}
 		}
 	}
