@@ -1,4 +1,5 @@
 using Assets.Billiards.App.Commands.Items;
+using Assets.Scripts.Billiards.App.Analytics.Commands;
 using Assets.Scripts.Billiards.App.Analytics.Event;
 using Assets.Scripts.Billiards.App.Analytics.Model;
 using Assets.Scripts.Billiards.App.Analytics.Service;
@@ -327,8 +328,13 @@ namespace Assets.Scripts.Billiards.App
 			commandBinder.Bind<DisableMultitouchSignal>().To<DisableMultitouchCommand>();
 			commandBinder.Bind<EnableMultitouchSignal>().To<EnableMultitouchCommand>();
 			commandBinder.Bind<MapRootSoundSignal>().To<MapRootSoundsCommand>();
-			commandBinder.Bind<ChangeStateSignal>().To<OnConnectingToTableCommand>().To<FindGameCommand>().To<CheckShowSpecialOfferCommand>();
+			commandBinder.Bind<ChangeStateSignal>().To<OnConnectingToTableCommand>().To<FindGameCommand>().To<CheckShowSpecialOfferCommand>().To<CheckRateAppCommand>().To<CheckShouldShowConvertGuestWindowCommand>();
 			commandBinder.Bind<SGSConnectedSignal>().To<SGSConnectedCommand>();
+			commandBinder.Bind<StartSessionSignal>().To<StartSessionCommand>().To<GetRetentionBonusCommand>();
+			commandBinder.Bind<LoginStatusSignal>().To<LoginStatusCommand>();
+			commandBinder.Bind<ParseABTestSignal>().To<ParseABTestCommand>();
+			commandBinder.Bind<MatchingProgressSignal>().To<MatchingProgressCommand>();
+			commandBinder.Bind<TournamentProgressSignal>().To<TournamentProgressCommand>();
 			commandBinder.Bind<SGSDisonnectedSignal>().To<SGSDisconnectedCommand>();
 			commandBinder.Bind<SGSReconnectionBeginSignal>().To<SGSReconnectionBeginCommand>();
 			commandBinder.Bind<SGSReconnectionSuccessSignal>().To<SGSReconnectionSuccessCommand>();
@@ -384,6 +390,8 @@ namespace Assets.Scripts.Billiards.App
 			commandBinder.Bind<ShowFriendsRankingsSignal>().To<PrepareFriendsRankingsCommand>();
 			commandBinder.Bind<OpenSettingsWindowSignal>().To<OpenSettingsWindowCommand>();
 			commandBinder.Bind<OpenRateAppWindowSignal>().To<OpenRateAppWindowCommand>();
+			commandBinder.Bind<OpenFeedbackWindowSignal>().To<OpenFeedbackWindowCommand>();
+			commandBinder.Bind<SendFeedbackEmailSignal>().To<SendFeedbackEmailCommand>();
 			commandBinder.Bind<LoadDailyBonusSignal>().To<LoadDailyBonusCommand>();
 			commandBinder.Bind<OnGetProgressiveBonusSignal>().To<OnGetProgressiveBonusCommand>();
 			commandBinder.Bind<ScheduleDailyBonusCheckSignal>().To<ScheduleDailyBonusCheckCommand>();
@@ -394,6 +402,7 @@ namespace Assets.Scripts.Billiards.App
 			commandBinder.Bind<BonusCoinsClaimResponseSignal>().To<OnBonusCoinsClaimedCommand>();
 			commandBinder.Bind<OnWarmupBonusGrantedSignal>().To<OnWarmupBonusGrantedCommand>();
 			commandBinder.Bind<WarmupBonusCollectedSignal>().To<WarmupBonusCollectedCommand>();
+			commandBinder.Bind<ShowWarmupBonusSignal>().To<CollectWarmupBonusCommand>();
 			commandBinder.Bind<ShowShopSignal>().To<OpenShopCommand>();
 			commandBinder.Bind<ShopSelectedSignal>().To<SelectShopCommand>();
 			commandBinder.Bind<ShopSelectedFromTopbarSignal>().To<SelectShopCommand>();

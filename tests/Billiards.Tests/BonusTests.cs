@@ -83,9 +83,10 @@ namespace Billiards.Tests
 				Assert.Empty(game.Sent("claim_retention_bonus"));
 
 				game.LogInAsGuest();
+				Assert.Single(game.Sent("get_retention_bonus")); // the session's start asks, as it asks for the daily bonus
 				game.Run(90);
 				Assert.Single(game.Sent("claim_retention_bonus"));
-				Assert.Single(game.Sent("get_retention_bonus"));
+				Assert.Equal(2, game.Sent("get_retention_bonus").Count);
 				game.Feed("gamestate", "get_retention_bonus", "{\"remainingTime\":3600,\"nextBonusType\":\"gift_points\",\"nextBonusCount\":5,\"claimedFree\":1}");
 				var model = game.Get<RetentionBonusModel>();
 				Assert.False(model.CanClaim);
@@ -96,18 +97,21 @@ namespace Billiards.Tests
 		}
 
 		[Fact]
-		public void AGrantedWarmUpBonusIsCollectedIntoTheInventory()
+		public void AGrantedWarmUpBonusIsCollectedAfterTheNextMatchIntoTheInventory()
 		{
-			using (var game = new Game())
+			using (var game = TableTests.LoggedIn())
 			{
-				game.LogInAsGuest();
 				game.Feed("gamestate", "bonus_warmup_granted", "{\"first_match_prize\":500}");
 				var player = game.Get<PlayerGamestateModel>();
 				Assert.True(player.ExtrasModel.ShouldShowWarmupBonus);
 				Assert.Equal(500, player.ExtrasModel.FirstMatchPrize);
 
+				TableTests.Match(game, GameTypes.Billiard8);
+				game.Feed("table", "results", "{\"winner_id\":8,\"stats\":{}}");
+				game.Run(60);
+				Assert.Single(game.Sent("collect_warmup_bonus"));
 				game.Feed("gamestate", "collect_warmup_bonus", "{\"status\":\"Failed\"}");
-				Assert.True(player.ExtrasModel.ShouldShowWarmupBonus);
+				Assert.Equal(0, player.PlayerInventoryModel.Galsaro.Value);
 				game.Feed("gamestate", "collect_warmup_bonus", "{\"status\":\"Ok\"," + SocialTests.PlayerInfo + "}");
 				Assert.False(player.ExtrasModel.ShouldShowWarmupBonus);
 				Assert.Equal(900, player.PlayerInventoryModel.Galsaro.Value);

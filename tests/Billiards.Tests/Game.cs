@@ -141,6 +141,12 @@ namespace Billiards.Tests
 			});
 		}
 
+		// The analytics events that AnalyticsService posted ("data=<event>" to http://stats.example, which lands here)
+		public List<JSON> Events()
+		{
+			lock (Requests) return Posts.Where(p => p.StartsWith("/ data=")).Select(p => new JSON(System.Net.WebUtility.UrlDecode(p.Substring(7)))).ToList();
+		}
+
 		public void Dispose()
 		{
 			listener.Stop();

@@ -159,6 +159,7 @@ namespace Billiards.Tests
 		public void LeavingMatchmakingStopsTheSearchAndACancelledGameSearchesAgain()
 		{
 			using (var game = TableTests.LoggedIn())
+			using (var web = new WebSite(url => null))
 			{
 				TableTests.BuildMultiplayerTable(game);
 				new GameObject("Lobby").AddComponent<LobbyController>().transform.SetParent(game.Boot.transform);
@@ -176,6 +177,8 @@ namespace Billiards.Tests
 				Assert.Equal(AppStates.MATCHING_PLAYERS, app.FSM.CurrentState);
 				Assert.Equal(3, game.Sent("find_game").Count);
 				Assert.Null(GameObject.Find("MultiplayerTableConnection(Clone)"));
+				Assert.True(game.RunUntil(() => web.Events().Any(e => e["Event_name"].str == "matching_status")));
+				Assert.Equal("cancelled", web.Events().Single()["Matching_progress"].str);
 			}
 		}
 

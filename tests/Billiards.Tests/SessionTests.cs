@@ -188,7 +188,7 @@ namespace Billiards.Tests
 			{
 				game.ClickLogin<GooglePlusLoginButton>();
 				Assert.True(game.RunUntil(() => game.Sent("game_state_load").Any()));
-				Assert.Contains("display_name=" + StandInUser.Name + "&country=" + StandInUser.Country, web.Posts.Single());
+				Assert.Contains("display_name=" + StandInUser.Name + "&country=" + StandInUser.Country, web.Posts.Single(p => p.StartsWith("/google/")));
 				Assert.True(game.Get<AutoLoginModel>().IsLoggedTo(LoginProviders.GOOGLE));
 
 				game.Feed("gamestate", "game_state_load", "{" + SocialTests.PlayerInfo + "}");
@@ -200,6 +200,23 @@ namespace Billiards.Tests
 				game.Run(400);
 				Assert.True(game.Get<LoginModel>().IsLoggedIn.Value);
 				SoomlaProfile.Logout(Provider.GOOGLE);
+			}
+		}
+
+		[Fact]
+		public void ALoginIsReportedToAnalyticsAndItsABTestGroupsAreKept()
+		{
+			string login = Game.GuestLogin.Replace("}", ",\"analytics\":\"[{\\\"test_name\\\":\\\"buy_cue_confirm_window\\\",\\\"test_group\\\":\\\"B\\\"}]\"}");
+			using (var web = new WebSite(url => url.StartsWith("/guest/") ? login : null))
+			using (var game = new Game())
+			{
+				game.ClickLogin<GuestLoginButton>();
+				Assert.True(game.RunUntil(() => web.Events().Count == 3));
+				var events = web.Events().ToDictionary(e => e["Event_name"].str);
+				Assert.Equal(new[] { "ab_test_groups", "login_status", "player_entered" }, events.Keys.OrderBy(k => k));
+				Assert.Equal("attempt", events["login_status"]["Login_status"].str);
+				Assert.Contains("buy_cue_confirm_window", events["ab_test_groups"]["AB_test_data"].str);
+				Assert.Equal("B", game.Get<Assets.Scripts.Billiards.App.Analytics.Model.ABTestModel>().GetGroup("buy_cue_confirm_window"));
 			}
 		}
 

@@ -103,6 +103,7 @@ namespace Billiards.Tests
 			using (var game = new Game())
 			{
 				game.LogInAsGuest();
+				using var web = new WebSite(url => null);
 				((GameObject)Resources.Load("Prefabs/Lobby/Cup/CupConnector")).AddComponent<CupConnectionController>();
 				var app = Lobby(game, AppTransitions.SELECT_GAME, AppTransitions.SELECT_CUP_MODE, AppTransitions.PROCEED_TO_MATCHING_CUP);
 				Assert.Contains("\"config_id\":2", game.Sent("subscribe_to_tournament_req").Single().Json);
@@ -121,6 +122,10 @@ namespace Billiards.Tests
 				Assert.Equal("Rival", table.OpponentNick);
 				Assert.Equal(MatchTypes.Tournament, table.MatchType);
 				Assert.Equal(18, table.TableConfig.Prize);
+				// the cup's progress goes to analytics, at the stake of its table config
+				Assert.True(game.RunUntil(() => web.Events().Count == 2));
+				Assert.Equal(new[] { "signed_in", "started" }, web.Events().Select(e => e["Tournament_progress"].str).OrderBy(p => p));
+				Assert.All(web.Events(), e => Assert.Equal(10, e["Stake"].n));
 			}
 		}
 
@@ -318,27 +323,51 @@ namespace Billiards.Tests
 		}
 
 		[Fact]
-		public void TheFeedbackEntryAndALowRatingAskForFeedback()
+		public void TheFeedbackWindowSendsByMailAndHidesTheFeedbackEntryWhileOpen()
 		{
 			using (var game = new Game())
 			{
-				SettingsWindow();
+				TableTests.BuildModalWindows(game);
+				Application.OpenedURLs.Clear();
+				var entry = Add<FeedbackSetting>(game, "Feedback");
+				game.Run(1);
+				entry.OnClick();
+				game.Run(2);
+				Assert.Equal(new[] { "IDS_FEEDBACK", "IDS_CANCEL", "IDS_SEND" }, TableTests.Texts(game));
+				Assert.False(entry.gameObject.activeSelf);
+
+				TableTests.Answer(game, "IDS_SEND");
+				Assert.Equal("mailto:feedback@billiards.example?subject=SUGGESTIONS", Application.OpenedURLs.Single());
+				Assert.Equal(0, game.Get<WindowManagerModel>().Count);
+				Assert.True(entry.gameObject.activeSelf);
+			}
+		}
+
+		[Fact]
+		public void OnEnteringTheLobbyTheFifthSessionAsksForARatingAndAGuestWithFiveGamesToConvert()
+		{
+			using (var web = new WebSite(url => Game.GuestLogin.Replace("\"use_count\":3", "\"use_count\":5")))
+			using (var game = new Game())
+			{
+				TableTests.BuildModalWindows(game);
 				RateWindow();
 				Application.OpenedURLs.Clear();
-				int opened = 0;
-				var feedback = new System.Collections.Generic.List<FeedbackType>();
-				game.Get<OpenFeedbackWindowSignal>().AddListener(() => opened++);
-				game.Get<SendFeedbackEmailSignal>().AddListener(feedback.Add);
-				game.Get<OpenSettingsWindowSignal>().Dispatch();
-				game.Run(2);
-				Press<SettingsFeedbackBehaviour>();
-				Assert.Equal(1, opened);
+				game.ClickLogin<GuestLoginButton>();
+				Assert.True(game.RunUntil(() => game.Sent("game_state_load").Any()));
+				game.Get<AppTutorialModel>().FinishTutorial();
+				game.Feed("gamestate", "game_state_load", "{" + PlayerInfo.Replace("\"games_played\":1", "\"games_played\":5") +
+					",\"features_override\":{\"guest_convert_proposal\":1},\"games\":[{\"game_id\":\"pool8\",\"xp\":0,\"level\":1,\"locked\":false," +
+					"\"tables_available\":[],\"user_achievements\":[],\"stats\":{\"games_won\":2,\"games_played\":5,\"tournaments_won\":0," +
+					"\"tournaments_played\":0,\"daily_won_coins\":0}}]}");
+				game.Run(90);
+				Assert.Equal(AppStates.GAME_SELECT, game.Get<AppStateModel>().FSM.CurrentState);
+				Assert.Equal("RateYourAppWindow(Clone)", game.Get<WindowManagerModel>().Top.Content.name);
+				Assert.Equal(2, game.Get<WindowManagerModel>().Count);
 
-				game.Get<OpenRateAppWindowSignal>().Dispatch();
-				game.Run(2);
+				// a low rating asks for feedback by mail
 				Star(2);
-				Assert.Equal(new[] { FeedbackType.SUGGESTIONS }, feedback);
-				Assert.Empty(Application.OpenedURLs);
+				Assert.Equal("ConvertGuestWindow(Clone)", game.Get<WindowManagerModel>().Top.Content.name);
+				Assert.Equal("mailto:feedback@billiards.example?subject=SUGGESTIONS", Application.OpenedURLs.Single());
 			}
 		}
 

@@ -21,5 +21,7 @@ namespace Assets.Scripts.Common.Helpers
 		{
 			return BaseAddress + "cdn/";
 		}
+
+		public const string FeedbackEmail = "feedback@billiards.example";
 	}
 }
