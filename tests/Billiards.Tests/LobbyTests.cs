@@ -3,6 +3,7 @@ using Assets.Scripts.Billiards.App.Components;
 using Assets.Scripts.Billiards.App.Helpers;
 using Assets.Scripts.Billiards.App.Logic.Models;
 using Assets.Scripts.Billiards.App.Models;
+using Assets.Scripts.Billiards.App.Models.PlayerModels;
 using Assets.Scripts.Billiards.App.Signals;
 using Assets.Scripts.Billiards.App.WindowManager;
 using Assets.Scripts.Billiards.Modules.Lobby;
@@ -134,7 +135,6 @@ namespace Billiards.Tests
 			using (var game = TableTests.LoggedIn())
 			{
 				TableTests.BuildMultiplayerTable(game);
-				new GameObject("Lobby").AddComponent<LobbyController>().transform.SetParent(game.Boot.transform);
 				var app = TableTests.ToMatching(game, GameTypes.Billiard9);
 				Assert.Equal("{\"game_id\":\"pool9\",\"table_id\":1}", game.Sent("find_game").Single().Json);
 
@@ -161,13 +161,16 @@ namespace Billiards.Tests
 			using (var game = TableTests.LoggedIn())
 			{
 				TableTests.BuildMultiplayerTable(game);
-				new GameObject("Lobby").AddComponent<LobbyController>().transform.SetParent(game.Boot.transform);
+				TableTests.BuildModalWindows(game);
+				new GameObject("Back").AddComponent<AndroidBackButtonController>().transform.SetParent(game.Boot.transform);
 				var app = TableTests.ToMatching(game, GameTypes.Billiard8);
-				app.FSM.ChangeState(AppTransitions.GO_BACK);
+				Back(game);
 				Assert.Single(game.Sent("find_game_exit"));
 
-				app.FSM.ChangeState(AppTransitions.SELECT_GAME_MODE);
-				app.FSM.ChangeState(AppTransitions.PROCEED_TO_MATCHING);
+				game.Run(60);
+				Click("QuickCard(Clone)");
+				game.Run(60);
+				Click("StakeCard(Clone)");
 				game.Feed("gamestate", "find_game", TableTests.FoundGame);
 				game.Run(60);
 				Assert.NotNull(GameObject.Find("MultiplayerTableConnection(Clone)"));
@@ -177,6 +180,55 @@ namespace Billiards.Tests
 				Assert.Equal(3, game.Sent("find_game").Count);
 				Assert.Null(GameObject.Find("MultiplayerTableConnection(Clone)"));
 			}
+		}
+
+		[Fact]
+		public void ShortOfGalsaroForTheStakeTheQuickOfferShowsAndNoMatchIsSought()
+		{
+			using (var game = TableTests.LoggedIn())
+			{
+				TableTests.BuildModalWindows(game);
+				game.Feed("gamestate", "load_config", "{\"games\":[],\"cue_items\":[],\"payments_items\":[{\"id\":1,\"item\":\"COINS_1\",\"item_in_game\":\"coins\"," +
+					"\"value\":1.99,\"preselect\":0,\"best_value\":0,\"quantity\":100,\"currency\":\"USD\",\"was_value\":0}]}");
+				game.Get<PlayerGamestateModel>().PlayerInventoryModel.Galsaro.Value = 9;
+				var app = ToStakes(game, GameTypes.Billiard8, "QuickCard");
+				Click("StakeCard(Clone)");
+				Assert.Equal(AppStates.TABLE_SELECT, app.FSM.CurrentState);
+				Assert.Empty(game.Sent("find_game"));
+				Assert.Equal(Window.MODAL, game.Get<WindowManagerModel>().CurrentActiveWindow());
+			}
+		}
+
+		// The lobby scene with its lists as their prefabs carry them (a card of that game, the quick-game and cup cards,
+		// the stake-1 card); the player clicks the game card and the mode card
+		internal static AppStateModel ToStakes(Game game, GameTypes type, string modeCard)
+		{
+			var games = TableTests.Prefab("Test/GameList");
+			TableTests.Set(Spawner(games, "Game", GameCard(), typeof(ChooseGameInitializer)), "GameType", type);
+			var modes = TableTests.Prefab("Test/Modes");
+			TableTests.Set(Spawner(modes, "Quick", ModeCard("QuickCard"), typeof(GameModeInitializer)), "GameModeType", GameModeType.QUICK_GAME);
+			TableTests.Set(Spawner(modes, "Cup", ModeCard("CupCard"), typeof(GameModeInitializer)), "GameModeType", GameModeType.TOURNAMENT);
+			var stakes = TableTests.Prefab("Test/Stakes");
+			var card = TableTests.Prefab("Test/StakeCard", typeof(Button), typeof(CardButtonController));
+			TableTests.Set(Spawner(stakes, "Stake", card, typeof(ChooseStakeInitializer)), "stake", 1);
+			var app = game.Get<AppStateModel>();
+			app.FSM.ChangeState(AppTransitions.GO_TO_LOBBY);
+			var lobby = new GameObject("Lobby");
+			lobby.transform.SetParent(game.Boot.transform);
+			lobby.AddComponent<LobbyController>();
+			var middle = lobby.AddComponent<LobbyMiddleController>();
+			TableTests.Set(middle, "mainListPrefab", games);
+			TableTests.Set(middle, "gameModesPrefab", modes);
+			TableTests.Set(middle, "chooseStakesPrefab", stakes);
+			TableTests.Set(middle, "chooseStakesCupPrefab", stakes);
+			TableTests.Set(middle, "matchmakingPrefab", TableTests.Prefab("Test/Matchmaking"));
+			TableTests.Set(middle, "cupPrefab", TableTests.Prefab("Test/CupTree"));
+			game.Run(2);
+			Click("GameCard(Clone)");
+			game.Run(60);
+			Click(modeCard + "(Clone)");
+			game.Run(60);
+			return app;
 		}
 
 		static GameObject Text(GameObject parent, string name)
@@ -192,7 +244,7 @@ namespace Billiards.Tests
 			return (MonoBehaviour)spawner.GetComponent(initializer);
 		}
 
-		static void Click(string card)
+		internal static void Click(string card)
 		{
 			GameObject.Find(card).GetComponent<Button>().onClick.Invoke();
 		}

@@ -58,7 +58,6 @@ namespace Billiards.Tests
 			var app = game.Get<AppStateModel>();
 			app.FSM.ChangeState(AppTransitions.GO_TO_LOBBY);
 			app.CurrentGame = GameTypes.Billiard8;
-			app.CurrentStake = 2;
 			foreach (var t in path) app.FSM.ChangeState(t);
 			return app;
 		}
@@ -100,12 +99,10 @@ namespace Billiards.Tests
 		[Fact]
 		public void ACupIsEnteredFromTheLobbyAndItsFirstMatchGoesToTheTable()
 		{
-			using (var game = new Game())
+			using (var game = TableTests.LoggedIn())
 			{
-				game.LogInAsGuest();
-				((GameObject)Resources.Load("Prefabs/Lobby/Cup/CupConnector")).AddComponent<CupConnectionController>();
-				var app = Lobby(game, AppTransitions.SELECT_GAME, AppTransitions.SELECT_CUP_MODE, AppTransitions.PROCEED_TO_MATCHING_CUP);
-				Assert.Contains("\"config_id\":2", game.Sent("subscribe_to_tournament_req").Single().Json);
+				var app = ToCup(game);
+				Assert.Contains("\"config_id\":1", game.Sent("subscribe_to_tournament_req").Single().Json);
 
 				game.Feed("gamestate", "subscribe_to_tournament_req", "{\"status\":\"Ok\",\"tournament_id\":\"cup.5\"}");
 				game.Feed("cup", "players_status_update", "{\"winners\":[],\"cup\":[{\"round\":0,\"row\":0,\"left_player_id\":77,\"right_player_id\":88}]," +
@@ -124,6 +121,15 @@ namespace Billiards.Tests
 			}
 		}
 
+		// The player clicks 8-ball, the cup and stake 1 in the lobby; the cup's connector is a prefab
+		static AppStateModel ToCup(Game game)
+		{
+			((GameObject)Resources.Load("Prefabs/Lobby/Cup/CupConnector")).AddComponent<CupConnectionController>();
+			var app = LobbyTests.ToStakes(game, GameTypes.Billiard8, "CupCard");
+			LobbyTests.Click("StakeCard(Clone)");
+			return app;
+		}
+
 		static string CupPlayer(int id, string name)
 		{
 			return "{\"user_id\":" + id + ",\"user_xp\":150,\"user_games_won\":1,\"user_games_played\":2,\"user_total_won_coins\":5," +
@@ -133,11 +139,9 @@ namespace Billiards.Tests
 		[Fact]
 		public void ARefusedCupSubscriptionConnectsNowhereAndLeavingTheCupTellsTheServer()
 		{
-			using (var game = new Game())
+			using (var game = TableTests.LoggedIn())
 			{
-				game.LogInAsGuest();
-				((GameObject)Resources.Load("Prefabs/Lobby/Cup/CupConnector")).AddComponent<CupConnectionController>();
-				var app = Lobby(game, AppTransitions.SELECT_GAME, AppTransitions.SELECT_CUP_MODE, AppTransitions.PROCEED_TO_MATCHING_CUP);
+				var app = ToCup(game);
 				game.Feed("gamestate", "subscribe_to_tournament_req", "{\"status\":\"Full\",\"tournament_id\":\"\"}");
 				Assert.Null(GameObject.Find("CupConnector(Clone)"));
 

@@ -39,6 +39,7 @@ namespace Billiards.Tests
 			game.Get<ShopModel>().cueShopItemsModel.Add(new ShopCueItemVO { Id = "CUE_1" });
 			var player = game.Get<PlayerGamestateModel>();
 			player.PlayerInventoryModel.ActiveCue = "CUE_1";
+			player.PlayerInventoryModel.Galsaro.Value = 100;
 			foreach (GameTypes type in new[] { GameTypes.Billiard8, GameTypes.Billiard9, GameTypes.Billiard8UK, GameTypes.Snooker })
 			{
 				player.GameStatisticsModel[type] = new GameStatisticsModel { Xp = 150, Level = 2 };
@@ -172,17 +173,11 @@ namespace Billiards.Tests
 		internal const string FoundGame = "{\"status\":\"success\",\"opponent_id\":8,\"location_id\":\"table.5\",\"opponent_name\":\"Bob\"," +
 			"\"opponent_img_url\":\"\",\"opponent_xp\":120,\"opponent_country\":\"DE\"}";
 
-		// The player picks the game, quick match and stake 1 in the lobby
+		// The player clicks the game, quick match and stake 1 in the lobby
 		internal static AppStateModel ToMatching(Game game, GameTypes type)
 		{
-			var app = game.Get<AppStateModel>();
-			app.FSM.ChangeState(AppTransitions.GO_TO_LOBBY);
-			app.CurrentGame = type;
-			app.RealGameType = (RealGameTypes)type;
-			app.CurrentStake = 1;
-			app.FSM.ChangeState(AppTransitions.SELECT_GAME);
-			app.FSM.ChangeState(AppTransitions.SELECT_GAME_MODE);
-			app.FSM.ChangeState(AppTransitions.PROCEED_TO_MATCHING);
+			var app = LobbyTests.ToStakes(game, type, "QuickCard");
+			LobbyTests.Click("StakeCard(Clone)");
 			return app;
 		}
 
@@ -192,8 +187,7 @@ namespace Billiards.Tests
 			BuildMultiplayerTable(game);
 			ToMatching(game, type);
 			game.Feed("gamestate", "find_game", FoundGame);
-			game.Get<CreateTableSignal>().Dispatch();
-			game.Run(2);
+			game.Run(40);
 			game.Feed("table", "game_start", "{\"player_side\":0}");
 			game.Feed("table", "ball_positions", "{\"game_move_id\":1,\"balls\":[{\"x\":-0.5,\"y\":0,\"on_table\":1},{\"x\":0.5,\"y\":0,\"on_table\":1}]}");
 			return ((MVCSContext)GameObject.Find("MultiplayerTableConnection(Clone)").GetComponent<TableContextView>().context).injectionBinder;
