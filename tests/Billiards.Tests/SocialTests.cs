@@ -25,6 +25,7 @@ using Assets.Scripts.Billiards.Modules.Rankings.Services;
 using Assets.Scripts.Billiards.Modules.Settings;
 using Assets.Scripts.Billiards.Modules.Settings.Windows;
 using Assets.Scripts.Billiards.Modules.Table.Multiplayer.OpenMyCues;
+using Assets.Scripts.Billiards.Modules.Table.Multiplayer.ResultScreen;
 using Assets.Scripts.Common.Helpers;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -97,7 +98,7 @@ namespace Billiards.Tests
 		}
 
 		[Fact]
-		public void ACupIsEnteredFromTheLobbyAndItsFirstMatchGoesToTheTable()
+		public void ACupIsEnteredFromTheLobbyItsMatchGoesToTheTableAndTheWonCupEndsOnTheWinnerScreen()
 		{
 			using (var game = TableTests.LoggedIn())
 			{
@@ -118,13 +119,25 @@ namespace Billiards.Tests
 				Assert.Equal("Rival", table.OpponentNick);
 				Assert.Equal(MatchTypes.Tournament, table.MatchType);
 				Assert.Equal(18, table.TableConfig.Prize);
+
+				game.Run(40);
+				game.Feed("table", "ball_positions", "{\"game_move_id\":1,\"balls\":[{\"x\":0,\"y\":0,\"on_table\":1}]}");
+				game.Feed("table", "results", "{\"winner_id\":77,\"stats\":{}}");
+				game.Run(60);
+				game.Feed("cup", "tournament_ended", "{\"winner_id\":77}");
+				game.Get<WindowManagerModel>().Top.Content.GetComponent<BackToCupButton>().OnClick();
+				game.Run(2);
+				Assert.Equal(AppStates.MATCHING_CUP_PLAYERS, app.FSM.CurrentState);
+				Assert.Equal(Window.WINNER_SCREEN, game.Get<WindowManagerModel>().CurrentActiveWindow());
 			}
 		}
 
-		// The player clicks 8-ball, the cup and stake 1 in the lobby; the cup's connector is a prefab
+		// The player clicks 8-ball, the cup and stake 1 in the lobby; the cup's connector and the table are prefabs
 		static AppStateModel ToCup(Game game)
 		{
 			((GameObject)Resources.Load("Prefabs/Lobby/Cup/CupConnector")).AddComponent<CupConnectionController>();
+			TableTests.Prefab("Prefabs/Table/Multiplayer/ResultsScreen/ResultsScreen", typeof(BackToCupButton));
+			TableTests.BuildMultiplayerTable(game);
 			var app = LobbyTests.ToStakes(game, GameTypes.Billiard8, "CupCard");
 			LobbyTests.Click("StakeCard(Clone)");
 			return app;

@@ -25,13 +25,14 @@ namespace Assets.Scripts.Billiards.App.WindowManager
 
 			var window = WindowManagerModel.Pop();
 			var animation = window.Content.GetComponentInChildren<IWindowAnimationOut>();
+			WindowAnimationModel.IsAnimationPlay.Value = true;
 			if (animation == null)
 			{
 				Remove(window);
+				WindowAnimationModel.IsAnimationPlay.Value = false;
 			}
 			else
 			{
-				WindowAnimationModel.IsAnimationPlay.Value = true;
 				animation.AnimationOut().OnComplete(() =>
 				{
 					WindowAnimationModel.IsAnimationPlay.Value = false;
