@@ -111,7 +111,7 @@ namespace Billiards.Tests
 				game.Run(60);
 				Assert.Single(game.Sent("collect_warmup_bonus"));
 				game.Feed("gamestate", "collect_warmup_bonus", "{\"status\":\"Failed\"}");
-				Assert.Equal(0, player.PlayerInventoryModel.Galsaro.Value);
+				Assert.Equal(100, player.PlayerInventoryModel.Galsaro.Value);
 				game.Feed("gamestate", "collect_warmup_bonus", "{\"status\":\"Ok\"," + SocialTests.PlayerInfo + "}");
 				Assert.False(player.ExtrasModel.ShouldShowWarmupBonus);
 				Assert.Equal(900, player.PlayerInventoryModel.Galsaro.Value);

@@ -26,6 +26,7 @@ using Assets.Scripts.Billiards.Modules.Rankings.Services;
 using Assets.Scripts.Billiards.Modules.Settings;
 using Assets.Scripts.Billiards.Modules.Settings.Windows;
 using Assets.Scripts.Billiards.Modules.Table.Multiplayer.OpenMyCues;
+using Assets.Scripts.Billiards.Modules.Table.Multiplayer.ResultScreen;
 using Assets.Scripts.Common.Helpers;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -59,7 +60,6 @@ namespace Billiards.Tests
 			var app = game.Get<AppStateModel>();
 			app.FSM.ChangeState(AppTransitions.GO_TO_LOBBY);
 			app.CurrentGame = GameTypes.Billiard8;
-			app.CurrentStake = 2;
 			foreach (var t in path) app.FSM.ChangeState(t);
 			return app;
 		}
@@ -98,16 +98,16 @@ namespace Billiards.Tests
 			game.Run(2);
 		}
 
-		[Fact]
-		public void ACupIsEnteredFromTheLobbyAndItsFirstMatchGoesToTheTable()
+		[Theory]
+		[InlineData(true)]
+		[InlineData(false)]
+		public void ACupIsEnteredFromTheLobbyItsMatchGoesToTheTableAndTheWonCupEndsOnTheWinnerScreen(bool endedBeforeGoingBack)
 		{
-			using (var game = new Game())
+			using (var game = TableTests.LoggedIn())
 			{
-				game.LogInAsGuest();
 				using var web = new WebSite(url => null);
-				((GameObject)Resources.Load("Prefabs/Lobby/Cup/CupConnector")).AddComponent<CupConnectionController>();
-				var app = Lobby(game, AppTransitions.SELECT_GAME, AppTransitions.SELECT_CUP_MODE, AppTransitions.PROCEED_TO_MATCHING_CUP);
-				Assert.Contains("\"config_id\":2", game.Sent("subscribe_to_tournament_req").Single().Json);
+				var app = ToCup(game);
+				Assert.Contains("\"config_id\":1", game.Sent("subscribe_to_tournament_req").Single().Json);
 
 				game.Feed("gamestate", "subscribe_to_tournament_req", "{\"status\":\"Ok\",\"tournament_id\":\"cup.5\"}");
 				game.Feed("cup", "players_status_update", "{\"winners\":[],\"cup\":[{\"round\":0,\"row\":0,\"left_player_id\":77,\"right_player_id\":88}]," +
@@ -124,10 +124,35 @@ namespace Billiards.Tests
 				Assert.Equal(MatchTypes.Tournament, table.MatchType);
 				Assert.Equal(18, table.TableConfig.Prize);
 				// the cup's progress goes to analytics, at the stake of its table config
-				Assert.True(game.RunUntil(() => web.Events().Count == 2));
-				Assert.Equal(new[] { "signed_in", "started" }, web.Events().Select(e => e["Tournament_progress"].str).OrderBy(p => p));
-				Assert.All(web.Events(), e => Assert.Equal(10, e["Stake"].n));
+				var cupEvents = () => web.Events().Where(e => e["Tournament_progress"] != null).ToList();
+				Assert.True(game.RunUntil(() => cupEvents().Count == 2));
+				Assert.Equal(new[] { "signed_in", "started" }, cupEvents().Select(e => e["Tournament_progress"].str).OrderBy(p => p));
+				Assert.All(cupEvents(), e => Assert.Equal(10, e["Stake"].n));
+
+				game.Run(40);
+				game.Feed("table", "ball_positions", "{\"game_move_id\":1,\"balls\":[{\"x\":0,\"y\":0,\"on_table\":1}]}");
+				game.Feed("table", "results", "{\"winner_id\":77,\"stats\":{}}");
+				game.Run(60);
+				if (endedBeforeGoingBack)
+					game.Feed("cup", "tournament_ended", "{\"winner_id\":77}");
+				game.Get<WindowManagerModel>().Top.Content.GetComponent<BackToCupButton>().OnClick();
+				game.Run(2);
+				if (!endedBeforeGoingBack)
+					game.Feed("cup", "tournament_ended", "{\"winner_id\":77}");
+				Assert.Equal(AppStates.MATCHING_CUP_PLAYERS, app.FSM.CurrentState);
+				Assert.Equal(Window.WINNER_SCREEN, game.Get<WindowManagerModel>().CurrentActiveWindow());
 			}
+		}
+
+		// The player clicks 8-ball, the cup and stake 1 in the lobby; the cup's connector and the table are prefabs
+		static AppStateModel ToCup(Game game)
+		{
+			((GameObject)Resources.Load("Prefabs/Lobby/Cup/CupConnector")).AddComponent<CupConnectionController>();
+			TableTests.Prefab("Prefabs/Table/Multiplayer/ResultsScreen/ResultsScreen", typeof(BackToCupButton));
+			TableTests.BuildMultiplayerTable(game);
+			var app = LobbyTests.ToStakes(game, GameTypes.Billiard8, "CupCard");
+			LobbyTests.Click("StakeCard(Clone)");
+			return app;
 		}
 
 		static string CupPlayer(int id, string name)
@@ -139,11 +164,9 @@ namespace Billiards.Tests
 		[Fact]
 		public void ARefusedCupSubscriptionConnectsNowhereAndLeavingTheCupTellsTheServer()
 		{
-			using (var game = new Game())
+			using (var game = TableTests.LoggedIn())
 			{
-				game.LogInAsGuest();
-				((GameObject)Resources.Load("Prefabs/Lobby/Cup/CupConnector")).AddComponent<CupConnectionController>();
-				var app = Lobby(game, AppTransitions.SELECT_GAME, AppTransitions.SELECT_CUP_MODE, AppTransitions.PROCEED_TO_MATCHING_CUP);
+				var app = ToCup(game);
 				game.Feed("gamestate", "subscribe_to_tournament_req", "{\"status\":\"Full\",\"tournament_id\":\"\"}");
 				Assert.Null(GameObject.Find("CupConnector(Clone)"));
 
