@@ -1,8 +1,8 @@
 namespace Assets.Scripts.Billiards.App.ModalWindowsManager
 {
-	public enum Axis
-	{
-		HORIZONTAL,
-		VERTICAL
-	}
+    public enum Axis
+    {
+        HORIZONTAL,
+        VERTICAL
+    }
 }

@@ -2,8 +2,8 @@ using UnityEngine;
 
 namespace Assets.Scripts.Billiards.App.ModalWindowsManager
 {
-	public interface DialogWindowElement
-	{
-		GameObject Create();
-	}
+    public interface DialogWindowElement
+    {
+        GameObject Create();
+    }
 }

@@ -1,8 +1,8 @@
 namespace Assets.Scripts.Billiards.App.ModalWindowsManager
 {
-	public interface IDialogButtonController
-	{
-		int ForcedOrder { get; }
-		void Initialize();
-	}
+    public interface IDialogButtonController
+    {
+        int ForcedOrder { get; }
+        void Initialize();
+    }
 }

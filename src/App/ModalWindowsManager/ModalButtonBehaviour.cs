@@ -7,47 +7,47 @@ using Assets.Scripts.Common.Helpers;
 
 namespace Assets.Scripts.Billiards.App.ModalWindowsManager
 {
-	public class ModalButtonBehaviour : StrangeBehaviour
-	{
-		[Inject]
-		public CloseTopWindowSignal CloseTopWindowSignal { get; set; }
+    public class ModalButtonBehaviour : StrangeBehaviour
+    {
+        [Inject]
+        public CloseTopWindowSignal CloseTopWindowSignal { get; set; }
 
-		[Inject]
-		public ShowShopSignal ShowShopSignal { get; set; }
+        [Inject]
+        public ShowShopSignal ShowShopSignal { get; set; }
 
-		[Inject]
-		public ShopStateModel ShopStateModel { get; set; }
+        [Inject]
+        public ShopStateModel ShopStateModel { get; set; }
 
-		public AdditionalButtonOption[] Options { get; set; }
+        public AdditionalButtonOption[] Options { get; set; }
 
-		public void OnClick()
-		{
-			if (Array.IndexOf(Options, AdditionalButtonOption.DISABLE_CLOSE_ON_CLICK) < 0)
-			{
-				CloseTopWindowSignal.Dispatch();
-			}
+        public void OnClick()
+        {
+            if (Array.IndexOf(Options, AdditionalButtonOption.DISABLE_CLOSE_ON_CLICK) < 0)
+            {
+                CloseTopWindowSignal.Dispatch();
+            }
 
-			foreach (var option in Options)
-			{
-				switch (option)
-				{
-					case AdditionalButtonOption.GO_TO_GOLD_SHOP:
-						OpenShop(ShopType.GOLD);
-						break;
-					case AdditionalButtonOption.GO_TO_GALSARO_SHOP:
-						OpenShop(ShopType.GALSARO);
-						break;
-					case AdditionalButtonOption.GO_TO_LOBBY_SHOP:
-						OpenShop(ShopType.LOBBY);
-						break;
-				}
-			}
-		}
+            foreach (var option in Options)
+            {
+                switch (option)
+                {
+                    case AdditionalButtonOption.GO_TO_GOLD_SHOP:
+                        OpenShop(ShopType.GOLD);
+                        break;
+                    case AdditionalButtonOption.GO_TO_GALSARO_SHOP:
+                        OpenShop(ShopType.GALSARO);
+                        break;
+                    case AdditionalButtonOption.GO_TO_LOBBY_SHOP:
+                        OpenShop(ShopType.LOBBY);
+                        break;
+                }
+            }
+        }
 
-		private void OpenShop(ShopType shop)
-		{
-			ShopStateModel.SetShopState(shop);
-			ShowShopSignal.Dispatch();
-		}
-	}
+        private void OpenShop(ShopType shop)
+        {
+            ShopStateModel.SetShopState(shop);
+            ShowShopSignal.Dispatch();
+        }
+    }
 }

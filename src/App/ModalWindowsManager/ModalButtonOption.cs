@@ -1,10 +1,10 @@
 namespace Assets.Scripts.Billiards.App.ModalWindowsManager
 {
-	public enum ModalButtonOption
-	{
-		BLUE,
-		GREEN,
-		RED,
-		GO_TO_SHOP
-	}
+    public enum ModalButtonOption
+    {
+        BLUE,
+        GREEN,
+        RED,
+        GO_TO_SHOP
+    }
 }

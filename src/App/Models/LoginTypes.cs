@@ -1,11 +1,11 @@
 namespace Assets.Scripts.Billiards.App.Models
 {
-	public enum LoginTypes
-	{
-		NONE,
-		GUEST,
-		FACEBOOK,
-		GOOGLE,
-		FAKE
-	}
+    public enum LoginTypes
+    {
+        NONE,
+        GUEST,
+        FACEBOOK,
+        GOOGLE,
+        FAKE
+    }
 }

@@ -1,7 +1,7 @@
 namespace Assets.Scripts.Billiards.App.Services
 {
-	public interface IGamestateServiceHandler
-	{
-		void InitHandlers(GamestateService gamestateService);
-	}
+    public interface IGamestateServiceHandler
+    {
+        void InitHandlers(GamestateService gamestateService);
+    }
 }

@@ -1,7 +1,7 @@
 namespace Assets.Scripts.Billiards.App.Signals
 {
-	public class ButtonStateVO
-	{
-		public bool interactable;
-	}
+    public class ButtonStateVO
+    {
+        public bool interactable;
+    }
 }

@@ -7,36 +7,36 @@ using strange.extensions.command.impl;
 
 namespace Assets.Scripts.Billiards.App.Analytics.Commands
 {
-	// Sends the status of the match: started at the table's start, ended with its results
-	public class GameStatusCommand : Command
-	{
-		[Inject]
-		public AnalyticsService AnalyticsService { get; set; }
+    // Sends the status of the match: started at the table's start, ended with its results
+    public class GameStatusCommand : Command
+    {
+        [Inject]
+        public AnalyticsService AnalyticsService { get; set; }
 
-		[Inject]
-		public AnalyticsEvents AnalyticsEvents { get; set; }
+        [Inject]
+        public AnalyticsEvents AnalyticsEvents { get; set; }
 
-		[Inject]
-		public GameResultsModel GameResultsModel { get; set; }
+        [Inject]
+        public GameResultsModel GameResultsModel { get; set; }
 
-		[Inject]
-		public TableConnectionModel TableConnectionModel { get; set; }
+        [Inject]
+        public TableConnectionModel TableConnectionModel { get; set; }
 
-		[Inject]
-		public AppStateModel AppStateModel { get; set; }
+        [Inject]
+        public AppStateModel AppStateModel { get; set; }
 
-		[Inject]
-		public PlayerGamestateModel PlayerGamestateModel { get; set; }
+        [Inject]
+        public PlayerGamestateModel PlayerGamestateModel { get; set; }
 
-		public override void Execute()
-		{
-			PlayerInventoryModel inventory = PlayerGamestateModel.PlayerInventoryModel;
+        public override void Execute()
+        {
+            PlayerInventoryModel inventory = PlayerGamestateModel.PlayerInventoryModel;
 
-			JSON gameStatus = AnalyticsEvents.PrepareGameStatusEvent(GameResultsModel, TableConnectionModel.TableConfig.Cost,
-				(int)inventory.Galsaro.Value, TableConnectionModel.MatchType, inventory.ActiveCue,
-				AppStateModel.CurrentGame.Value, TableConnectionModel.GameType);
+            JSON gameStatus = AnalyticsEvents.PrepareGameStatusEvent(GameResultsModel, TableConnectionModel.TableConfig.Cost,
+                (int)inventory.Galsaro.Value, TableConnectionModel.MatchType, inventory.ActiveCue,
+                AppStateModel.CurrentGame.Value, TableConnectionModel.GameType);
 
-			AnalyticsService.SendEvent(gameStatus);
-		}
-	}
+            AnalyticsService.SendEvent(gameStatus);
+        }
+    }
 }

@@ -5,21 +5,21 @@ using strange.extensions.command.impl;
 
 namespace Assets.Scripts.Billiards.App.Analytics.Commands
 {
-	// Sends the player-entered event once the session is connected to the game server
-	public class StartSessionCommand : Command
-	{
-		[Inject]
-		public AnalyticsService AnalyticsService { get; set; }
+    // Sends the player-entered event once the session is connected to the game server
+    public class StartSessionCommand : Command
+    {
+        [Inject]
+        public AnalyticsService AnalyticsService { get; set; }
 
-		[Inject]
-		public AnalyticsEvents AnalyticsEvents { get; set; }
+        [Inject]
+        public AnalyticsEvents AnalyticsEvents { get; set; }
 
-		[Inject]
-		public PlayerGamestateModel PlayerGamestateModel { get; set; }
+        [Inject]
+        public PlayerGamestateModel PlayerGamestateModel { get; set; }
 
-		public override void Execute()
-		{
-			AnalyticsService.SendEvent(AnalyticsEvents.PreparePlayerEnteredEvent(PlayerGamestateModel));
-		}
-	}
+        public override void Execute()
+        {
+            AnalyticsService.SendEvent(AnalyticsEvents.PreparePlayerEnteredEvent(PlayerGamestateModel));
+        }
+    }
 }

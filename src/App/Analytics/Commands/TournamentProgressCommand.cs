@@ -6,30 +6,30 @@ using strange.extensions.command.impl;
 
 namespace Assets.Scripts.Billiards.App.Analytics.Commands
 {
-	// Sends the progress of the player's cup, at the stake of the table config that CupService gives its matches
-	public class TournamentProgressCommand : Command
-	{
-		[Inject]
-		public AnalyticsService AnalyticsService { get; set; }
+    // Sends the progress of the player's cup, at the stake of the table config that CupService gives its matches
+    public class TournamentProgressCommand : Command
+    {
+        [Inject]
+        public AnalyticsService AnalyticsService { get; set; }
 
-		[Inject]
-		public AnalyticsEvents AnalyticsEvents { get; set; }
+        [Inject]
+        public AnalyticsEvents AnalyticsEvents { get; set; }
 
-		[Inject]
-		public AppStateModel AppStateModel { get; set; }
+        [Inject]
+        public AppStateModel AppStateModel { get; set; }
 
-		[Inject]
-		public ConfigModel ConfigModel { get; set; }
+        [Inject]
+        public ConfigModel ConfigModel { get; set; }
 
-		[Inject]
-		public TournamentProgress TournamentProgress { get; set; }
+        [Inject]
+        public TournamentProgress TournamentProgress { get; set; }
 
-		public override void Execute()
-		{
-			GameTypes game = AppStateModel.CurrentGame.Value;
-			int stake = ConfigModel.TableConfigs[game].TableConfigs[AppStateModel.CurrentStake].Cost;
+        public override void Execute()
+        {
+            GameTypes game = AppStateModel.CurrentGame.Value;
+            int stake = ConfigModel.TableConfigs[game].TableConfigs[AppStateModel.CurrentStake].Cost;
 
-			AnalyticsService.SendEvent(AnalyticsEvents.PrepareTournamentStatusEvent(TournamentProgress, stake, game));
-		}
-	}
+            AnalyticsService.SendEvent(AnalyticsEvents.PrepareTournamentStatusEvent(TournamentProgress, stake, game));
+        }
+    }
 }

@@ -1,8 +1,8 @@
 namespace Assets.Scripts.Billiards.App.Analytics.Model
 {
-	public enum ABTestGroup
-	{
-		A,
-		B
-	}
+    public enum ABTestGroup
+    {
+        A,
+        B
+    }
 }

@@ -2,8 +2,8 @@ using Assets.Scripts.Billiards.Modules.Shop.Models;
 
 namespace Assets.Scripts.Billiards.App.Models.CueItemCard
 {
-	public interface ICueCardStatusBox
-	{
-		void UpdateStatus(ShopCueItemVO cueItemVO);
-	}
+    public interface ICueCardStatusBox
+    {
+        void UpdateStatus(ShopCueItemVO cueItemVO);
+    }
 }

@@ -1,7 +1,7 @@
 namespace Assets.Scripts.Billiards.App.Models.PlayerModels
 {
-	public interface IModelCleaner
-	{
-		void CleanUpModel();
-	}
+    public interface IModelCleaner
+    {
+        void CleanUpModel();
+    }
 }

@@ -5,50 +5,50 @@ using UnityEngine;
 
 namespace Assets.Scripts.Billiards.App.Services.Assets
 {
-	public class AssetBundlesRepository : IAssetsRepository
-	{
-		private readonly Dictionary<string, int> loadedBundles = new Dictionary<string, int>();
+    public class AssetBundlesRepository : IAssetsRepository
+    {
+        private readonly Dictionary<string, int> loadedBundles = new Dictionary<string, int>();
 
-		public IEnumerator LoadByURL(string url, int version)
-		{
-			int loadedVersion;
-			if (loadedBundles.TryGetValue(url, out loadedVersion) && loadedVersion >= version)
-			{
-				yield break;
-			}
-			var request = new WWW(url);
-			yield return request;
-			if (string.IsNullOrEmpty(request.error))
-			{
-				loadedBundles[url] = version;
-			}
-			else
-			{
-				Debug.LogWarning("AssetBundlesRepository: cannot load " + url + ": " + request.error);
-			}
-		}
+        public IEnumerator LoadByURL(string url, int version)
+        {
+            int loadedVersion;
+            if (loadedBundles.TryGetValue(url, out loadedVersion) && loadedVersion >= version)
+            {
+                yield break;
+            }
+            var request = new WWW(url);
+            yield return request;
+            if (string.IsNullOrEmpty(request.error))
+            {
+                loadedBundles[url] = version;
+            }
+            else
+            {
+                Debug.LogWarning("AssetBundlesRepository: cannot load " + url + ": " + request.error);
+            }
+        }
 
-		public bool AssetExists(string name)
-		{
-			return GetByName<UnityEngine.Object>(name) != null;
-		}
+        public bool AssetExists(string name)
+        {
+            return GetByName<UnityEngine.Object>(name) != null;
+        }
 
-		public T GetByName<T>(string name) where T : UnityEngine.Object
-		{
-			return Resources.Load<T>(name);
-		}
+        public T GetByName<T>(string name) where T : UnityEngine.Object
+        {
+            return Resources.Load<T>(name);
+        }
 
-		public void GetByNameAsync<T>(string name, Action<T> successCallback, Action failureCallback) where T : UnityEngine.Object
-		{
-			var asset = GetByName<T>(name);
-			if (asset != null)
-			{
-				successCallback(asset);
-			}
-			else
-			{
-				failureCallback();
-			}
-		}
-	}
+        public void GetByNameAsync<T>(string name, Action<T> successCallback, Action failureCallback) where T : UnityEngine.Object
+        {
+            var asset = GetByName<T>(name);
+            if (asset != null)
+            {
+                successCallback(asset);
+            }
+            else
+            {
+                failureCallback();
+            }
+        }
+    }
 }

@@ -1,9 +1,9 @@
 namespace Assets.Scripts.Billiards.App.Services.LoginService
 {
-	public interface ILoginService
-	{
-		LoginProviders LoginProvider { get; }
-		void Login();
-		void Logout();
-	}
+    public interface ILoginService
+    {
+        LoginProviders LoginProvider { get; }
+        void Login();
+        void Logout();
+    }
 }

@@ -1,10 +1,10 @@
 namespace Assets.Scripts.Billiards.App.Services.LoginService
 {
-	public enum LoginProviders
-	{
-		GUEST,
-		FACEBOOK,
-		GOOGLE,
-		FAKE
-	}
+    public enum LoginProviders
+    {
+        GUEST,
+        FACEBOOK,
+        GOOGLE,
+        FAKE
+    }
 }

@@ -1,7 +1,7 @@
 namespace Assets.Scripts.Billiards.App.Services.RematchService
 {
-	public interface IRematchService
-	{
-		void Rematch();
-	}
+    public interface IRematchService
+    {
+        void Rematch();
+    }
 }

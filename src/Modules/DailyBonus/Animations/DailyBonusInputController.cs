@@ -2,8 +2,8 @@ using UnityEngine;
 
 namespace Assets.Scripts.Billiards.Modules.DailyBonus.Animations
 {
-	public class DailyBonusInputController : MonoBehaviour
-	{
-		public bool IsEnabled { get; set; }
-	}
+    public class DailyBonusInputController : MonoBehaviour
+    {
+        public bool IsEnabled { get; set; }
+    }
 }

@@ -5,28 +5,28 @@ using UnityEngine;
 
 namespace Assets.Scripts.Billiards.Modules.DailyBonus.Animations
 {
-	public class DailyBonusTicketGlowAnimation : StrangeBehaviour
-	{
-		private const float ROTATION_DURATION = 10f;
+    public class DailyBonusTicketGlowAnimation : StrangeBehaviour
+    {
+        private const float ROTATION_DURATION = 10f;
 
-		[Inject]
-		public DailyBonusModel DailyBonusModel { get; set; }
+        [Inject]
+        public DailyBonusModel DailyBonusModel { get; set; }
 
-		public void Setup(int day)
-		{
-			DOTween.Kill(this);
-			if (day == DailyBonusModel.ActiveDay)
-			{
-				GetComponent<DailyBonusTicketController>().Shine.transform
-					.DORotate(new Vector3(0, 0, -360), ROTATION_DURATION, RotateMode.WorldAxisAdd)
-					.SetEase(Ease.Linear).SetLoops(-1).SetTarget(this);
-			}
-		}
+        public void Setup(int day)
+        {
+            DOTween.Kill(this);
+            if (day == DailyBonusModel.ActiveDay)
+            {
+                GetComponent<DailyBonusTicketController>().Shine.transform
+                    .DORotate(new Vector3(0, 0, -360), ROTATION_DURATION, RotateMode.WorldAxisAdd)
+                    .SetEase(Ease.Linear).SetLoops(-1).SetTarget(this);
+            }
+        }
 
-		protected override void OnDestroy()
-		{
-			DOTween.Kill(this);
-			base.OnDestroy();
-		}
-	}
+        protected override void OnDestroy()
+        {
+            DOTween.Kill(this);
+            base.OnDestroy();
+        }
+    }
 }

@@ -2,7 +2,7 @@ using UnityEngine;
 
 namespace Assets.Scripts.Billiards.Modules.Lobby.Animations
 {
-	public class InOutAnimation : MonoBehaviour
-	{
-	}
+    public class InOutAnimation : MonoBehaviour
+    {
+    }
 }

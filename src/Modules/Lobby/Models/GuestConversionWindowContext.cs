@@ -1,8 +1,8 @@
 namespace Assets.Scripts.Billiards.Modules.Lobby.Models
 {
-	public enum GuestConversionWindowContext
-	{
-		AFTER_BUY,
-		AFTER_GAMES
-	}
+    public enum GuestConversionWindowContext
+    {
+        AFTER_BUY,
+        AFTER_GAMES
+    }
 }

@@ -2,5 +2,5 @@ using strange.extensions.signal.impl;
 
 namespace Assets.Scripts.Billiards.Modules.Lobby.Models
 {
-	public class ShowConvertGuestWindowSignal : Signal { }
+    public class ShowConvertGuestWindowSignal : Signal { }
 }

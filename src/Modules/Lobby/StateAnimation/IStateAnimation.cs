@@ -1,8 +1,8 @@
 namespace Assets.Scripts.Billiards.Modules.Lobby.StateAnimation
 {
-	public interface IStateAnimation
-	{
-		void Open();
-		void Close();
-	}
+    public interface IStateAnimation
+    {
+        void Open();
+        void Close();
+    }
 }

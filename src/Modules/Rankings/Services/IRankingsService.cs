@@ -1,7 +1,7 @@
 namespace Assets.Scripts.Billiards.Modules.Rankings.Services
 {
-	public interface IRankingsService
-	{
-		void GetRankings();
-	}
+    public interface IRankingsService
+    {
+        void GetRankings();
+    }
 }

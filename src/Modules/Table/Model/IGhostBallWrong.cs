@@ -1,7 +1,7 @@
 namespace Assets.Scripts.Billiards.Modules.Table.Model
 {
-    public interface IGhostBallWrong
-    {
-        bool IsMoveValid(int ballId);
-    }
+	public interface IGhostBallWrong
+	{
+		bool IsMoveValid(int ballId);
+	}
 }
