@@ -55,7 +55,6 @@ namespace Billiards.Tests
 				var modes = TableTests.Prefab("Test/SnookerModes");
 				TableTests.Set(Spawner(modes, "Expert", ModeCard("ExpertCard"), typeof(GameModeInitializer)), "GameModeType", GameModeType.EXPERT);
 				var app = game.Get<AppStateModel>();
-				app.FSM.ChangeState(AppTransitions.GO_TO_LOBBY);
 				var lobby = new GameObject("Lobby");
 				lobby.transform.SetParent(game.Boot.transform);
 				var middle = lobby.AddComponent<LobbyMiddleController>();
@@ -106,10 +105,7 @@ namespace Billiards.Tests
 			{
 				TableTests.BuildModalWindows(game);
 				new GameObject("Back").AddComponent<AndroidBackButtonController>().transform.SetParent(game.Boot.transform);
-				var app = game.Get<AppStateModel>();
-				app.FSM.ChangeState(AppTransitions.GO_TO_LOBBY);
-				app.CurrentGame = GameTypes.Billiard8;
-				app.FSM.ChangeState(AppTransitions.SELECT_GAME);
+				var app = ToModes(game, GameTypes.Billiard8);
 
 				TableTests.Back(game);
 				Assert.Equal(AppStates.GAME_SELECT, app.FSM.CurrentState);
@@ -194,20 +190,20 @@ namespace Billiards.Tests
 			}
 		}
 
-		// The lobby scene with its lists as their prefabs carry them (a card of that game, the quick-game and cup cards,
-		// the stake-1 card); the player clicks the game card and the mode card
-		internal static AppStateModel ToStakes(Game game, GameTypes type, string modeCard)
+		// The lobby scene with its lists as their prefabs carry them (a card of that game, the quick-game, cup, practice and
+		// tutorial cards, the stake-1 card); the player clicks the game card
+		internal static AppStateModel ToModes(Game game, GameTypes type)
 		{
 			var games = TableTests.Prefab("Test/GameList");
 			TableTests.Set(Spawner(games, "Game", GameCard(), typeof(ChooseGameInitializer)), "GameType", type);
 			var modes = TableTests.Prefab("Test/Modes");
 			TableTests.Set(Spawner(modes, "Quick", ModeCard("QuickCard"), typeof(GameModeInitializer)), "GameModeType", GameModeType.QUICK_GAME);
 			TableTests.Set(Spawner(modes, "Cup", ModeCard("CupCard"), typeof(GameModeInitializer)), "GameModeType", GameModeType.TOURNAMENT);
+			TableTests.Set(Spawner(modes, "Practice", ModeCard("PracticeCard"), typeof(GameModeInitializer)), "GameModeType", GameModeType.PRACTISE);
+			TableTests.Set(Spawner(modes, "Tutorial", ModeCard("TutorialCard"), typeof(GameModeInitializer)), "GameModeType", GameModeType.TUTORIAL);
 			var stakes = TableTests.Prefab("Test/Stakes");
 			var card = TableTests.Prefab("Test/StakeCard", typeof(Button), typeof(CardButtonController));
 			TableTests.Set(Spawner(stakes, "Stake", card, typeof(ChooseStakeInitializer)), "stake", 1);
-			var app = game.Get<AppStateModel>();
-			app.FSM.ChangeState(AppTransitions.GO_TO_LOBBY);
 			var lobby = new GameObject("Lobby");
 			lobby.transform.SetParent(game.Boot.transform);
 			lobby.AddComponent<LobbyController>();
@@ -221,6 +217,13 @@ namespace Billiards.Tests
 			game.Run(2);
 			Click("GameCard(Clone)");
 			game.Run(60);
+			return game.Get<AppStateModel>();
+		}
+
+		// ... and the mode card
+		internal static AppStateModel ToStakes(Game game, GameTypes type, string modeCard)
+		{
+			var app = ToModes(game, type);
 			Click(modeCard + "(Clone)");
 			game.Run(60);
 			return app;

@@ -8,8 +8,6 @@ using Assets.Scripts.Billiards.App.SceneAnimationManager;
 using Assets.Scripts.Billiards.App.WindowManager;
 using Assets.Scripts.Billiards.App.Components;
 using Assets.Scripts.Billiards.App.Helpers;
-using Assets.Scripts.Billiards.Modules.Lobby;
-using Assets.Scripts.Billiards.Modules.Lobby.Card.Initializers;
 using Assets.Scripts.Billiards.Modules.Lobby.Guest;
 using Assets.Scripts.Billiards.Modules.Shop.Models;
 using Assets.Scripts.Billiards.Modules.Table;
@@ -17,7 +15,6 @@ using Assets.Scripts.Billiards.Modules.Table.Balls;
 using Assets.Scripts.Billiards.Modules.Table.Context;
 using Assets.Scripts.Billiards.Modules.Table.Cue;
 using Assets.Scripts.Billiards.Modules.Table.Model;
-using Assets.Scripts.Billiards.Modules.Table.Signals;
 using Assets.Scripts.Billiards.Modules.Tutorial;
 using Assets.Scripts.Common.Helpers;
 using strange.extensions.context.impl;
@@ -200,14 +197,12 @@ namespace Billiards.Tests
 			return ((MVCSContext)GameObject.Find("MultiplayerTableConnection(Clone)").GetComponent<TableContextView>().context).injectionBinder;
 		}
 
-		// The single-player or tutorial table prefab (its scene, and the spawner that sets up the rack); the lobby opens it on that state
-		internal static IInjectionBinder OpenTable(Game game, string path, TypeOfGame type, params AppTransitions[] transitions)
+		// The single-player or tutorial table prefab (its scene, and the spawner that sets up the rack); the lobby opens it
+		// when the player clicks that game's card and the mode card
+		internal static IInjectionBinder OpenTable(Game game, string path, TypeOfGame type, GameTypes gameType, string modeCard)
 		{
 			BuildTable(game, path, type);
-			foreach (var transition in transitions)
-			{
-				game.Get<AppStateModel>().FSM.ChangeState(transition);
-			}
+			LobbyTests.ToStakes(game, gameType, modeCard);
 			return Opened(game);
 		}
 
@@ -217,7 +212,6 @@ namespace Billiards.Tests
 			root.GetComponent<TableContextView>().type = type;
 			Part(root, "Start", typeof(PrefabSpawner), typeof(InitializerSingelPlayer));
 			BuildTableScene(game, path);
-			new GameObject("Lobby").AddComponent<LobbyController>().transform.SetParent(game.Boot.transform);
 			game.Run(1);
 			return root;
 		}
@@ -231,9 +225,31 @@ namespace Billiards.Tests
 		// A view of the table scene, joined to the table's context
 		static T View<T>(Game game) where T : MonoBehaviour
 		{
-			var view = new GameObject(typeof(T).Name);
-			view.transform.SetParent(GameObject.Find("MultiplayerTableConnection(Clone)").transform);
-			return view.AddComponent<T>();
+			return (T)View(typeof(T));
+		}
+
+		static Component View(System.Type type)
+		{
+			var view = new GameObject(type.Name);
+			view.transform.SetParent(Object.FindObjectOfType<TableContextView>().transform);
+			return view.AddComponent(type);
+		}
+
+		// The strength meter (an internal class) as the table's prefab carries it, handed out by the pool: the player drags
+		// its slider, which sets the force (CurrentProgress), and lets go (PerformShot)
+		static void Shoot(Game game)
+		{
+			var meter = View(typeof(CueModel).Assembly.GetType("Assets.Scripts.Billiards.Modules.Table.StrengthMetter.StrengthMetterController"));
+			var slider = meter.gameObject.AddComponent<Slider>();
+			Set(meter, "slider", slider);
+			Set(meter, "limitLine", new GameObject("LimitLine").AddComponent<Slider>());
+			game.Run(1);
+			System.Action<string> call = method => meter.GetType().GetMethod(method).Invoke(meter, null);
+			call("StartAfterPool");
+			game.Run(10);
+			slider.onValueChanged.AddListener(value => call("CurrentProgress"));
+			slider.value = 0.6f;
+			call("PerformShot");
 		}
 
 		static void Turn(Game game, int player)
@@ -260,8 +276,7 @@ namespace Billiards.Tests
 				Assert.Equal(12, table.GetInstance<TableModel>().GameId);
 				Assert.True(table.GetInstance<DragModel>().CanDrag.Value);
 
-				table.GetInstance<CueModel>().Force.Value = 0.2;
-				table.GetInstance<MakeShootSignal>().Dispatch();
+				Shoot(game);
 				Assert.Contains("\"game_move_id\":3", game.Sent("table_cue_hit").Single().Json);
 				Assert.True(game.RunUntil(() => game.Sent("ball_logic").Any()));
 				Assert.NotEqual(-0.5, table.GetInstance<PhysicsEngine>().Balls[0].X, 3);
@@ -395,7 +410,14 @@ namespace Billiards.Tests
 				Assert.Equal(210, me.Xp.Value);
 				Assert.Equal(3, me.Level.Value);
 
-				table.GetInstance<RematchRequestedSignal>().Dispatch();
+				var rematch = View<Assets.Scripts.Billiards.Modules.Table.Multiplayer.ResultScreen.RematchButton>(game);
+				var label = new GameObject("Label");
+				label.transform.SetParent(rematch.transform);
+				Set(rematch, "ButtonText", label.AddComponent<Text>());
+				Set(rematch, "ButtonTextSetter", label.AddComponent<VocabularyTextSetter>());
+				Set(rematch, "icon", rematch.gameObject.AddComponent<Image>());
+				game.Run(1);
+				rematch.OnClick();
 				Assert.Single(game.Sent("rematch"));
 				game.Feed("table", "rematch", "{\"status\":\"Success\"}");
 				Assert.Equal(AppStates.PLAYING_GAME, app.FSM.CurrentState);
@@ -432,16 +454,13 @@ namespace Billiards.Tests
 		{
 			using (var game = LoggedIn())
 			{
-				game.Get<AppStateModel>().RealGameType = RealGameTypes.Billiard9;
 				int sent = Gamedesire.SGS.SocialClientWrapper.Sent.Count;
-				var table = OpenTable(game, "Prefabs/Table/SinglePlayer/SinglePlayerTableConnection", TypeOfGame.SINGLE_PLAYER,
-					AppTransitions.GO_TO_LOBBY, AppTransitions.SELECT_GAME, AppTransitions.BEGIN_TRAINING);
+				var table = OpenTable(game, "Prefabs/Table/SinglePlayer/SinglePlayerTableConnection", TypeOfGame.SINGLE_PLAYER, GameTypes.Billiard9, "PracticeCard");
 				var input = table.GetInstance<InputEnabledModel>();
 				Assert.Equal(10, table.GetInstance<PhysicsEngine>().Balls.Count);
 				Assert.True(input.IsEnabled);
 
-				table.GetInstance<CueModel>().Force.Value = 0.2;
-				table.GetInstance<MakeShootSignal>().Dispatch();
+				Shoot(game);
 				Assert.True(game.RunUntil(() => !input.IsEnabled));
 				Assert.True(game.RunUntil(() => input.IsEnabled));
 				Assert.NotEqual(-0.495, table.GetInstance<PhysicsEngine>().Balls[0].X, 3);
@@ -471,21 +490,7 @@ namespace Billiards.Tests
 			using (var game = LoggedIn())
 			{
 				BuildTutorial(BuildTable(game, Tutorial, TypeOfGame.TUTORIAL));
-				var games = Prefab("Test/GameList");
-				Set(LobbyTests.Spawner(games, "Pool8", LobbyTests.GameCard(), typeof(ChooseGameInitializer)), "GameType", GameTypes.Billiard8);
-				var modes = Prefab("Test/Modes");
-				Set(LobbyTests.Spawner(modes, "Tutorial", LobbyTests.ModeCard("TutorialCard"), typeof(GameModeInitializer)), "GameModeType", GameModeType.TUTORIAL);
-				var app = game.Get<AppStateModel>();
-				app.FSM.ChangeState(AppTransitions.GO_TO_LOBBY);
-				var middle = new GameObject("Middle").AddComponent<LobbyMiddleController>();
-				middle.transform.SetParent(game.Boot.transform);
-				Set(middle, "mainListPrefab", games);
-				Set(middle, "gameModesPrefab", modes);
-				game.Run(2);
-
-				LobbyTests.Click("GameCard(Clone)");
-				game.Run(60);
-				LobbyTests.Click("TutorialCard(Clone)");
+				var app = LobbyTests.ToStakes(game, GameTypes.Billiard8, "TutorialCard");
 				var table = Opened(game);
 				var engine = Object.FindObjectOfType<TutorialEngine>();
 				var model = table.GetInstance<ITableTutorialModel>();
@@ -511,7 +516,7 @@ namespace Billiards.Tests
 			{
 				BuildModalWindows(game);
 				new GameObject("Back").AddComponent<AndroidBackButtonController>().transform.SetParent(game.Boot.transform);
-				OpenTable(game, Tutorial, TypeOfGame.TUTORIAL, AppTransitions.GO_TO_LOBBY, AppTransitions.START_TUTORIAL);
+				OpenTable(game, Tutorial, TypeOfGame.TUTORIAL, GameTypes.Billiard8, "TutorialCard");
 				var app = game.Get<AppStateModel>();
 				Back(game);
 				Assert.Contains("IDS_QUESTION_SKIP_TUTORIAL", Texts(game));
