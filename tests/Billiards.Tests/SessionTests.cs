@@ -338,14 +338,10 @@ namespace Billiards.Tests
 		[Fact]
 		public void ALostGamestateConnectionShowsReconnectingAndClosesItAndReloadsTheStateWhenBack()
 		{
-			using (var game = Connected())
+			using (var game = TableTests.LoggedIn())
 			{
-				var app = game.Get<AppStateModel>();
-				app.CurrentGame = GameTypes.Billiard8;
-				foreach (var transition in new[] { AppTransitions.SELECT_GAME, AppTransitions.SELECT_GAME_MODE, AppTransitions.PROCEED_TO_MATCHING })
-				{
-					app.FSM.ChangeState(transition);
-				}
+				TableTests.BuildModalWindows(game);
+				var app = TableTests.ToMatching(game, GameTypes.Billiard8);
 				SocialClientWrapper.FeedReconnectionBegin("gamestate", "Connection dropped");
 				game.Run(3);
 				Assert.Equal(new[] { "IDS_RECONNECTING" }, TableTests.Texts(game));

@@ -14,7 +14,6 @@ using Assets.Scripts.Billiards.App.WindowManager;
 using Assets.Scripts.Billiards.Modules.Cup;
 using Assets.Scripts.Billiards.Modules.FeedbackWindow;
 using Assets.Scripts.Billiards.Modules.Lobby;
-using Assets.Scripts.Billiards.Modules.Lobby.GameConfig;
 using Assets.Scripts.Billiards.Modules.Lobby.Guest;
 using Assets.Scripts.Billiards.Modules.Lobby.Models;
 using Assets.Scripts.Billiards.Modules.PlayerProfile;
@@ -23,6 +22,7 @@ using Assets.Scripts.Billiards.Modules.Preloader.Tasks;
 using Assets.Scripts.Billiards.Modules.RateYourApp;
 using Assets.Scripts.Billiards.Modules.Rankings.Models;
 using Assets.Scripts.Billiards.Modules.Rankings.Services;
+using Assets.Scripts.Billiards.Modules.Rankings.View;
 using Assets.Scripts.Billiards.Modules.Settings;
 using Assets.Scripts.Billiards.Modules.Settings.Windows;
 using Assets.Scripts.Billiards.Modules.Table.Multiplayer.OpenMyCues;
@@ -46,22 +46,6 @@ namespace Billiards.Tests
 			var go = new GameObject(name);
 			go.transform.SetParent(game.Boot.transform);
 			return go.AddComponent<T>();
-		}
-
-		// The lobby in the given state, with the 8-ball config that load_config would give
-		static AppStateModel Lobby(Game game, params AppTransitions[] path)
-		{
-			var config = game.Get<ConfigModel>();
-			config.TableConfigs[GameTypes.Billiard8] = new GameConfigData();
-			config.TableConfigs[GameTypes.Billiard8].TableConfigs[2] = new TableConfigData { Cost = 10, Prize = 18, Turn = 30 };
-			config.TableXPRequired[GameTypes.Billiard8] = new System.Collections.Generic.List<int> { 0, 100, 300 };
-			Add<LobbyController>(game, "Lobby");
-			game.Run(1);
-			var app = game.Get<AppStateModel>();
-			app.FSM.ChangeState(AppTransitions.GO_TO_LOBBY);
-			app.CurrentGame = GameTypes.Billiard8;
-			foreach (var t in path) app.FSM.ChangeState(t);
-			return app;
 		}
 
 		// A part of a prefab: like the prefab (a blank placeholder asset), it runs nothing until instantiated
@@ -166,14 +150,19 @@ namespace Billiards.Tests
 		{
 			using (var game = TableTests.LoggedIn())
 			{
-				var app = ToCup(game);
+				TableTests.BuildModalWindows(game);
+				TableTests.Prefab("Test/CupTree", typeof(Assets.Scripts.Billiards.Modules.Lobby.Cup.Controllers.CupController));
+				Add<AndroidBackButtonController>(game, "Back");
+				ToCup(game);
 				game.Feed("gamestate", "subscribe_to_tournament_req", "{\"status\":\"Full\",\"tournament_id\":\"\"}");
 				Assert.Null(GameObject.Find("CupConnector(Clone)"));
 
 				game.Feed("gamestate", "subscribe_to_tournament_req", "{\"status\":\"Ok\",\"tournament_id\":\"cup.6\"}");
 				Assert.NotNull(GameObject.Find("CupConnector(Clone)"));
-				app.FSM.ChangeState(AppTransitions.GO_TO_LOBBY);
-				game.Run(3);
+				// the cup tree lets the player go back 5 s after it opens, and asks first
+				game.Run(320);
+				TableTests.Back(game);
+				TableTests.Answer(game, "IDS_YES");
 				Assert.Equal("cup", game.Sent("tournament_user_left").Single().Service);
 				Assert.Null(GameObject.Find("CupConnector(Clone)"));
 			}
@@ -182,10 +171,9 @@ namespace Billiards.Tests
 		[Fact]
 		public void AFriendIsChallengedAndTheChallengeLeadsToTheTable()
 		{
-			using (var game = new Game())
+			using (var game = TableTests.LoggedIn())
 			{
-				game.LogInAsGuest();
-				var app = Lobby(game);
+				var app = LobbyTests.ToStakes(game, GameTypes.Billiard8, "QuickCard");
 				game.Get<PlayerFriendsModel>().PlayingFriends[88] = new FriendSocialModel { ID = 88, UID = "fb88", Nickname = "Ann", AvatarURL = "", Country = "DE" };
 				var challenge = Add<FriendChallengeButton>(game, "Challenge");
 				challenge.friendID = 88;
@@ -198,7 +186,7 @@ namespace Billiards.Tests
 				Assert.Contains("\"game_id\":\"pool8\"", invite);
 				Assert.False(challenge.button.interactable);
 
-				game.Feed("gamestate", "challenge", "{\"opponent_id\":88,\"location_id\":\"table.3\",\"game_id\":\"pool8\",\"table_id\":2}");
+				game.Feed("gamestate", "challenge", "{\"opponent_id\":88,\"location_id\":\"table.3\",\"game_id\":\"pool8\",\"table_id\":1}");
 				Assert.Equal(AppStates.MATCHING_FRIENDS, app.FSM.CurrentState);
 				Assert.Contains("\"user_id\":88", game.Sent("get_player_profile").Last().Json);
 				game.Feed("gamestate", "get_player_profile", Profile(88, "Ann"));
@@ -222,11 +210,9 @@ namespace Billiards.Tests
 		[Fact]
 		public void AFriendsInvitationIsOfferedInTheLobbyAndAcceptedOrFails()
 		{
-			using (var game = new Game())
+			using (var game = TableTests.LoggedIn())
 			{
-				game.LogInAsGuest();
 				TableTests.BuildModalWindows(game);
-				Lobby(game);
 				game.Feed("gamestate", "invite_oponent", "{\"oponent_id\":88,\"opponent_uid\":\"fb88\",\"opponent_name\":\"Ann\",\"opponent_img_url\":\"\"," +
 					"\"game_id\":\"pool8\",\"invitation_id\":\"i1\"}");
 				Assert.Equal(0, game.Get<WindowManagerModel>().Count);
@@ -243,10 +229,12 @@ namespace Billiards.Tests
 		[Fact]
 		public void GlobalRankingsAreDownloadedOnceShownAndFriendsWinningsParsed()
 		{
-			using (var game = new Game())
+			using (var game = TableTests.LoggedIn())
 			{
-				game.LogInAsGuest();
-				Lobby(game, AppTransitions.SELECT_GAME);
+				LobbyTests.ToStakes(game, GameTypes.Billiard8, "QuickCard");
+				Add<AndroidBackButtonController>(game, "Back");
+				var rankings = Add<Button>(game, "Rankings");
+				TableTests.Set(rankings.gameObject.AddComponent<GlobalRankingsButton>(), "button", rankings);
 				var window = Add<GlobalRankingsWindow>(game, "GlobalRankings");
 				var top = Add<VocabularyTextSetter>(game, "TopPanel");
 				TableTests.Set(window, "TopPanel", top.gameObject);
@@ -256,7 +244,8 @@ namespace Billiards.Tests
 				TableTests.Set(window, "rankingList", window.gameObject);
 				game.Context.injectionBinder.Bind<GlobalRankingsWindow>().ToValue(window);
 
-				game.Get<ShowGlobalRankingsSignal>().Dispatch();
+				game.Run(1);
+				rankings.onClick.Invoke();
 				game.Run(2);
 				Assert.Equal(window.gameObject, game.Get<WindowManagerModel>().Top.Content);
 				game.Feed("gamestate", "get_rankings", "{\"pool8\":{\"daily_ranking\":[{\"user_id\":5,\"coins\":900,\"nick\":\"Bo\",\"country\":\"PL\"}," +
@@ -266,8 +255,8 @@ namespace Billiards.Tests
 				Assert.Equal("Bo", daily.Single().Nick);
 				Assert.False(background.transform.GetChild(0).gameObject.activeSelf);
 
-				game.Get<CloseTopWindowSignal>().Dispatch();
-				game.Get<ShowGlobalRankingsSignal>().Dispatch();
+				TableTests.Back(game);
+				rankings.onClick.Invoke();
 				game.Run(2);
 				Assert.Single(game.Sent("get_rankings"));
 
@@ -308,7 +297,9 @@ namespace Billiards.Tests
 				Assert.Equal(12, loaded.gamesStatistics[GameTypes.Billiard8].GamesWon);
 				Assert.True(profile.GetComponentsInChildren<Toggle>()[(int)PROFIL_TAB_TYPE.MyCues].isOn);
 
-				game.Get<OpenPlayerProfileSignal>().Dispatch(88, PROFIL_TAB_TYPE.Comparision);
+				var avatar = Add<RankingPlayerAvatarButton>(game, "Avatar");
+				avatar.UserId = 88;
+				avatar.OnClick();
 				Assert.Equal(new[] { "77", "77", "88" }, game.Sent("get_player_profile").Select(m => new JSON(m.Json)["user_id"].n.ToString()));
 			}
 		}
@@ -378,12 +369,7 @@ namespace Billiards.Tests
 				Application.OpenedURLs.Clear();
 				game.ClickLogin<GuestLoginButton>();
 				Assert.True(game.RunUntil(() => game.Sent("game_state_load").Any()));
-				game.Get<AppTutorialModel>().FinishTutorial();
-				game.Feed("gamestate", "game_state_load", "{" + PlayerInfo.Replace("\"games_played\":1", "\"games_played\":5") +
-					",\"features_override\":{\"guest_convert_proposal\":1},\"games\":[{\"game_id\":\"pool8\",\"xp\":0,\"level\":1,\"locked\":false," +
-					"\"tables_available\":[],\"user_achievements\":[],\"stats\":{\"games_won\":2,\"games_played\":5,\"tournaments_won\":0," +
-					"\"tournaments_played\":0,\"daily_won_coins\":0}}]}");
-				game.Run(90);
+				FifthGame(game);
 				Assert.Equal(AppStates.GAME_SELECT, game.Get<AppStateModel>().FSM.CurrentState);
 				Assert.Equal("RateYourAppWindow(Clone)", game.Get<WindowManagerModel>().Top.Content.name);
 				Assert.Equal(2, game.Get<WindowManagerModel>().Count);
@@ -393,6 +379,18 @@ namespace Billiards.Tests
 				Assert.Equal("ConvertGuestWindow(Clone)", game.Get<WindowManagerModel>().Top.Content.name);
 				Assert.Equal("mailto:feedback@billiards.example?subject=SUGGESTIONS", Application.OpenedURLs.Single());
 			}
+		}
+
+		// The game state of a guest after five games, who has done the tutorial: it takes him to the lobby
+		static void FifthGame(Game game)
+		{
+			game.Get<AppTutorialModel>().FinishTutorial();
+			string games = string.Join(",", new[] { "pool8", "pool9", "blackball" }.Select(id => "{\"game_id\":\"" + id + "\",\"xp\":0,\"level\":1," +
+				"\"locked\":false,\"tables_available\":[],\"user_achievements\":[],\"stats\":{\"games_won\":1,\"games_played\":1,\"tournaments_won\":0," +
+				"\"tournaments_played\":0,\"daily_won_coins\":0}}"));
+			game.Feed("gamestate", "game_state_load", "{" + PlayerInfo.Replace("\"games_played\":1", "\"games_played\":5") +
+				",\"features_override\":{\"guest_convert_proposal\":1},\"games\":[" + games + "]}");
+			game.Run(90);
 		}
 
 		static void RateWindow()
@@ -422,7 +420,7 @@ namespace Billiards.Tests
 				SettingsWindow();
 				RateWindow();
 				Application.OpenedURLs.Clear();
-				game.Get<OpenSettingsWindowSignal>().Dispatch();
+				Add<OpenSetting>(game, "Settings").OnClick();
 				game.Run(2);
 				var rate = new GameObject("Rate");
 				rate.AddComponent<Button>();
@@ -445,8 +443,8 @@ namespace Billiards.Tests
 			{
 				game.LogInAsGuest();
 				TableTests.BuildModalWindows(game);
-				var app = Lobby(game);
-				game.Get<ShowConvertGuestWindowSignal>().Dispatch();
+				FifthGame(game);
+				var app = game.Get<AppStateModel>();
 				Assert.Equal("ConvertGuestWindow(Clone)", game.Get<WindowManagerModel>().Top.Content.name);
 				Assert.True(PlayerPrefs.HasKey("GuestID"));
 
@@ -469,7 +467,7 @@ namespace Billiards.Tests
 			using (var game = new Game())
 			{
 				SettingsWindow();
-				game.Get<OpenSettingsWindowSignal>().Dispatch();
+				Add<OpenSetting>(game, "Settings").OnClick();
 				game.Run(2);
 				Assert.True(Object.FindObjectOfType<SettingsPushesBehaviour>().GetComponent<Toggle>().isOn);
 				Press<SettingsPushesBehaviour>();
