@@ -5,6 +5,7 @@ using Assets.Scripts.Billiards.App.Models;
 using Assets.Scripts.Billiards.App.Models.PlayerModels;
 using Assets.Scripts.Billiards.App.Signals;
 using Assets.Scripts.Billiards.App.WindowManager;
+using Assets.Scripts.Billiards.Modules.DailyBonus;
 using Assets.Scripts.Billiards.Modules.DailyBonus.Models;
 using Assets.Scripts.Billiards.Modules.Lobby;
 using Assets.Scripts.Billiards.Modules.RetentionBonus;
@@ -16,14 +17,22 @@ namespace Billiards.Tests
 {
 	public class BonusTests
 	{
+		// A returning guest (the tutorial done on this device) logged in, with the lobby, before game_state_load takes them there
+		static Game Returning()
+		{
+			var game = new Game();
+			PlayerPrefs.SetInt("TutorialFinished", 1);
+			game.LogInAsGuest();
+			SocialTests.Add<LobbyController>(game, "Lobby");
+			return game;
+		}
+
 		[Fact]
 		public void TheDailyBonusIsShownInTheLobbyAndCollected()
 		{
-			using (var game = new Game())
+			using (var game = Returning())
 			{
-				game.LogInAsGuest();
 				Assert.Single(game.Sent("get_progressive_bonus"));
-				SocialTests.Add<LobbyController>(game, "Lobby");
 				game.Feed("gamestate", "get_progressive_bonus", "{\"active_day\":1,\"active_week\":0,\"progressive_bonus\":[" +
 					"{\"bonus_type\":\"normal\",\"rewards\":{\"guaranteed\":[{\"item\":\"coins\",\"quantity\":50}]}}," +
 					"{\"bonus_type\":\"mega\",\"rewards\":{\"guaranteed\":[{\"item\":\"scratch_cards\",\"quantity\":2}]}}]}");
@@ -31,13 +40,22 @@ namespace Billiards.Tests
 				Assert.True(bonus.HasBonusToCollect);
 				Assert.Equal(DailyBonusDayType.MEGA, bonus.TodayReward.Type);
 
-				game.Get<AppStateModel>().FSM.ChangeState(AppTransitions.GO_TO_LOBBY);
+				// the ticket screen as its prefab carries it: the suitcase, and the scratchcards reward that it hands out
+				var suitcase = TableTests.Part(TableTests.Prefab("Prefabs/DailyBonus/DailyBonusTicketScreen"), "Suitcase", typeof(Image), typeof(Button),
+					typeof(SuitcaseController)).GetComponent<SuitcaseController>();
+				TableTests.Set(suitcase, "opened", TableTests.Part(suitcase.gameObject, "Opened", typeof(Image)).GetComponent<Image>());
+				TableTests.Set(suitcase, "particleEffect", TableTests.Prefab("Test/Particles"));
+				var reward = TableTests.Prefab("Test/ScratchcardsReward", typeof(Text), typeof(CanvasGroup), typeof(SuitcaseRewardController));
+				TableTests.Set(reward.GetComponent<SuitcaseRewardController>(), "label", reward.GetComponent<Text>());
+				TableTests.Set(reward.GetComponent<SuitcaseRewardController>(), "glow", reward.GetComponent<CanvasGroup>());
+				TableTests.Set(suitcase, "ScratchcardsReward", reward);
+				game.Feed("gamestate", "game_state_load", "{" + SocialTests.PlayerInfo + "}");
 				game.Run(60);
 				Assert.Equal("DailyBonusTicketScreen(Clone)", game.Get<WindowManagerModel>().Top.Content.name);
 
 				var collected = new List<IDailyBonusReward>();
 				game.Get<ProgressiveBonusCollectedSignal>().AddListener(collected.AddRange);
-				game.Get<CollectProgressiveBonusSignal>().Dispatch();
+				Object.FindObjectOfType<SuitcaseController>().OnClick();
 				Assert.Single(game.Sent("collect_progressive_bonus"));
 				game.Feed("gamestate", "collect_progressive_bonus", "{\"status\":\"OK\",\"awarded_bonuses\":[{\"item\":\"scratch_cards\",\"quantity\":2}]}");
 				Assert.False(bonus.HasBonusToCollect);
@@ -49,15 +67,12 @@ namespace Billiards.Tests
 		[Fact]
 		public void WithNoBonusToCollectTheNextCheckIsScheduledAndNoWindowOpens()
 		{
-			using (var game = new Game())
+			using (var game = Returning())
 			{
-				game.LogInAsGuest();
-				game.Get<AppStateModel>().FSM.ChangeState(AppTransitions.GO_TO_LOBBY);
-				SocialTests.Add<LobbyController>(game, "Lobby");
 				long due = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 24 * 3600 + 2;
 				game.Feed("gamestate", "get_progressive_bonus", "{\"error\":\"already_collected\",\"active_day\":0,\"active_week\":0," +
 					"\"progressive_bonus\":[{\"bonus_type\":\"normal\",\"rewards\":{}}],\"last_progressive_bonus_awarded_timestamp\":" + due + "}");
-				game.Get<AppStateModel>().FSM.ChangeState(AppTransitions.SELECT_GAME);
+				game.Feed("gamestate", "game_state_load", "{" + SocialTests.PlayerInfo + "}");
 				game.Run(300);
 
 				Assert.Equal(0, game.Get<WindowManagerModel>().Count);

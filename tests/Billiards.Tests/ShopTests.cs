@@ -1,27 +1,30 @@
 using System.Collections.Generic;
 using System.Linq;
-using Assets.Scripts.Billiards.App.Analytics.Helper;
 using Assets.Scripts.Billiards.App.Components;
 using Assets.Scripts.Billiards.App.ModalWindowsManager;
 using Assets.Scripts.Billiards.App.Models;
 using Assets.Scripts.Billiards.App.Models.PlayerModels;
 using Assets.Scripts.Billiards.App.Signals;
 using Assets.Scripts.Billiards.App.WindowManager;
-using Assets.Scripts.Billiards.App.WindowManager.Controllers;
 using Assets.Scripts.Billiards.Modules;
 using Assets.Scripts.Billiards.Modules.Lobby;
 using Assets.Scripts.Billiards.Modules.Lobby.GameConfig;
 using Assets.Scripts.Billiards.Modules.Lobby.Guest;
+using Assets.Scripts.Billiards.Modules.Preloader;
 using Assets.Scripts.Billiards.Modules.Scratch;
 using Assets.Scripts.Billiards.Modules.Shop;
 using Assets.Scripts.Billiards.Modules.Shop.BaseShop;
+using Assets.Scripts.Billiards.Modules.Shop.Common;
 using Assets.Scripts.Billiards.Modules.Shop.Container;
+using Assets.Scripts.Billiards.Modules.Shop.CueShop;
 using Assets.Scripts.Billiards.Modules.Shop.Models;
+using Assets.Scripts.Billiards.Modules.Shop.PowerUps;
 using Assets.Scripts.Billiards.Modules.Shop.ValueObjects;
 using Assets.Scripts.Billiards.Modules.SpecialOffer.Controllers;
 using Assets.Scripts.Billiards.Modules.Table.Multiplayer.ResultScreen;
 using Assets.Scripts.Common.Helpers;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using Xunit;
@@ -49,6 +52,10 @@ namespace Billiards.Tests
 			game.Feed("gamestate", "load_config", Config);
 			game.Feed("gamestate", "game_state_load", Player("CUE_1", coins, gold, 2, "CUE_1", "CUE_2").TrimEnd('}') +
 				",\"features_override\":{\"special_offers\":1}}");
+			foreach (var cue in game.Get<ShopModel>().cueShopItemsModel.ShopItems)
+			{
+				cue.IsAvailable = true; // named in the vocabulary and drawn in the cue assets
+			}
 			return game;
 		}
 
@@ -63,11 +70,6 @@ namespace Billiards.Tests
 		static PlayerInventoryModel Inventory(Game game)
 		{
 			return game.Get<PlayerGamestateModel>().PlayerInventoryModel;
-		}
-
-		static ShopCueItemVO Cue(Game game, string id)
-		{
-			return game.Get<ShopModel>().cueShopItemsModel.Get(id);
 		}
 
 		static void Modals(Game game)
@@ -92,22 +94,102 @@ namespace Billiards.Tests
 		}
 
 		// The shop scene as CreateShopPreloaderTask leaves it (bound as "ShopScene", its views started, then hidden):
-		// a container whose galsaro tab holds the galsaro list
+		// a container whose tabs hold the galsaro, power-up and cue lists; with the item sprites of the assets holder and the main camera
 		internal static void BuildShopScene(Game game)
 		{
 			var pool = Object.Instantiate(TableTests.Prefab("Prefabs/GlobalServices", typeof(DynamicBinder), typeof(PoolGlobal)));
 			pool.transform.SetParent(game.Boot.transform);
 			GameObjectHelper.BindInstances(pool);
+			foreach (var id in new[] { "COINS_1", "COINS_2", "TRICKS_1" })
+			{
+				game.Get<BilliardsAssetManager>().ShopSpriteDictionary[id] = Resources.Load<Sprite>("Test/" + id);
+			}
+			new GameObject("Main Camera", typeof(Camera)).transform.SetParent(game.Boot.transform);
 			var scene = new GameObject("ShopScene");
-			var container = scene.AddComponent<ShopContainer>();
-			var list = TableTests.Prefab("Test/Shop/GalsaroShop", typeof(GalsaroShopItemsList)).GetComponent<GalsaroShopItemsList>();
-			var item = TableTests.Prefab("Test/Shop/GalsaroItem", typeof(IShopItem));
-			TableTests.Set(list, "ItemPrefabNarrow", item);
-			TableTests.Set(list, "ItemPrefabWide", item);
-			TableTests.Set(container, "temporaryShops", new List<ShopContainerDefinition> { new ShopContainerDefinition { shopType = ShopType.GALSARO, shop = list.gameObject } });
+			TableTests.Set(scene.AddComponent<ShopContainer>(), "temporaryShops", new List<ShopContainerDefinition> {
+				Tab(ShopType.GALSARO, GalsaroItem(), typeof(GalsaroShopItemsList)),
+				Tab(ShopType.POWER_UP, PowerUpItem(), typeof(PowerUpsItemsList)),
+				Tab(ShopType.CUE, CueCard(), typeof(CueShopList), typeof(SpriteInputHandler), typeof(VerticalSpriteShopItemScaler), typeof(BoxCollider2D)) });
 			game.Context.injectionBinder.Bind<GameObject>().ToValue(scene).ToName("ShopScene");
 			game.Run(1);
 			scene.SetActive(false);
+		}
+
+		// A shop tab: its list, whose pool makes the items from the item prefab
+		static ShopContainerDefinition Tab(ShopType type, GameObject item, params System.Type[] components)
+		{
+			var list = TableTests.Prefab("Test/Shop/" + type, components);
+			TableTests.Set(list.GetComponent(components[0]), "ItemPrefabNarrow", item);
+			TableTests.Set(list.GetComponent(components[0]), "ItemPrefabWide", item);
+			return new ShopContainerDefinition { shopType = type, shop = list };
+		}
+
+		// A galsaro item: the offer and price texts, the icons and its buy button
+		static GameObject GalsaroItem()
+		{
+			var item = TableTests.Prefab("Test/Shop/GalsaroItem", typeof(GeneralShopItem), typeof(Button), typeof(PaymentButton), typeof(GDBitmapFont), typeof(Text));
+			var view = item.GetComponent<GeneralShopItem>();
+			view.offer = view.offerFree = view.baseOffer = item.GetComponent<GDBitmapFont>();
+			view.price = item.GetComponent<Text>();
+			view.distinction = view.CurrencyIcon = TableTests.Part(item, "Distinction", typeof(Text), typeof(VocabularyTextSetter));
+			view.distinctionText = view.distinction.GetComponent<VocabularyTextSetter>();
+			view.itemGraphic = view.background = TableTests.Part(item, "Graphic", typeof(Image)).GetComponent<Image>();
+			TableTests.Set(item.GetComponent<PaymentButton>(), "button", item.GetComponent<Button>());
+			return item;
+		}
+
+		// A power-up item, a button with its image, count, price and badges
+		static GameObject PowerUpItem()
+		{
+			var item = TableTests.Prefab("Test/Shop/PowerUpItem", typeof(PowerUpsShopItem), typeof(Button), typeof(Image), typeof(Text));
+			var view = item.GetComponent<PowerUpsShopItem>();
+			TableTests.Set(view, "trickImage", item.GetComponent<Image>());
+			TableTests.Set(view, "itemsCount", item);
+			TableTests.Set(view, "price", item);
+			TableTests.Set(view, "bestValue", TableTests.Part(item, "BestValue"));
+			TableTests.Set(view, "bonus", TableTests.Part(item, "Bonus", typeof(Text)));
+			return item;
+		}
+
+		// A cue card, whose action box takes the taps on it
+		static GameObject CueCard()
+		{
+			var item = TableTests.Prefab("Test/Shop/CueCard", typeof(SpriteCueCard), typeof(CueActionBox), typeof(SpriteInputHandler), typeof(BoxCollider2D),
+				typeof(VerticalSpriteShopItemAnchorer), typeof(VerticalSpriteShopItemScaler), typeof(VocabularyTextSetter), typeof(TextMeshResizer), typeof(MeshRenderer));
+			item.GetComponent<BoxCollider2D>().size = new Vector2(10, 2); // wider than its name
+			var view = item.GetComponent<SpriteCueCard>();
+			view.cueActionBox = item.GetComponent<CueActionBox>();
+			view.cueImageHolder = view.background = TableTests.Part(item, "Image");
+			view.cueNameTextResizer = item.GetComponent<TextMeshResizer>();
+			TableTests.Set(view.cueNameTextResizer, "meshRenderer", item.GetComponent<MeshRenderer>());
+			TableTests.Set(view, "cueNameText", item.GetComponent<VocabularyTextSetter>());
+			return item;
+		}
+
+		// The top bar's shop button for that tab, clicked
+		static void OpenShop(Game game, ShopType type)
+		{
+			var button = SocialTests.Add<ShopButtonController>(game, "ShopButton");
+			TableTests.Set(button, "button", button.gameObject.AddComponent<Button>());
+			button.ShopType = type;
+			game.Run(2);
+			button.GetComponent<Button>().onClick.Invoke();
+			game.Run(5);
+		}
+
+		// The player clicks the item of the open shop list
+		static void Buy<T>(string id) where T : ItemsList<ShopItemVO>
+		{
+			Object.FindObjectOfType<T>().items[id].GetComponent<Button>().onClick.Invoke();
+		}
+
+		// The player taps the cue's card in the shop's cue list
+		static void TapCue(Game game, string id)
+		{
+			var box = Object.FindObjectOfType<CueShopList>().CueCards[id].cueActionBox;
+			box.MouseDown();
+			box.MouseUp();
+			game.Run(2);
 		}
 
 		[Fact]
@@ -116,14 +198,7 @@ namespace Billiards.Tests
 			using (var game = Connected())
 			{
 				BuildShopScene(game);
-				var button = new GameObject("ShopButton");
-				button.transform.SetParent(game.Boot.transform);
-				var controller = button.AddComponent<ShopButtonController>();
-				TableTests.Set(controller, "button", button.AddComponent<Button>());
-				controller.ShopType = ShopType.GALSARO;
-				game.Run(2);
-				button.GetComponent<Button>().onClick.Invoke();
-				game.Run(5);
+				OpenShop(game, ShopType.GALSARO);
 
 				Assert.Equal(Window.SHOP, game.Get<WindowManagerModel>().CurrentActiveWindow());
 				Assert.Equal(new[] { "2", "1" }, Object.FindObjectOfType<GalsaroShopItemsList>().items.Keys);
@@ -138,10 +213,12 @@ namespace Billiards.Tests
 			using (var game = Connected())
 			using (var web = new WebSite(url => "{\"status\":\"OK\"}"))
 			{
+				BuildShopScene(game);
+				OpenShop(game, ShopType.GALSARO);
 				StandInStore.Confirmed.Clear();
 				string log = Log(() =>
 				{
-					game.Get<StartPaymentSignal>().Dispatch(game.Get<ShopModel>().galsaroShopItemsModel.Get("2"), PurchasePlaces.Shop);
+					Buy<GalsaroShopItemsList>("2");
 					game.Run(10);
 				});
 
@@ -180,7 +257,9 @@ namespace Billiards.Tests
 			using (var game = Connected())
 			{
 				Modals(game);
-				game.Get<ConfirmBuyInGameItemSignal>().Dispatch("TRICKS_1", PurchasePlaces.Shop);
+				BuildShopScene(game);
+				OpenShop(game, ShopType.POWER_UP);
+				Buy<PowerUpsItemsList>("4");
 				Assert.Contains("IDS_QUESTION_BUY_ITEM", TableTests.Texts(game));
 				TableTests.Answer(game, "IDS_YES");
 
@@ -198,9 +277,11 @@ namespace Billiards.Tests
 			using (var game = Connected(coins: 600))
 			{
 				Modals(game);
+				BuildShopScene(game);
+				OpenShop(game, ShopType.CUE);
 				var bought = new List<ActiveCuesVO>();
 				game.Get<BoughtCueUpdatedSignal>().AddListener(bought.Add);
-				game.Get<CueItemSelectedSignal>().Dispatch(Cue(game, "CUE_3"), PurchasePlaces.Shop);
+				TapCue(game, "CUE_3");
 				Assert.Contains("IDS_QUESTION_BUY_ITEM", TableTests.Texts(game));
 				TableTests.Answer(game, "IDS_YES");
 
@@ -217,11 +298,14 @@ namespace Billiards.Tests
 			using (var game = Connected(coins: 40, gold: 10))
 			{
 				Modals(game);
-				game.Get<ConfirmBuyInGameItemSignal>().Dispatch("TRICKS_1", PurchasePlaces.Shop);
+				BuildShopScene(game);
+				OpenShop(game, ShopType.POWER_UP);
+				Buy<PowerUpsItemsList>("4");
 				Assert.Contains("IDS_NO_GOLD_WARNING_HEADER", TableTests.Texts(game));
 				TableTests.Answer(game, "IDS_NO");
 
-				game.Get<CueItemSelectedSignal>().Dispatch(Cue(game, "CUE_3"), PurchasePlaces.Shop);
+				OpenShop(game, ShopType.CUE);
+				TapCue(game, "CUE_3");
 				Assert.Contains("IDS_NO_GALSARO_WARNING_HEADER", TableTests.Texts(game));
 				Assert.Empty(game.Sent("buy_item"));
 				Assert.Empty(game.Sent("buy_cue"));
@@ -233,9 +317,11 @@ namespace Billiards.Tests
 		{
 			using (var game = Connected())
 			{
+				BuildShopScene(game);
+				OpenShop(game, ShopType.CUE);
 				var selected = new List<ActiveCuesVO>();
 				game.Get<SelectedCueUpdatedSignal>().AddListener(selected.Add);
-				game.Get<CueItemSelectedSignal>().Dispatch(Cue(game, "CUE_2"), PurchasePlaces.Player_Profile);
+				TapCue(game, "CUE_2");
 				Assert.Equal("{\"cue_id\":\"CUE_2\"}", game.Sent("select_cue").Single().Json);
 
 				game.Feed("gamestate", "select_cue", Player("CUE_2", 100, 50, 2, "CUE_1", "CUE_2"));
@@ -243,7 +329,8 @@ namespace Billiards.Tests
 				Assert.Equal("CUE_1", selected.Single().oldActiveCue.Id);
 				Assert.Equal("CUE_2", selected.Single().currentActiveCue.Id);
 
-				game.Get<CueItemSelectedSignal>().Dispatch(Cue(game, "CUE_2"), PurchasePlaces.Player_Profile);
+				game.Run(60); // a second tap, after the action box's one second
+				TapCue(game, "CUE_2");
 				Assert.Single(game.Sent("select_cue"));
 			}
 		}
@@ -279,19 +366,21 @@ namespace Billiards.Tests
 			}
 		}
 
-		// The scratch window's card: nine fields, each a cover over a hidden symbol, and the reward icons the window hands on
+		// The scratch window's card, with its touch area: nine fields, each a cover over a hidden symbol that is scratched off where
+		// its completion point is, and the reward icons the window hands on
 		static GameObject ScratchCard(Game game)
 		{
-			var card = TableTests.Prefab("Test/ScratchCard", typeof(GridLayoutGroup), typeof(Scratch));
+			var card = TableTests.Prefab("Test/ScratchCard", typeof(GridLayoutGroup), typeof(Scratch), typeof(ScratchAreaTouchController));
 			for (int i = 0; i < 9; i++)
 			{
-				var field = TableTests.Part(card, "Field" + i, typeof(Image), typeof(ScratchMaskController), typeof(ScratchHiddenImage), typeof(ScratchRewardHighlighter));
+				var field = TableTests.Part(card, "Field" + i, typeof(Image), typeof(ScratchMaskController), typeof(ScratchController), typeof(ScratchHiddenImage),
+					typeof(ScratchRewardHighlighter));
 				var mask = field.GetComponent<ScratchMaskController>();
 				field.GetComponent<Image>().sprite = Resources.Load<Sprite>("Test/Cover");
 				TableTests.Set(mask, "Foregorund", field.GetComponent<Image>());
 				TableTests.Set(mask, "Material", Resources.Load<Material>("Test/Mask"));
 				TableTests.Set(mask, "UpdateMaskMaterial", Resources.Load<Material>("Test/Mask"));
-				TableTests.Set(mask, "ScratchCompletionPoints", new List<Vector2>());
+				TableTests.Set(mask, "ScratchCompletionPoints", new List<Vector2> { new Vector2(0.2f, 0.2f) });
 			}
 			card = Object.Instantiate(card, game.Boot.transform);
 			card.GetComponent<Scratch>().RewardIcons = Enumerable.Range(0, 6).Select(i => Resources.Load<Sprite>("Test/Symbol" + i)).ToList();
@@ -306,30 +395,34 @@ namespace Billiards.Tests
 			{
 				var awarded = new List<ScratchcardAwardedSignalVO>();
 				game.Get<ScratchcardAwardedSignal>().AddListener(awarded.Add);
-				game.Get<ScratchcardShownSignal>().Dispatch();
-				Assert.Single(game.Sent("get_scratch_card"));
 				BuildShopScene(game);
 				var card = ScratchCard(game);
+				var next = SocialTests.Add<NextScratchButton>(game, "NextScratch");
+				TableTests.Set(next, "label", next.gameObject.AddComponent<Text>());
+				card.GetComponent<Scratch>().Activate(); // as the window shows it
+				Assert.Single(game.Sent("get_scratch_card"));
 				game.Feed("gamestate", "get_scratch_card", "{\"scratch_item_id\":2}");
 				var scratch = game.Get<ScratchModel>();
 				Assert.Equal(2, scratch.CurrentReward.Value);
 				Assert.Equal(3, card.GetComponentsInChildren<ScratchRewardHighlighter>().Count(h => h.SymbolNumber == 2));
 
-				var field = new GameObject("Field");
-				field.transform.SetParent(game.Boot.transform);
-				field.AddComponent<ScratchController>().SetScratchingStatus();
+				// the player drags over the card twice, which scratches all nine fields off
+				var drag = new PointerEventData(null) { position = new Vector2(25, 25), delta = new Vector2(5, 0) };
+				card.GetComponent<ScratchAreaTouchController>().OnDrag(drag);
 				Assert.Single(game.Sent("scratch_card_charged"));
 				game.Feed("gamestate", "scratch_card_charged", "{\"status\":\"ok\"}");
 				Assert.True(scratch.ScratchCharged);
 
-				game.Get<ScratchcardScratchedSignal>().Dispatch();
-				game.Get<ScratchcardShownSignal>().Dispatch();
+				card.GetComponent<ScratchAreaTouchController>().OnDrag(drag);
+				game.Run(40);
+				Assert.Single(game.Sent("award_scratch_card_prize"));
+				card.GetComponent<Scratch>().Activate();
 				Assert.Single(game.Sent("get_scratch_card"));
 				game.Feed("gamestate", "award_scratch_card_prize", "{\"status\":\"ok\",\"quantity\":500}");
 				Assert.Equal(500, awarded.Single().quantity);
 				Assert.True(scratch.ScratchAwarded);
 
-				game.Get<NextScratchSignal>().Dispatch();
+				next.OnClick();
 				Assert.Equal(2, game.Sent("get_scratch_card").Count);
 			}
 		}
@@ -337,9 +430,11 @@ namespace Billiards.Tests
 		[Fact]
 		public void SpecialOffersAreFetchedAndTheOneForTheLobbyOpensTheShop()
 		{
-			using (var game = Connected())
+			using (var game = TableTests.LoggedIn())
 			using (var web = new WebSite(url => url == "/banner" ? "{\"hdpi_normal\":\"http://cdn.example/offer.png\"}" : null))
 			{
+				game.Get<FeaturesAvailabilityModel>().AddFeatureOverride("special_offers", true);
+				TableTests.BuildModalWindows(game);
 				BuildShopScene(game);
 				var window = TableTests.Prefab("Prefabs/SpecialOffer/SpecialOfferWindow", typeof(SpecialOfferWindowController));
 				var controller = window.GetComponent<SpecialOfferWindowController>();
@@ -353,8 +448,11 @@ namespace Billiards.Tests
 				game.Feed("gamestate", "get_crm_offers", "{\"crm_offers\":[{\"action_type\":\"OPEN_SHOP\",\"banner_urls\":{\"en\":\"http://cdn.example/banner\"}," +
 					"\"priority\":1,\"promotion_id\":7,\"payload\":{\"payment_item_id\":\"COINS\",\"places\":[\"game_select\"],\"conditions\":[\"NO_WINDOWS\"]}}]}");
 
-				game.Get<AppStateModel>().FSM.ChangeState(AppTransitions.SELECT_GAME);
-				game.Get<AppStateModel>().FSM.ChangeState(AppTransitions.GO_BACK);
+				// the player picks a game and its mode, then goes back twice, to the lobby
+				new GameObject("Back").AddComponent<AndroidBackButtonController>().transform.SetParent(game.Boot.transform);
+				LobbyTests.ToStakes(game, GameTypes.Billiard8, "QuickCard");
+				TableTests.Back(game);
+				TableTests.Back(game);
 				Assert.True(game.RunUntil(() => game.Get<WindowManagerModel>().Count == 1));
 				Object.FindObjectOfType<SpecialOfferWindowController>().GetComponentsInChildren<Button>().Single(b => b.name.StartsWith("Take")).onClick.Invoke();
 				game.Run(5);
