@@ -388,6 +388,7 @@ namespace UnityEngine
 		public void Rotate(Vector3 axis, float angle) { lr = lr * Quaternion.AngleAxis(angle, axis); }
 
 		public Transform parent { get { return parentT; } set { SetParent(value, true); } }
+		public Transform root { get { return parentT == null ? this : parentT.root; } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int i) { return children[i]; }
 		public void SetParent(Transform p) { SetParent(p, true); }

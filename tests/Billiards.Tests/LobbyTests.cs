@@ -4,6 +4,7 @@ using Assets.Scripts.Billiards.App.Helpers;
 using Assets.Scripts.Billiards.App.Logic.Models;
 using Assets.Scripts.Billiards.App.Models;
 using Assets.Scripts.Billiards.App.Models.PlayerModels;
+using Assets.Scripts.Billiards.App.SceneAnimationManager;
 using Assets.Scripts.Billiards.App.Signals;
 using Assets.Scripts.Billiards.App.WindowManager;
 using Assets.Scripts.Billiards.Modules.Lobby;
@@ -191,8 +192,21 @@ namespace Billiards.Tests
 		}
 
 		// The lobby scene with its lists as their prefabs carry them (a card of that game, the quick-game, cup, practice and
-		// tutorial cards, the stake-1 card); the player clicks the game card
+		// tutorial cards, the stake-1 card), made as the preloader makes it unless a table made a new one; the player clicks
+		// the game card
 		internal static AppStateModel ToModes(Game game, GameTypes type)
+		{
+			if (Object.FindObjectOfType<LobbyMiddleController>() == null)
+			{
+				GameObjectHelper.BindInstances(Object.Instantiate(LobbyScene(type)));
+			}
+			game.Run(2);
+			Click("GameCard(Clone)");
+			game.Run(60);
+			return game.Get<AppStateModel>();
+		}
+
+		static GameObject LobbyScene(GameTypes type)
 		{
 			var games = TableTests.Prefab("Test/GameList");
 			TableTests.Set(Spawner(games, "Game", GameCard(), typeof(ChooseGameInitializer)), "GameType", type);
@@ -204,9 +218,7 @@ namespace Billiards.Tests
 			var stakes = TableTests.Prefab("Test/Stakes");
 			var card = TableTests.Prefab("Test/StakeCard", typeof(Button), typeof(CardButtonController));
 			TableTests.Set(Spawner(stakes, "Stake", card, typeof(ChooseStakeInitializer)), "stake", 1);
-			var lobby = new GameObject("Lobby");
-			lobby.transform.SetParent(game.Boot.transform);
-			lobby.AddComponent<LobbyController>();
+			var lobby = TableTests.Prefab("Prefabs/Lobby/LobbyScene", typeof(LobbyController), typeof(AnimationBetweenScene));
 			var middle = lobby.AddComponent<LobbyMiddleController>();
 			TableTests.Set(middle, "mainListPrefab", games);
 			TableTests.Set(middle, "gameModesPrefab", modes);
@@ -214,10 +226,7 @@ namespace Billiards.Tests
 			TableTests.Set(middle, "chooseStakesCupPrefab", stakes);
 			TableTests.Set(middle, "matchmakingPrefab", TableTests.Prefab("Test/Matchmaking"));
 			TableTests.Set(middle, "cupPrefab", TableTests.Prefab("Test/CupTree"));
-			game.Run(2);
-			Click("GameCard(Clone)");
-			game.Run(60);
-			return game.Get<AppStateModel>();
+			return lobby;
 		}
 
 		// ... and the mode card

@@ -443,15 +443,18 @@ namespace Billiards.Tests
 				TableTests.Set(controller, "backButton", TableTests.Part(window, "Back", typeof(Button)).GetComponent<Button>());
 				TableTests.Prefab("Prefabs/SpecialOffer/ShowSpecialOffer", typeof(ShowSpecialOfferController));
 
-				game.Get<GetSpecialOfferSignal>().Dispatch();
+				// a match ends, and its results ask for the offers
+				new GameObject("Back").AddComponent<AndroidBackButtonController>().transform.SetParent(game.Boot.transform);
+				TableTests.Match(game, GameTypes.Billiard8);
+				game.Feed("table", "results", "{\"winner_id\":77,\"stats\":{}}");
+				game.Run(60);
 				Assert.Contains("\"affiliate_id\":5", game.Sent("get_crm_offers").Single().Json);
 				game.Feed("gamestate", "get_crm_offers", "{\"crm_offers\":[{\"action_type\":\"OPEN_SHOP\",\"banner_urls\":{\"en\":\"http://cdn.example/banner\"}," +
 					"\"priority\":1,\"promotion_id\":7,\"payload\":{\"payment_item_id\":\"COINS\",\"places\":[\"game_select\"],\"conditions\":[\"NO_WINDOWS\"]}}]}");
 
-				// the player picks a game and its mode, then goes back twice, to the lobby
-				new GameObject("Back").AddComponent<AndroidBackButtonController>().transform.SetParent(game.Boot.transform);
-				LobbyTests.ToStakes(game, GameTypes.Billiard8, "QuickCard");
+				// the player goes back from the results to the game's modes, then to the lobby
 				TableTests.Back(game);
+				game.Run(30);
 				TableTests.Back(game);
 				Assert.True(game.RunUntil(() => game.Get<WindowManagerModel>().Count == 1));
 				Object.FindObjectOfType<SpecialOfferWindowController>().GetComponentsInChildren<Button>().Single(b => b.name.StartsWith("Take")).onClick.Invoke();

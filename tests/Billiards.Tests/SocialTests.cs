@@ -25,6 +25,7 @@ using Assets.Scripts.Billiards.Modules.Rankings.Services;
 using Assets.Scripts.Billiards.Modules.Rankings.View;
 using Assets.Scripts.Billiards.Modules.Settings;
 using Assets.Scripts.Billiards.Modules.Settings.Windows;
+using Assets.Scripts.Billiards.Modules.Table.Context;
 using Assets.Scripts.Billiards.Modules.Table.Multiplayer.OpenMyCues;
 using Assets.Scripts.Billiards.Modules.Table.Multiplayer.ResultScreen;
 using Assets.Scripts.Common.Helpers;
@@ -82,21 +83,20 @@ namespace Billiards.Tests
 			game.Run(2);
 		}
 
-		[Theory]
-		[InlineData(true)]
-		[InlineData(false)]
-		public void ACupIsEnteredFromTheLobbyItsMatchGoesToTheTableAndTheWonCupEndsOnTheWinnerScreen(bool endedBeforeGoingBack)
+		[Fact]
+		public void ACupIsEnteredFromTheLobbyItsMatchesGoToTheTableAndTheWonCupEndsOnTheWinnerScreen()
 		{
 			using (var game = TableTests.LoggedIn())
+			using (var web = new WebSite(url => null))
 			{
-				using var web = new WebSite(url => null);
 				var app = ToCup(game);
 				Assert.Contains("\"config_id\":1", game.Sent("subscribe_to_tournament_req").Single().Json);
 
 				game.Feed("gamestate", "subscribe_to_tournament_req", "{\"status\":\"Ok\",\"tournament_id\":\"cup.5\"}");
-				game.Feed("cup", "players_status_update", "{\"winners\":[],\"cup\":[{\"round\":0,\"row\":0,\"left_player_id\":77,\"right_player_id\":88}]," +
-					"\"players\":[" + CupPlayer(77, "Me") + "," + CupPlayer(88, "Rival") + "]}");
-				Assert.Equal(2, game.Get<CupModel>().PlayersStatus.Players.Count);
+				game.Feed("cup", "players_status_update", "{\"winners\":[],\"cup\":[{\"round\":0,\"row\":0,\"left_player_id\":77,\"right_player_id\":88}," +
+					"{\"round\":0,\"row\":1,\"left_player_id\":90,\"right_player_id\":91}],\"players\":[" + CupPlayer(77, "Me") + "," + CupPlayer(88, "Rival") +
+					"," + CupPlayer(90, "Third") + "," + CupPlayer(91, "Fourth") + "]}");
+				Assert.Equal(4, game.Get<CupModel>().PlayersStatus.Players.Count);
 				game.Feed("cup", "tournament_are_you_ready", "{\"token\":\"tk1\"}");
 				Assert.Contains("tk1", game.Sent("tournament_user_ready").Single().Json);
 				game.Feed("cup", "tournament_game_found", "{\"location_id\":\"table.9\",\"opponent_id\":88,\"round\":0}");
@@ -108,24 +108,41 @@ namespace Billiards.Tests
 				Assert.Equal(MatchTypes.Tournament, table.MatchType);
 				Assert.Equal(18, table.TableConfig.Prize);
 				// the cup's progress goes to analytics, at the stake of its table config
-				var cupEvents = () => web.Events().Where(e => e["Tournament_progress"] != null).ToList();
-				Assert.True(game.RunUntil(() => cupEvents().Count == 2));
-				Assert.Equal(new[] { "signed_in", "started" }, cupEvents().Select(e => e["Tournament_progress"].str).OrderBy(p => p));
-				Assert.All(cupEvents(), e => Assert.Equal(10, e["Stake"].n));
+				Assert.True(game.RunUntil(() => web.Events().Count(e => e["Tournament_progress"] != null) == 2));
+				var cupEvents = web.Events().Where(e => e["Tournament_progress"] != null).ToList();
+				Assert.Equal(new[] { "signed_in", "started" }, cupEvents.Select(e => e["Tournament_progress"].str).OrderBy(p => p));
+				Assert.All(cupEvents, e => Assert.Equal(10, e["Stake"].n));
 
+				// the semi-final is won, the player goes back to the cup, and the final is played at a new table
 				game.Run(40);
-				game.Feed("table", "ball_positions", "{\"game_move_id\":1,\"balls\":[{\"x\":0,\"y\":0,\"on_table\":1}]}");
-				game.Feed("table", "results", "{\"winner_id\":77,\"stats\":{}}");
-				game.Run(60);
-				if (endedBeforeGoingBack)
-					game.Feed("cup", "tournament_ended", "{\"winner_id\":77}");
-				game.Get<WindowManagerModel>().Top.Content.GetComponent<BackToCupButton>().OnClick();
-				game.Run(2);
-				if (!endedBeforeGoingBack)
-					game.Feed("cup", "tournament_ended", "{\"winner_id\":77}");
+				game.Feed("table", "ball_positions", Balls);
+				PlayCupMatch(game);
+				Assert.Equal(AppStates.MATCHING_CUP_PLAYERS, app.FSM.CurrentState);
+				game.Run(5);
+				Assert.Null(GameObject.Find("MultiplayerTableConnection(Clone)"));
+				game.Feed("cup", "tournament_game_found", "{\"location_id\":\"table.10\",\"opponent_id\":90,\"round\":1}");
+				Assert.Equal("Third", table.OpponentNick);
+				game.Run(40);
+				game.Feed("table", "ball_positions", Balls);
+				Assert.Equal(AppStates.PLAYING_GAME, app.FSM.CurrentState);
+				Assert.Single(Object.FindObjectsOfType<TableContextView>());
+				PlayCupMatch(game, "{\"winner_id\":77}");
 				Assert.Equal(AppStates.MATCHING_CUP_PLAYERS, app.FSM.CurrentState);
 				Assert.Equal(Window.WINNER_SCREEN, game.Get<WindowManagerModel>().CurrentActiveWindow());
 			}
+		}
+
+		const string Balls = "{\"game_move_id\":1,\"balls\":[{\"x\":0,\"y\":0,\"on_table\":1}]}";
+
+		// The cup's match ends with the player's win (and the cup's end, if it comes), and the player goes back to the cup
+		static void PlayCupMatch(Game game, string ended = null)
+		{
+			game.Feed("table", "results", "{\"winner_id\":77,\"stats\":{}}");
+			game.Run(60);
+			if (ended != null)
+				game.Feed("cup", "tournament_ended", ended);
+			game.Get<WindowManagerModel>().Top.Content.GetComponent<BackToCupButton>().OnClick();
+			game.Run(2);
 		}
 
 		// The player clicks 8-ball, the cup and stake 1 in the lobby; the cup's connector and the table are prefabs

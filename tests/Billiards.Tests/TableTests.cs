@@ -16,7 +16,9 @@ using Assets.Scripts.Billiards.Modules.Table.Context;
 using Assets.Scripts.Billiards.Modules.Table.Cue;
 using Assets.Scripts.Billiards.Modules.Table.Model;
 using Assets.Scripts.Billiards.Modules.Tutorial;
+using Assets.Scripts.Billiards.App.Logic.Models;
 using Assets.Scripts.Common.Helpers;
+using Gamedesire.SGS.Applogic;
 using strange.extensions.context.impl;
 using strange.extensions.injector.api;
 using UnityEngine;
@@ -103,7 +105,7 @@ namespace Billiards.Tests
 			GameObjectHelper.BindInstances(pool);
 			Prefab("Prefabs/Table/Shared/PulsingBallHighlight", typeof(PulsingBallHighlightController));
 			Prefab("Prefabs/Table/Tutorial/RadialWave", typeof(Assets.Scripts.Billiards.Modules.Tutorial.RadialWave));
-			var scene = Prefab(path, typeof(AnimationBetweenScene), typeof(SimulationUpdater));
+			var scene = Prefab(path, typeof(AnimationBetweenScene), typeof(SharedTableController), typeof(SimulationUpdater));
 			Cue(scene, "Cue");
 			Cue(scene, "SecondCue");
 			Named(scene, "AimArea");
@@ -190,6 +192,11 @@ namespace Billiards.Tests
 		{
 			BuildMultiplayerTable(game);
 			ToMatching(game, type);
+			return Found(game);
+		}
+
+		static IInjectionBinder Found(Game game)
+		{
 			game.Feed("gamestate", "find_game", FoundGame);
 			game.Run(40);
 			game.Feed("table", "game_start", "{\"player_side\":0}");
@@ -446,6 +453,37 @@ namespace Billiards.Tests
 				next.OnClick();
 				Assert.Equal(2, game.Sent("find_game").Count);
 				Assert.Equal(AppStates.MATCHING_PLAYERS, game.Get<AppStateModel>().FSM.CurrentState);
+				game.Run(5);
+				Found(game);
+				Assert.Equal(AppStates.PLAYING_GAME, game.Get<AppStateModel>().FSM.CurrentState);
+				Assert.Single(Object.FindObjectsOfType<TableContextView>());
+			}
+		}
+
+		[Fact]
+		public void AfterAFinishedMatchAndTheBackKeyTheStakeCardStartsTheNextMatchOnANewTable()
+		{
+			using (var game = LoggedIn())
+			{
+				BuildModalWindows(game);
+				new GameObject("Back").AddComponent<AndroidBackButtonController>().transform.SetParent(game.Boot.transform);
+				Match(game, GameTypes.Billiard8);
+				var old = GameObject.Find("MultiplayerTableConnection(Clone)");
+				game.Feed("table", "results", "{\"winner_id\":77,\"stats\":{}}");
+				game.Run(60);
+				Back(game);
+				Assert.Equal(AppStates.GAME_MODE_SELECT, game.Get<AppStateModel>().FSM.CurrentState);
+				Assert.True(old == null);
+				Assert.Equal(SimpleConnectionStatuses.Disconnected, game.Get<LogicConnectionStatusModel>().TableServiceConnectionStatus);
+				Assert.Equal(0, game.Get<WindowManagerModel>().Count);
+
+				game.Run(30);
+				LobbyTests.Click("QuickCard(Clone)");
+				game.Run(60);
+				LobbyTests.Click("StakeCard(Clone)");
+				Found(game);
+				Assert.Equal(AppStates.PLAYING_GAME, game.Get<AppStateModel>().FSM.CurrentState);
+				Assert.NotNull(GameObject.Find("MultiplayerTableConnection(Clone)"));
 			}
 		}
 

@@ -8,12 +8,17 @@ namespace Assets.Scripts.Billiards.App.WindowManager
 
 		public int Count
 		{
-			get { return windows.Count; }
+			get
+			{
+				// a window whose content went with its scene is no longer open
+				windows.RemoveAll(window => window.Content == null);
+				return windows.Count;
+			}
 		}
 
 		public WindowContentVO Top
 		{
-			get { return windows.Count == 0 ? null : windows[windows.Count - 1]; }
+			get { return Count == 0 ? null : windows[windows.Count - 1]; }
 		}
 
 		public void Push(WindowContentVO window)

@@ -22,14 +22,7 @@ namespace Assets.Scripts.Billiards.Modules.Lobby.Cup.Commands
 		[Inject]
 		public WindowAnimationModel WindowAnimationModel { get; set; }
 
-		[Inject]
-		public AppStateModel AppStateModel { get; set; }
-
 		public override void Execute () {
-			if (AppStateModel.FSM.CurrentState == AppStates.MATCHING_CUP_PLAYERS) {
-				ShowWinnerWindow ();
-				return;
-			}
 			ChangeStateSignal.AddListener (OnAppStateChanged);
 		}
 
