@@ -19,6 +19,8 @@ namespace Billiards.Tests
 	{
 		public readonly GameObject Boot;
 		public readonly RootContext Context;
+		// What the engine stand-in caught and logged: a test fails when its chain threw
+		readonly List<string> exceptions = new List<string>();
 
 		public Game()
 		{
@@ -26,6 +28,7 @@ namespace Billiards.Tests
 			SocialClientWrapper.Reset();
 			PlayerPrefs.DeleteAll();
 			strange.extensions.context.impl.Context.firstContext = null;
+			Application.logMessageReceived += OnLog;
 			Boot = new GameObject("Boot");
 			Boot.AddComponent<RootContextView>();
 			Boot.AddComponent<NetUpdater>();
@@ -99,6 +102,13 @@ namespace Billiards.Tests
 			Host.Reset();
 			SocialClientWrapper.Reset();
 			strange.extensions.context.impl.Context.firstContext = null;
+			Application.logMessageReceived -= OnLog;
+			Xunit.Assert.Empty(exceptions);
+		}
+
+		void OnLog(string message, string stackTrace, LogType type)
+		{
+			if (type == LogType.Exception) exceptions.Add(message);
 		}
 	}
 }

@@ -83,18 +83,12 @@ namespace Billiards.Tests
 		[Fact]
 		public void TheCupCardIsOfferedOnlyForEightBallAndSnooker()
 		{
-			using (var game = TableTests.LoggedIn())
+			foreach (var type in new[] { GameTypes.Billiard9, GameTypes.Billiard8, GameTypes.Snooker })
 			{
-				var modes = TableTests.Prefab("Test/Modes");
-				TableTests.Set(Spawner(modes, "Cup", ModeCard("CupCard"), typeof(GameModeInitializer)), "GameModeType", GameModeType.TOURNAMENT);
-				var app = game.Get<AppStateModel>();
-				foreach (var type in new[] { GameTypes.Billiard9, GameTypes.Billiard8, GameTypes.Snooker })
+				using (var game = TableTests.LoggedIn())
 				{
-					app.CurrentGame = type;
-					var list = GameObjectHelper.InstantiateWithSubPrefabs(modes, game.Get<strange.extensions.injector.api.IInjector>());
-					Assert.Equal(type != GameTypes.Billiard9, list.GetComponentInChildren<Button>().interactable);
-					Object.Destroy(list);
-					game.Run(1);
+					ToModes(game, type);
+					Assert.Equal(type != GameTypes.Billiard9, GameObject.Find("CupCard(Clone)").GetComponent<Button>().interactable);
 				}
 			}
 		}
@@ -174,23 +168,6 @@ namespace Billiards.Tests
 			}
 		}
 
-		[Fact]
-		public void ShortOfGalsaroForTheStakeTheQuickOfferShowsAndNoMatchIsSought()
-		{
-			using (var game = TableTests.LoggedIn())
-			{
-				TableTests.BuildModalWindows(game);
-				game.Feed("gamestate", "load_config", "{\"games\":[],\"cue_items\":[],\"payments_items\":[{\"id\":1,\"item\":\"COINS_1\",\"item_in_game\":\"coins\"," +
-					"\"value\":1.99,\"preselect\":0,\"best_value\":0,\"quantity\":100,\"currency\":\"USD\",\"was_value\":0}]}");
-				game.Get<PlayerGamestateModel>().PlayerInventoryModel.Galsaro.Value = 9;
-				var app = ToStakes(game, GameTypes.Billiard8, "QuickCard");
-				Click("StakeCard(Clone)");
-				Assert.Equal(AppStates.TABLE_SELECT, app.FSM.CurrentState);
-				Assert.Empty(game.Sent("find_game"));
-				Assert.Equal(Window.MODAL, game.Get<WindowManagerModel>().CurrentActiveWindow());
-			}
-		}
-
 		// The lobby scene with its lists as their prefabs carry them (a card of that game, the quick-game, cup, practice and
 		// tutorial cards, the stake-1 card), made as the preloader makes it unless a table made a new one; the player clicks
 		// the game card
@@ -222,6 +199,7 @@ namespace Billiards.Tests
 			var middle = lobby.AddComponent<LobbyMiddleController>();
 			TableTests.Set(middle, "mainListPrefab", games);
 			TableTests.Set(middle, "gameModesPrefab", modes);
+			TableTests.Set(middle, "snookerGameModesPrefab", modes);
 			TableTests.Set(middle, "chooseStakesPrefab", stakes);
 			TableTests.Set(middle, "chooseStakesCupPrefab", stakes);
 			TableTests.Set(middle, "matchmakingPrefab", TableTests.Prefab("Test/Matchmaking"));

@@ -253,6 +253,7 @@ namespace Billiards.Tests
 		{
 			var game = new Game();
 			game.LogInAsGuest();
+			game.Feed("gamestate", "load_config", TableTests.LoadConfig);
 			TableTests.BuildModalWindows(game);
 			game.Get<AppTutorialModel>().FinishTutorial();
 			game.Feed("gamestate", "game_state_load", "{" + SocialTests.PlayerInfo + "}");
@@ -323,7 +324,7 @@ namespace Billiards.Tests
 			using (var game = Connected())
 			{
 				((GameObject)Resources.Load("Prefabs/Lobby/Cup/CupConnector")).AddComponent<CupConnectionController>();
-				game.Feed("gamestate", "game_state_load", CurrentGame(3, "\"game_id\":\"snooker\",\"config_id\":3"));
+				game.Feed("gamestate", "game_state_load", CurrentGame(3, "\"game_id\":\"snooker\",\"config_id\":1"));
 				game.Run(5);
 				Assert.Equal(new[] { "IDS_TRY_RETURN_TO_TOURNAMENT", "IDS_NO", "IDS_YES" }, TableTests.Texts(game));
 				TableTests.Answer(game, "IDS_YES");

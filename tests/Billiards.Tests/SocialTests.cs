@@ -248,6 +248,7 @@ namespace Billiards.Tests
 		{
 			using (var game = TableTests.LoggedIn())
 			{
+				TableTests.BuildModalWindows(game);
 				LobbyTests.ToStakes(game, GameTypes.Billiard8, "QuickCard");
 				Add<AndroidBackButtonController>(game, "Back");
 				var rankings = Add<Button>(game, "Rankings");
@@ -273,8 +274,10 @@ namespace Billiards.Tests
 				Assert.False(background.transform.GetChild(0).gameObject.activeSelf);
 
 				TableTests.Back(game);
+				Assert.Equal(0, game.Get<WindowManagerModel>().Count);
 				rankings.onClick.Invoke();
 				game.Run(2);
+				Assert.Equal(window.gameObject, game.Get<WindowManagerModel>().Top.Content);
 				Assert.Single(game.Sent("get_rankings"));
 
 				game.Get<PlayerFriendsModel>().PlayingFriends[88] = new FriendSocialModel { ID = 88 };

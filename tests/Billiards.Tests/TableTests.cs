@@ -36,9 +36,7 @@ namespace Billiards.Tests
 			var game = new Game();
 			PlayerPrefs.SetInt("TutorialFinished", 1);
 			game.LogInAsGuest();
-			string games = string.Join(",", new[] { "pool8", "pool9", "blackball", "snooker" }.Select(id => "{\"game_id\":\"" + id +
-				"\",\"xp_required\":[0,100,200,400],\"tables\":[" + Config + "],\"cups\":[" + Config.Replace("\"cost\":10", "\"cost\":50") + "]}"));
-			game.Feed("gamestate", "load_config", "{\"payments_items\":[],\"cue_items\":[],\"scratch_rewards\":[],\"games\":[" + games + "]}");
+			game.Feed("gamestate", "load_config", LoadConfig);
 			game.Feed("gamestate", "game_state_load", "{" + SocialTests.PlayerInfo + "}");
 			Assert.True(game.RunUntil(() => game.Get<AppStateModel>().FSM.CurrentState == AppStates.GAME_SELECT));
 			game.Get<SoundSystem>().Init();
@@ -52,6 +50,11 @@ namespace Billiards.Tests
 			}
 			return game;
 		}
+
+		// load_config with the four games, each with table 1 (cost 10) and cup 1 (cost 50)
+		internal static readonly string LoadConfig = "{\"payments_items\":[],\"cue_items\":[],\"scratch_rewards\":[],\"games\":[" +
+			string.Join(",", new[] { "pool8", "pool9", "blackball", "snooker" }.Select(id => "{\"game_id\":\"" + id +
+			"\",\"xp_required\":[0,100,200,400],\"tables\":[" + Config + "],\"cups\":[" + Config.Replace("\"cost\":10", "\"cost\":50") + "]}")) + "]}";
 
 		const string Config = "{\"id\":1,\"sub_type\":0,\"prize\":18,\"rank\":0,\"turn\":30,\"cost\":10,\"table_time\":0,\"tricks_allowed\":true," +
 			"\"pocket_declaration\":false,\"constant_pocket_declaration\":false,\"show_ruler\":false,\"xp_needed\":0,\"level_needed\":0}";
@@ -493,6 +496,7 @@ namespace Billiards.Tests
 			using (var game = LoggedIn())
 			{
 				int sent = Gamedesire.SGS.SocialClientWrapper.Sent.Count;
+				Prefab("Prefabs/Table/Multiplayer/9Ball/HelpIconNextBall", typeof(Assets.Scripts.Billiards.Modules.Table.Multiplayer.NineBall.HelpIconNextBallController));
 				var table = OpenTable(game, "Prefabs/Table/SinglePlayer/SinglePlayerTableConnection", TypeOfGame.SINGLE_PLAYER, GameTypes.Billiard9, "PracticeCard");
 				var input = table.GetInstance<InputEnabledModel>();
 				Assert.Equal(10, table.GetInstance<PhysicsEngine>().Balls.Count);
