@@ -352,13 +352,54 @@ namespace UnityEngine
 		public Transform transform { get { return collider == null ? null : collider.transform; } }
 	}
 
-	// No physics simulation: casts hit nothing; overlap queries test the active colliders' shapes.
+	// No physics simulation. Overlap queries test the active colliders' shapes; casts sweep a circle (radius 0 for
+	// rays and lines) against the active circle and box colliders (a box as its axis-aligned bounds), nearest first,
+	// a collider that holds the start at distance 0.
 	public static class Physics2D
 	{
-		static readonly RaycastHit2D[] none = new RaycastHit2D[0];
-		public static RaycastHit2D[] RaycastAll(Vector2 origin, Vector2 direction, float distance) { return none; }
-		public static RaycastHit2D[] CircleCastAll(Vector2 origin, float radius, Vector2 direction, float distance) { return none; }
-		public static RaycastHit2D[] LinecastAll(Vector2 start, Vector2 end) { return none; }
+		public static RaycastHit2D[] RaycastAll(Vector2 origin, Vector2 direction, float distance) { return CircleCastAll(origin, 0, direction, distance); }
+		public static RaycastHit2D[] LinecastAll(Vector2 start, Vector2 end) { return CircleCastAll(start, 0, end - start, Vector2.Distance(start, end)); }
+		public static RaycastHit2D[] CircleCastAll(Vector2 origin, float radius, Vector2 direction, float distance)
+		{
+			Vector2 d = direction.normalized;
+			var hits = new List<RaycastHit2D>();
+			foreach (Collider2D c in Active(c => c is CircleCollider2D || c is BoxCollider2D))
+			{
+				Bounds b = c.bounds;
+				Vector2 centre = b.center, min = b.min, max = b.max, point, normal = Vector2.zero;
+				float t;
+				if (c is CircleCollider2D)
+				{
+					Vector2 m = origin - centre;
+					float reach = b.extents.x + radius, p = Vector2.Dot(m, d), q = m.sqrMagnitude - reach * reach;
+					if (q > 0 && (p > 0 || p * p < q)) continue;
+					t = Mathf.Max(0, -p - Mathf.Sqrt(Mathf.Max(0, p * p - q)));
+					normal = (origin + d * t - centre).normalized;
+					point = centre + normal * b.extents.x;
+				}
+				else
+				{
+					float enter = float.MinValue, exit = float.MaxValue;
+					for (int axis = 0; axis < 2; axis++)
+					{
+						float o = axis == 0 ? origin.x : origin.y, v = axis == 0 ? d.x : d.y;
+						float lo = (axis == 0 ? min.x : min.y) - radius, hi = (axis == 0 ? max.x : max.y) + radius;
+						if (Math.Abs(v) < 1e-6f) { if (o < lo || o > hi) exit = -1; continue; }
+						float t1 = Math.Min((lo - o) / v, (hi - o) / v), t2 = Math.Max((lo - o) / v, (hi - o) / v);
+						if (t1 > enter) { enter = t1; normal = axis == 0 ? new Vector2(-Math.Sign(v), 0) : new Vector2(0, -Math.Sign(v)); }
+						exit = Math.Min(exit, t2);
+					}
+					if (enter > exit || exit < 0) continue;
+					t = Math.Max(0, enter);
+					Vector2 at = origin + d * t;
+					point = new Vector2(Mathf.Clamp(at.x, min.x, max.x), Mathf.Clamp(at.y, min.y, max.y));
+					if ((at - point).sqrMagnitude > 1e-10f) normal = (at - point).normalized;
+				}
+				if (t <= distance) hits.Add(new RaycastHit2D { collider = c, point = point, normal = normal, distance = t });
+			}
+			hits.Sort((x, y) => x.distance.CompareTo(y.distance));
+			return hits.ToArray();
+		}
 		static Collider2D[] Active(Func<Collider2D, bool> test)
 		{
 			var l = new List<Collider2D>();

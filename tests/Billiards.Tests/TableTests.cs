@@ -13,6 +13,7 @@ using Assets.Scripts.Billiards.Modules.Shop.Models;
 using Assets.Scripts.Billiards.Modules.Table;
 using Assets.Scripts.Billiards.Modules.Table.Balls;
 using Assets.Scripts.Billiards.Modules.Table.Context;
+using Assets.Scripts.Billiards.Modules.Table.Controller;
 using Assets.Scripts.Billiards.Modules.Table.Cue;
 using Assets.Scripts.Billiards.Modules.Table.Model;
 using Assets.Scripts.Billiards.Modules.Tutorial;
@@ -106,14 +107,24 @@ namespace Billiards.Tests
 			var scene = Prefab(path, typeof(AnimationBetweenScene), typeof(SimulationUpdater));
 			Cue(scene, "Cue");
 			Cue(scene, "SecondCue");
-			Named(scene, "AimArea");
+			// the area that takes a tap on the table (the table's size on the screen: the physics stand-in's, scaled by the
+			// balls' spawner) and the camera that maps it; the ghost ball, a ball's size
+			var aim = Named(scene, "AimArea", typeof(AimingController), typeof(PreciseAimingController), typeof(BoxCollider2D));
+			aim.GetComponent<BoxCollider2D>().size = new Vector2(13.27f, 6.63f);
+			Set(aim.GetComponent<AimingController>(), "TableBounds", aim.GetComponent<BoxCollider2D>());
+			Set(aim.GetComponent<AimingController>(), "preciseAimingController", aim.GetComponent<PreciseAimingController>());
+			Named(scene, "Main Camera", typeof(Camera));
+			var ghost = Part(scene, "GhostBall", typeof(GhostBallView), typeof(CircleCollider2D));
+			ghost.GetComponent<CircleCollider2D>().radius = 0.19f;
+			Set(ghost.GetComponent<GhostBallView>(), "circleCollider", ghost.GetComponent<CircleCollider2D>());
 			Named(scene, "DragBaseArea", typeof(DragArea));
 			Named(scene, "DragArea", typeof(DragArea));
-			var spawner = Part(scene, "Balls", typeof(DynamicBinder), typeof(BallsSpawner)).GetComponent<BallsSpawner>();
+			var spawner = Named(scene, "BallsContainer", typeof(BallsSpawner)).GetComponent<BallsSpawner>();
 			foreach (var field in new[] { "BallPrefab", "WhiteBallPrefab" })
 			{
-				var ball = Prefab("Test/" + field, typeof(BallController), typeof(MeshRenderer));
+				var ball = Prefab("Test/" + field, typeof(BallController), typeof(MeshRenderer), typeof(CircleCollider2D));
 				ball.GetComponent<BallController>().ToRotate = ball;
+				if (field == "WhiteBallPrefab") ball.AddComponent<WhiteBallController>();
 				Set(spawner, field, ball);
 			}
 		}
@@ -485,7 +496,7 @@ namespace Billiards.Tests
 		}
 
 		[Fact]
-		public void ThePoolTutorialCardStartsTheTutorialAtItsFirstStep()
+		public void ThePoolTutorialCardStartsTheTutorialAndATapOnTheBallToPotEndsItsFirstStep()
 		{
 			using (var game = LoggedIn())
 			{
@@ -501,11 +512,21 @@ namespace Billiards.Tests
 				Assert.Equal(8, model.CurrentBallToPot);
 				Assert.Equal(new[] { 0, 8 }, table.GetInstance<PhysicsEngine>().Balls.Where(b => !b.IsUnderTable).Select(b => b.Id));
 
-				// It stops here, in the first step's aim at ball 8: that waits for the ghost ball's 2D cast to hit the ball,
-				// and the engine stand-in's 2D casts find nothing (the second step, potting it, is beyond the physics stand-in too)
-				game.Run(300);
-				Assert.Equal(0, engine.CurrentStepIndex);
 				Assert.Equal(-1, game.Get<AppTutorialModel>().LastFinishedStep);
+
+				// The player taps ball 8 on the table (the pool hands the aim area out): the cue turns to it, the ghost ball
+				// hits it and the first step ends; the second, potting it, begins and the first is saved as done
+				Object.FindObjectOfType<AimingController>().StartAfterPool();
+				Input.mousePosition = table.GetInstance<GameObject>("Main Camera").GetComponent<Camera>().WorldToScreenPoint(Object.FindObjectsOfType<BallController>().Single(b => b.Model.Id == 8).transform.position);
+				Input.MouseButtonsDown.Add(0);
+				game.Run(1);
+				Input.MouseButtonsDown.Clear();
+				Input.MouseButtonsUp.Add(0);
+				game.Run(1);
+				Input.MouseButtonsUp.Clear();
+				Assert.True(game.RunUntil(() => engine.CurrentStepIndex == 1));
+				Assert.Equal(1, model.TutorialStep.Value);
+				Assert.Equal(0, game.Get<AppTutorialModel>().LastFinishedStep);
 			}
 		}
 
