@@ -1,4 +1,5 @@
-global using JSONObject = JSON;
+// Stand-in for the JSONObject library for Unity: a JSON value parsed from text and printed back. The game's files use it
+// under two names: JSON, the class here, and JSONObject, an alias that src/Billiards.csproj declares.
 using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
