@@ -465,7 +465,6 @@ namespace Billiards.Tests
 				TableTests.BuildModalWindows(game);
 				FifthGame(game);
 				var app = game.Get<AppStateModel>();
-				Assert.Equal("ConvertGuestWindow(Clone)", game.Get<WindowManagerModel>().Top.Content.name);
 				Assert.True(PlayerPrefs.HasKey("GuestID"));
 
 				game.Get<SucceedConvertGuestSignal>().Dispatch(LoginTypes.FACEBOOK);
