@@ -19,10 +19,13 @@ using Assets.Scripts.Billiards.Modules.Preloader;
 using Assets.Scripts.Billiards.Modules.Rankings.Services;
 using Assets.Scripts.Billiards.Modules.Rankings.View;
 using Assets.Scripts.Billiards.Modules.Settings;
+using Assets.Scripts.Billiards.Modules.Table.Context;
+using Assets.Scripts.Billiards.Modules.Table.Multiplayer.PlayerAvatar.PlayerInformation;
 using Assets.Scripts.Common.Helpers;
 using Gamedesire.SGS;
 using Gamedesire.SGS.Applogic;
 using Soomla.Profile;
+using strange.extensions.context.impl;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -290,17 +293,15 @@ namespace Billiards.Tests
 		}
 
 		[Fact]
-		public void AnInterruptedMatchIsJoinedAgainOnceWithTheOpponentFromHisProfile()
+		public void AnInterruptedMatchIsJoinedAgainOnceWithTheOpponentFromHisProfileAndPlaysItsGame()
 		{
-			using (var game = Connected())
+			using (var game = TableTests.LoggedIn(CurrentGame(1, "\"opponent_id\":88,\"game_id\":\"pool9\",\"table_id\":1")))
 			{
-				game.Get<ConfigModel>().TableConfigs[GameTypes.Billiard8] = new GameConfigData();
-				game.Get<ConfigModel>().TableConfigs[GameTypes.Billiard8].TableConfigs[2] = new TableConfigData { Cost = 10 };
-				game.Feed("gamestate", "game_state_load", CurrentGame(1, "\"opponent_id\":88,\"game_id\":\"pool8\",\"table_id\":2"));
-				game.Run(5);
+				TableTests.BuildMultiplayerTable(game);
+				TableTests.Prefab("Prefabs/Table/Multiplayer/9Ball/HelpIconNextBall", typeof(Assets.Scripts.Billiards.Modules.Table.Multiplayer.NineBall.HelpIconNextBallController));
 				Assert.Contains("\"user_id\":88", game.Sent("get_player_profile").Single().Json);
 				game.Feed("gamestate", "get_player_profile", "{\"user_id\":88," + SocialTests.PlayerInfo + ",\"social\":{\"social\":{\"nick\":\"Rival\"," +
-					"\"img_url\":\"\",\"country\":\"DE\"}},\"games\":{\"games\":[{\"game_id\":\"pool8\",\"level\":3,\"xp\":250,\"user_achievements\":[]," +
+					"\"img_url\":\"\",\"country\":\"DE\"}},\"games\":{\"games\":[{\"game_id\":\"pool9\",\"level\":3,\"xp\":250,\"user_achievements\":[]," +
 					"\"stats\":{\"games_won\":1,\"games_played\":2,\"tournaments_won\":0,\"tournaments_played\":0,\"daily_won_coins\":0}}]}}");
 
 				var table = game.Get<TableConnectionModel>();
@@ -311,9 +312,18 @@ namespace Billiards.Tests
 				Assert.Equal(250, table.OpponentXp);
 				Assert.Equal(10, table.TableConfig.Cost);
 
-				game.Feed("gamestate", "game_state_load", CurrentGame(1, "\"opponent_id\":88,\"game_id\":\"pool8\",\"table_id\":2"));
-				game.Run(5);
-				Assert.Single(game.Sent("get_player_profile"));
+				game.Run(40);
+				string balls = "\"balls\":[{\"x\":-0.5,\"y\":0,\"on_table\":1},{\"x\":0.5,\"y\":0,\"on_table\":1}]";
+				game.Feed("table", "table_to_player_after_reconnect_data", "{\"player_side\":0," + balls + "}");
+				game.Feed("table", "ball_positions", "{\"game_move_id\":4," + balls + "}");
+				Assert.Equal(AppStates.PLAYING_GAME, game.Get<AppStateModel>().FSM.CurrentState);
+				Assert.Equal(GameTypes.Billiard9, game.Get<AppStateModel>().CurrentGame);
+				var avatar = ((MVCSContext)Object.FindObjectOfType<TableContextView>().context).injectionBinder.GetInstance<PlayerInformationModel>("PlayerAvatarModel");
+				Assert.Equal(2, avatar.Level.Value);
+
+				int asked = game.Sent("get_player_profile").Count;
+				game.Feed("gamestate", "game_state_load", CurrentGame(1, "\"opponent_id\":88,\"game_id\":\"pool9\",\"table_id\":1"));
+				Assert.Equal(asked, game.Sent("get_player_profile").Count);
 			}
 		}
 

@@ -28,8 +28,8 @@ namespace Billiards.Tests
 	public class TableTests
 	{
 		// A returning guest (the tutorial done on this device) logged in and connected (as in StartTests), in the lobby
-		// that game_state_load leads to, with what the preloader and load_config give
-		internal static Game LoggedIn()
+		// that game_state_load (or that state, with the lobby controller) leads to, with what the preloader and load_config give
+		internal static Game LoggedIn(string state = null)
 		{
 			var game = new Game();
 			PlayerPrefs.SetInt("TutorialFinished", 1);
@@ -37,7 +37,8 @@ namespace Billiards.Tests
 			string games = string.Join(",", new[] { "pool8", "pool9", "blackball", "snooker" }.Select(id => "{\"game_id\":\"" + id +
 				"\",\"xp_required\":[0,100,200,400],\"tables\":[" + Config + "],\"cups\":[" + Config.Replace("\"cost\":10", "\"cost\":50") + "]}"));
 			game.Feed("gamestate", "load_config", "{\"payments_items\":[],\"cue_items\":[],\"scratch_rewards\":[],\"games\":[" + games + "]}");
-			game.Feed("gamestate", "game_state_load", "{" + SocialTests.PlayerInfo + "}");
+			if (state != null) SocialTests.Add<Assets.Scripts.Billiards.Modules.Lobby.LobbyController>(game, "Lobby");
+			game.Feed("gamestate", "game_state_load", state ?? "{" + SocialTests.PlayerInfo + "}");
 			Assert.True(game.RunUntil(() => game.Get<AppStateModel>().FSM.CurrentState == AppStates.GAME_SELECT));
 			game.Get<SoundSystem>().Init();
 			game.Get<ShopModel>().cueShopItemsModel.Add(new ShopCueItemVO { Id = "CUE_1" });

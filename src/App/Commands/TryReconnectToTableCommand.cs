@@ -32,10 +32,6 @@ namespace Assets.Scripts.Billiards.App.Commands
 
         public override void Execute()
         {
-            AppStateModel.CurrentGame = Data.GameType;
-            AppStateModel.RealGameType = GameTypesHelper.ConvertToRealGameType(Data.GameType);
-            AppStateModel.CurrentStake = Data.TableId;
-
             LoadedPlayerProfileSignal.AddListener(OnOpponentProfileLoaded);
             PlayerService.LoadPlayerProfile(Data.OpponentId);
             Retain();
@@ -44,6 +40,9 @@ namespace Assets.Scripts.Billiards.App.Commands
         private void OnOpponentProfileLoaded(PlayerProfileModel opponent)
         {
             LoadedPlayerProfileSignal.RemoveListener(OnOpponentProfileLoaded);
+            AppStateModel.CurrentGame = Data.GameType;
+            AppStateModel.RealGameType = GameTypesHelper.ConvertToRealGameType(Data.GameType);
+            AppStateModel.CurrentStake = Data.TableId;
 
             TableConnectionModel.OpponentUserID = Data.OpponentId;
             TableConnectionModel.Location = Data.LocationId;
