@@ -346,7 +346,7 @@ namespace Billiards.Tests
 		}
 
 		[Fact]
-		public void ALostGamestateConnectionShowsReconnectingAndClosesItAndReloadsTheStateWhenBack()
+		public void ALostGamestateConnectionShowsReconnectingAndClosesItAloneAndReloadsTheStateWhenBack()
 		{
 			using (var game = TableTests.LoggedIn())
 			{
@@ -356,12 +356,14 @@ namespace Billiards.Tests
 				game.Run(3);
 				Assert.Equal(new[] { "IDS_RECONNECTING" }, TableTests.Texts(game));
 				Assert.True(game.Get<LogicConnectionStatusModel>().IsReconnecting);
+				game.Feed("gamestate", "accept_invite", "{\"error\":\"expired\"}");
 
 				SocialClientWrapper.FeedReconnectionSuccess("gamestate", "Reconnected");
 				game.Run(3);
 				Assert.Equal(2, game.Sent("game_state_load").Count);
 				Assert.False(game.Get<LogicConnectionStatusModel>().ReconnectionNotificationActive);
-				Assert.Equal(0, game.Get<WindowManagerModel>().Count);
+				Assert.Equal(new[] { "IDS_CHALLANGE_UNSUCCESSFUL", "IDS_OK" }, TableTests.Texts(game));
+				Assert.Equal(1, game.Get<WindowManagerModel>().Count);
 				Assert.Equal(AppStates.GAME_MODE_SELECT, app.FSM.CurrentState);
 				Assert.Single(game.Sent("find_game_exit"));
 			}

@@ -28,6 +28,16 @@ namespace Assets.Scripts.Billiards.App.WindowManager
 			return top;
 		}
 
+		public WindowContentVO Find(System.Predicate<WindowContentVO> match)
+		{
+			return windows.Find(match);
+		}
+
+		public void Remove(WindowContentVO window)
+		{
+			windows.Remove(window);
+		}
+
 		public Window GetCurrentWindow()
 		{
 			return Count == 0 ? Window.NONE : Top.WindowType;

@@ -1,3 +1,5 @@
+using System.Linq;
+using Assets.Scripts.Billiards.App.Components;
 using Assets.Scripts.Billiards.App.Models;
 using Assets.Scripts.Billiards.App.Services.Player;
 using Assets.Scripts.Billiards.App.WindowManager;
@@ -16,6 +18,8 @@ namespace Assets.Scripts.Billiards.App.Commands.Logic
         public ScratchModel ScratchModel { get; set; }
         [Inject]
         public CloseTopWindowSignal CloseTopWindowSignal { get; set; }
+        [Inject]
+        public WindowManagerModel WindowManagerModel { get; set; }
 
         protected override void OnGamestateConnectorAction()
         {
@@ -46,7 +50,14 @@ namespace Assets.Scripts.Billiards.App.Commands.Logic
                 && LogicConnectionStatusModel.ReconnectionNotificationActive)
             {
                 LogicConnectionStatusModel.ReconnectionNotificationActive = false;
-                CloseTopWindowSignal.Dispatch();
+                var reconnecting = WindowManagerModel.Find(w => w.Content.GetComponentsInChildren<VocabularyTextSetter>().Any(t => t.IDS == "IDS_RECONNECTING"));
+                if (reconnecting == WindowManagerModel.Top)
+                    CloseTopWindowSignal.Dispatch();
+                else if (reconnecting != null)
+                {
+                    WindowManagerModel.Remove(reconnecting);
+                    CloseTopWindowCommand.Remove(reconnecting);
+                }
             }
         }
 
