@@ -237,6 +237,7 @@ namespace strange.extensions.injector.impl
 				else ((FieldInfo) s.member).SetValue(target, v);
 			}
 			foreach (MethodInfo m in PostConstructs(t)) m.Invoke(target, BindingFlags.DoNotWrapExceptions, null, null, null);
+			if (target is strange.extensions.mediation.impl.View) ((strange.extensions.mediation.impl.View) target).injected = true;
 			return target;
 		}
 

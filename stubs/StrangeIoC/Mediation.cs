@@ -1,7 +1,8 @@
 // Stand-in for StrangeIoC: views, mediators and the mediation binder. A View registers with a context on Awake,
 // or else on Start: the nearest ContextView up its parents (itself included) whose context is set, or else
-// Context.firstContext (on Start). The context injects the view, then adds, injects (the view by its type) and
-// registers each Mediator bound to the view's type; when the view is destroyed the mediators get OnRemove.
+// Context.firstContext (on Start). The context injects the view (unless it was injected already), then adds,
+// injects (the view by its type) and registers each Mediator bound to the view's type; when the view is
+// destroyed the mediators get OnRemove.
 using System;
 using System.Collections.Generic;
 using strange.extensions.context.impl;
@@ -31,6 +32,7 @@ namespace strange.extensions.mediation.impl
 		Context registeredContext;
 
 		public bool registeredWithContext { get; set; }
+		internal bool injected;
 
 		protected virtual void Awake()
 		{
@@ -99,7 +101,7 @@ namespace strange.extensions.mediation.impl
 		internal void Register(View view)
 		{
 			Injector injector = (Injector) injectionBinder.injector;
-			injector.Inject(view);
+			if (!view.injected) injector.Inject(view);
 			MediationBinding b;
 			if (!bindings.TryGetValue(view.GetType(), out b)) return;
 			var byType = new Dictionary<Type, object> { { view.GetType(), view } };

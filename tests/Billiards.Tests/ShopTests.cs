@@ -17,6 +17,7 @@ using Assets.Scripts.Billiards.Modules.Shop.BaseShop;
 using Assets.Scripts.Billiards.Modules.Shop.Common;
 using Assets.Scripts.Billiards.Modules.Shop.Container;
 using Assets.Scripts.Billiards.Modules.Shop.CueShop;
+using Assets.Scripts.Billiards.Modules.Shop.Lobby;
 using Assets.Scripts.Billiards.Modules.Shop.Models;
 using Assets.Scripts.Billiards.Modules.Shop.PowerUps;
 using Assets.Scripts.Billiards.Modules.Shop.ValueObjects;
@@ -109,7 +110,8 @@ namespace Billiards.Tests
 			TableTests.Set(scene.AddComponent<ShopContainer>(), "temporaryShops", new List<ShopContainerDefinition> {
 				Tab(ShopType.GALSARO, GalsaroItem(), typeof(GalsaroShopItemsList)),
 				Tab(ShopType.POWER_UP, PowerUpItem(), typeof(PowerUpsItemsList)),
-				Tab(ShopType.CUE, CueCard(), typeof(CueShopList), typeof(SpriteInputHandler), typeof(VerticalSpriteShopItemScaler), typeof(BoxCollider2D)) });
+				Tab(ShopType.CUE, CueCard(), typeof(CueShopList), typeof(SpriteInputHandler), typeof(VerticalSpriteShopItemScaler), typeof(BoxCollider2D)),
+				new ShopContainerDefinition { shopType = ShopType.LOBBY, shop = LobbyTab() } });
 			game.Context.injectionBinder.Bind<GameObject>().ToValue(scene).ToName("ShopScene");
 			game.Run(1);
 			scene.SetActive(false);
@@ -122,6 +124,22 @@ namespace Billiards.Tests
 			TableTests.Set(list.GetComponent(components[0]), "ItemPrefabNarrow", item);
 			TableTests.Set(list.GetComponent(components[0]), "ItemPrefabWide", item);
 			return new ShopContainerDefinition { shopType = type, shop = list };
+		}
+
+		// The shop's lobby tab: its two rows, and the button prefab that it makes one of for each shop
+		static GameObject LobbyTab()
+		{
+			var tab = TableTests.Prefab("Test/Shop/LOBBY", typeof(ShopLobby));
+			var button = TableTests.Prefab("Test/Shop/LobbyButton", typeof(Button), typeof(Image), typeof(OnTouchScalerController), typeof(ShopLobbyButton));
+			var view = button.GetComponent<ShopLobbyButton>();
+			view.label = TableTests.Part(button, "Label", typeof(Text), typeof(VocabularyTextSetter)).GetComponent<VocabularyTextSetter>();
+			view.comingSoonLabel = TableTests.Part(button, "ComingSoon");
+			TableTests.Set(view, "image", button.GetComponent<Image>());
+			var lobby = tab.GetComponent<ShopLobby>();
+			lobby.shopLobbyButton = button;
+			lobby.UpperRow = TableTests.Part(tab, "UpperRow");
+			lobby.BottomRow = TableTests.Part(tab, "BottomRow");
+			return tab;
 		}
 
 		// A galsaro item: the offer and price texts, the icons and its buy button
@@ -204,6 +222,23 @@ namespace Billiards.Tests
 				Assert.Equal(new[] { "2", "1" }, Object.FindObjectOfType<GalsaroShopItemsList>().items.Keys);
 				Assert.Equal(3000u, game.Get<ShopModel>().galsaroShopItemsModel.Get("2").Quantity);
 				Assert.Equal(new[] { 0d, 1000d, 5000d }, game.Get<ShopModel>().cueShopItemsModel.ShopItems.Select(c => c.Price));
+			}
+		}
+
+		[Fact]
+		public void TheShopsLobbyTabOpensFromTheTopBarAndItsButtonsOpenTheirShops()
+		{
+			using (var game = Connected())
+			{
+				BuildShopScene(game);
+				OpenShop(game, ShopType.LOBBY);
+				Assert.Equal(Window.SHOP, game.Get<WindowManagerModel>().CurrentActiveWindow());
+				var buttons = Object.FindObjectOfType<ShopLobby>().buttons;
+				Assert.Equal(5, buttons.Count);
+
+				buttons[ShopType.POWER_UP].GetComponent<Button>().onClick.Invoke();
+				game.Run(60);
+				Assert.NotNull(Object.FindObjectOfType<PowerUpsItemsList>());
 			}
 		}
 

@@ -2,12 +2,15 @@ using System.Linq;
 using Assets.Scripts.Billiards.Modules;
 using strange.extensions.injector.api;
 using strange.extensions.injector.impl;
+using strange.extensions.mediation.impl;
 using UnityEngine;
 
 namespace Assets.Scripts.Common.Helpers
 {
 	public static class GameObjectHelper
 	{
+		static readonly System.Runtime.CompilerServices.ConditionalWeakTable<MonoBehaviour, object> injectedViews = new System.Runtime.CompilerServices.ConditionalWeakTable<MonoBehaviour, object>();
+
 		public static GameObject InstantiateWithSubPrefabs(GameObject prefab, IInjector injector)
 		{
 			var instance = Object.Instantiate(prefab);
@@ -19,8 +22,11 @@ namespace Assets.Scripts.Common.Helpers
 		{
 			foreach (var component in root.GetComponentsInChildren<MonoBehaviour>(true))
 			{
-				// a view that takes what its scene binds afterwards (BindInstances) gets it when it joins its context
-				try { injector.Inject(component, false); } catch (InjectionException) { }
+				// a view that takes what its scene binds afterwards (BindInstances) gets it when it joins its context;
+				// a view is injected once (here or when it joins)
+				if (component is View && (((View)component).registeredWithContext || injectedViews.TryGetValue(component, out _))) continue;
+				try { injector.Inject(component, false); } catch (InjectionException) { continue; }
+				if (component is View) injectedViews.Add(component, null);
 			}
 			foreach (var spawner in root.GetComponentsInChildren<PrefabSpawner>(true))
 			{
