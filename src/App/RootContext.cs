@@ -212,7 +212,7 @@ namespace Assets.Scripts.Billiards.App
 			injectionBinder.Bind<MatchingProgressSignal>().ToSingleton();
 			injectionBinder.Bind<ParseABTestSignal>().ToSingleton();
 			injectionBinder.Bind<StartSessionSignal>().ToSingleton();
-			injectionBinder.Bind<TournamentProgressSignal>().ToSingleton();
+			injectionBinder.Bind<TournamentProgressSignal>().ToSingleton().CrossContext();
 			injectionBinder.Bind<AppOpenedFromNotificationSignal>().ToSingleton();
 			injectionBinder.Bind<SuitcaseClickedSignal>().ToSingleton();
 			injectionBinder.Bind<FeaturesParsedSignal>().ToSingleton();

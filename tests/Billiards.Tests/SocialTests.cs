@@ -132,7 +132,7 @@ namespace Billiards.Tests
 		static AppStateModel ToCup(Game game)
 		{
 			((GameObject)Resources.Load("Prefabs/Lobby/Cup/CupConnector")).AddComponent<CupConnectionController>();
-			TableTests.Prefab("Prefabs/Table/Multiplayer/ResultsScreen/ResultsScreen", typeof(BackToCupButton));
+			TableTests.Prefab("Prefabs/Table/Multiplayer/ResultsScreen/ResultsScreen", typeof(BackToCupButton), typeof(Assets.Scripts.Billiards.Modules.Lobby.Cup.Controllers.CupResultsScreenController));
 			TableTests.BuildMultiplayerTable(game);
 			var app = LobbyTests.ToStakes(game, GameTypes.Billiard8, "CupCard");
 			LobbyTests.Click("StakeCard(Clone)");
