@@ -207,17 +207,20 @@ namespace Billiards.Tests
 		}
 
 		[Fact]
-		public void ALoginIsReportedToAnalyticsAndItsABTestGroupsAreKept()
+		public void ALoginIsReportedToAnalyticsWithThePlayersLoadedStateAndItsABTestGroupsAreKept()
 		{
 			string login = Game.GuestLogin.Replace("}", ",\"analytics\":\"[{\\\"test_name\\\":\\\"buy_cue_confirm_window\\\",\\\"test_group\\\":\\\"B\\\"}]\"}");
 			using (var web = new WebSite(url => url.StartsWith("/guest/") ? login : null))
 			using (var game = new Game())
 			{
 				game.ClickLogin<GuestLoginButton>();
+				Assert.True(game.RunUntil(() => game.Sent("game_state_load").Any()));
+				game.Feed("gamestate", "game_state_load", "{" + SocialTests.PlayerInfo + "}");
 				Assert.True(game.RunUntil(() => web.Events().Count == 3));
 				var events = web.Events().ToDictionary(e => e["Event_name"].str);
 				Assert.Equal(new[] { "ab_test_groups", "login_status", "player_entered" }, events.Keys.OrderBy(k => k));
 				Assert.Equal("attempt", events["login_status"]["Login_status"].str);
+				Assert.Equal(900, events["player_entered"]["GC_state"].n);
 				Assert.Contains("buy_cue_confirm_window", events["ab_test_groups"]["AB_test_data"].str);
 				Assert.Equal("B", game.Get<Assets.Scripts.Billiards.App.Analytics.Model.ABTestModel>().GetGroup("buy_cue_confirm_window"));
 			}

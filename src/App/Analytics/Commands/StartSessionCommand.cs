@@ -1,11 +1,12 @@
 using Assets.Scripts.Billiards.App.Analytics.Event;
 using Assets.Scripts.Billiards.App.Analytics.Service;
+using Assets.Scripts.Billiards.App.Helpers;
 using Assets.Scripts.Billiards.App.Models.PlayerModels;
 using strange.extensions.command.impl;
 
 namespace Assets.Scripts.Billiards.App.Analytics.Commands
 {
-    // Sends the player-entered event once the session is connected to the game server
+    // Sends the player-entered event once the session is connected to the game server and its game state has loaded
     public class StartSessionCommand : Command
     {
         [Inject]
@@ -17,9 +18,17 @@ namespace Assets.Scripts.Billiards.App.Analytics.Commands
         [Inject]
         public PlayerGamestateModel PlayerGamestateModel { get; set; }
 
+        [Inject]
+        public GameStateResultSignal GameStateResultSignal { get; set; }
+
         public override void Execute()
         {
-            AnalyticsService.SendEvent(AnalyticsEvents.PreparePlayerEnteredEvent(PlayerGamestateModel));
+            Retain();
+            GameStateResultSignal.AddOnce(state =>
+            {
+                AnalyticsService.SendEvent(AnalyticsEvents.PreparePlayerEnteredEvent(PlayerGamestateModel));
+                Release();
+            });
         }
     }
 }
