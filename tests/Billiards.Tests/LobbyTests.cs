@@ -118,6 +118,22 @@ namespace Billiards.Tests
 		}
 
 		[Fact]
+		public void ShortOfGalsaroForACupStakeTheQuickOfferShowsThoughTheQuickTableOfThatStakeIsAffordable()
+		{
+			using (var game = TableTests.LoggedIn())
+			{
+				TableTests.BuildModalWindows(game);
+				ShopTests.BuildShopScene(game);
+				game.Get<PlayerGamestateModel>().PlayerInventoryModel.Galsaro.Value = 20; // the cup costs 50, the table 10
+				var app = ToStakes(game, GameTypes.Billiard8, "CupCard");
+				Click("StakeCard(Clone)");
+				Assert.Equal(AppStates.CUP_TABLE_SELECT, app.FSM.CurrentState);
+				Assert.Empty(game.Sent("subscribe_to_tournament_req"));
+				Assert.Equal(Window.SHOP, game.Get<WindowManagerModel>().CurrentActiveWindow());
+			}
+		}
+
+		[Fact]
 		public void AQuickMatchAsksForAnOpponentAndJoinsTheTableTheServerFinds()
 		{
 			using (var game = TableTests.LoggedIn())

@@ -107,11 +107,11 @@ namespace Billiards.Tests
 				Assert.Equal("Rival", table.OpponentNick);
 				Assert.Equal(MatchTypes.Tournament, table.MatchType);
 				Assert.Equal(18, table.TableConfig.Prize);
-				// the cup's progress goes to analytics, at the stake of its table config
+				// the cup's progress goes to analytics, at the cost of its cup config
 				var cupEvents = () => web.Events().Where(e => e["Tournament_progress"] != null).ToList();
 				Assert.True(game.RunUntil(() => cupEvents().Count == 2));
 				Assert.Equal(new[] { "signed_in", "started" }, cupEvents().Select(e => e["Tournament_progress"].str).OrderBy(p => p));
-				Assert.All(cupEvents(), e => Assert.Equal(10, e["Stake"].n));
+				Assert.All(cupEvents(), e => Assert.Equal(50, e["Stake"].n));
 
 				game.Run(40);
 				game.Feed("table", "ball_positions", "{\"game_move_id\":1,\"balls\":[{\"x\":0,\"y\":0,\"on_table\":1}]}");

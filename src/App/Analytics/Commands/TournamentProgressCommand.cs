@@ -6,7 +6,7 @@ using strange.extensions.command.impl;
 
 namespace Assets.Scripts.Billiards.App.Analytics.Commands
 {
-    // Sends the progress of the player's cup, at the stake of the table config that CupService gives its matches
+    // Sends the progress of the player's cup, at the cost of its cup config
     public class TournamentProgressCommand : Command
     {
         [Inject]
@@ -27,7 +27,7 @@ namespace Assets.Scripts.Billiards.App.Analytics.Commands
         public override void Execute()
         {
             GameTypes game = AppStateModel.CurrentGame.Value;
-            int stake = ConfigModel.TableConfigs[game].TableConfigs[AppStateModel.CurrentStake].Cost;
+            int stake = ConfigModel.CupConfigs[game].TableConfigs[AppStateModel.CurrentStake].Cost;
 
             AnalyticsService.SendEvent(AnalyticsEvents.PrepareTournamentStatusEvent(TournamentProgress, stake, game));
         }

@@ -40,7 +40,8 @@ namespace Assets.Scripts.Billiards.Modules.Lobby.Card.Initializers
 
         private void ChooseStake()
         {
-            var cost = ConfigModel.TableConfigs[AppStateModel.CurrentGame.Value].TableConfigs[stake].Cost;
+            var configs = AppStateModel.FSM.CurrentState == AppStates.CUP_TABLE_SELECT ? ConfigModel.CupConfigs : ConfigModel.TableConfigs;
+            var cost = configs[AppStateModel.CurrentGame.Value].TableConfigs[stake].Cost;
             NotifiableValue<long> ownedGalsaro = PlayerGamestateModel.PlayerInventoryModel.Galsaro;
 
             if (ownedGalsaro < cost)
