@@ -338,7 +338,7 @@ namespace Billiards.Tests
 		}
 
 		[Fact]
-		public void TheFeedbackWindowSendsByMailAndHidesTheFeedbackEntryWhileOpen()
+		public void TheFeedbackWindowSendsByMailAndHidesTheFeedbackEntryWhileOpenHoweverItCloses()
 		{
 			using (var game = new Game())
 			{
@@ -353,6 +353,13 @@ namespace Billiards.Tests
 
 				TableTests.Answer(game, "IDS_SEND");
 				Assert.Equal("mailto:feedback@billiards.example?subject=SUGGESTIONS", Application.OpenedURLs.Single());
+				Assert.Equal(0, game.Get<WindowManagerModel>().Count);
+				Assert.True(entry.gameObject.activeSelf);
+
+				Add<AndroidBackButtonController>(game, "Back");
+				entry.OnClick();
+				game.Run(2);
+				TableTests.Back(game);
 				Assert.Equal(0, game.Get<WindowManagerModel>().Count);
 				Assert.True(entry.gameObject.activeSelf);
 			}

@@ -7,7 +7,7 @@ using UnityEngine;
 
 namespace Assets.Scripts.Billiards.Modules.FeedbackWindow
 {
-    // The feedback window: sending leads to the device's mail; either button closes it
+    // The feedback window: sending leads to the device's mail; either button closes it, as the back key does
     public class OpenFeedbackWindowCommand : Command
     {
         [Inject]
@@ -24,19 +24,21 @@ namespace Assets.Scripts.Billiards.Modules.FeedbackWindow
 
         public override void Execute()
         {
-            GameObject cancelButton = ButtonFactory.GetButtonWithText(ModalButtonOption.RED, "IDS_CANCEL", FeedbackWindowClosedSignal.Dispatch);
+            GameObject cancelButton = ButtonFactory.GetButtonWithText(ModalButtonOption.BLUE, "IDS_CANCEL", () => { });
             GameObject sendButton = ButtonFactory.GetButtonWithText(ModalButtonOption.GREEN, "IDS_SEND", OnSend);
 
             var title = new TitleTextDialogWindowElement("IDS_FEEDBACK");
             var buttons = new AnswerButtonsDialogWindowElement(cancelButton, sendButton);
 
-            ModalWindowConstructor.CreateModalWindow(Window.MODAL, title, null, buttons);
+            var closing = new GameObject("Closing").AddComponent<FeedbackWindowClosing>();
+            closing.Closed = FeedbackWindowClosedSignal.Dispatch;
+
+            ModalWindowConstructor.CreateModalWindow(Window.MODAL, title, null, buttons, closing.gameObject);
             FeedbackWindowOpenedSignal.Dispatch();
         }
 
         private void OnSend()
         {
-            FeedbackWindowClosedSignal.Dispatch();
             SendFeedbackEmailSignal.Dispatch(FeedbackType.SUGGESTIONS);
         }
     }
