@@ -34,7 +34,8 @@ namespace UnityEngine
 			{
 				content.Headers.TryAddWithoutValidation("Content-Type", "application/x-www-form-urlencoded");
 			}
-			Task.Run(() => Send(Address(url), content));
+			string address = Address(url); // where the web base points as the request is made
+			Task.Run(() => Send(address, content));
 		}
 
 		static string Address(string url)
