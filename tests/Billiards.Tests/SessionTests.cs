@@ -19,10 +19,13 @@ using Assets.Scripts.Billiards.Modules.Preloader;
 using Assets.Scripts.Billiards.Modules.Rankings.Services;
 using Assets.Scripts.Billiards.Modules.Rankings.View;
 using Assets.Scripts.Billiards.Modules.Settings;
+using Assets.Scripts.Billiards.Modules.Table.Context;
+using Assets.Scripts.Billiards.Modules.Table.Multiplayer.PlayerAvatar.PlayerInformation;
 using Assets.Scripts.Common.Helpers;
 using Gamedesire.SGS;
 using Gamedesire.SGS.Applogic;
 using Soomla.Profile;
+using strange.extensions.context.impl;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -204,17 +207,20 @@ namespace Billiards.Tests
 		}
 
 		[Fact]
-		public void ALoginIsReportedToAnalyticsAndItsABTestGroupsAreKept()
+		public void ALoginIsReportedToAnalyticsWithThePlayersLoadedStateAndItsABTestGroupsAreKept()
 		{
 			string login = Game.GuestLogin.Replace("}", ",\"analytics\":\"[{\\\"test_name\\\":\\\"buy_cue_confirm_window\\\",\\\"test_group\\\":\\\"B\\\"}]\"}");
 			using (var web = new WebSite(url => url.StartsWith("/guest/") ? login : null))
 			using (var game = new Game())
 			{
 				game.ClickLogin<GuestLoginButton>();
+				Assert.True(game.RunUntil(() => game.Sent("game_state_load").Any()));
+				game.Feed("gamestate", "game_state_load", "{" + SocialTests.PlayerInfo + "}");
 				Assert.True(game.RunUntil(() => web.Events().Count == 3));
 				var events = web.Events().ToDictionary(e => e["Event_name"].str);
 				Assert.Equal(new[] { "ab_test_groups", "login_status", "player_entered" }, events.Keys.OrderBy(k => k));
 				Assert.Equal("attempt", events["login_status"]["Login_status"].str);
+				Assert.Equal(900, events["player_entered"]["GC_state"].n);
 				Assert.Contains("buy_cue_confirm_window", events["ab_test_groups"]["AB_test_data"].str);
 				Assert.Equal("B", game.Get<Assets.Scripts.Billiards.App.Analytics.Model.ABTestModel>().GetGroup("buy_cue_confirm_window"));
 			}
@@ -291,17 +297,15 @@ namespace Billiards.Tests
 		}
 
 		[Fact]
-		public void AnInterruptedMatchIsJoinedAgainOnceWithTheOpponentFromHisProfile()
+		public void AnInterruptedMatchIsJoinedAgainOnceWithTheOpponentFromHisProfileAndPlaysItsGame()
 		{
-			using (var game = Connected())
+			using (var game = TableTests.LoggedIn(CurrentGame(1, "\"opponent_id\":88,\"game_id\":\"pool9\",\"table_id\":1")))
 			{
-				game.Get<ConfigModel>().TableConfigs[GameTypes.Billiard8] = new GameConfigData();
-				game.Get<ConfigModel>().TableConfigs[GameTypes.Billiard8].TableConfigs[2] = new TableConfigData { Cost = 10 };
-				game.Feed("gamestate", "game_state_load", CurrentGame(1, "\"opponent_id\":88,\"game_id\":\"pool8\",\"table_id\":2"));
-				game.Run(5);
+				TableTests.BuildMultiplayerTable(game);
+				TableTests.Prefab("Prefabs/Table/Multiplayer/9Ball/HelpIconNextBall", typeof(Assets.Scripts.Billiards.Modules.Table.Multiplayer.NineBall.HelpIconNextBallController));
 				Assert.Contains("\"user_id\":88", game.Sent("get_player_profile").Single().Json);
 				game.Feed("gamestate", "get_player_profile", "{\"user_id\":88," + SocialTests.PlayerInfo + ",\"social\":{\"social\":{\"nick\":\"Rival\"," +
-					"\"img_url\":\"\",\"country\":\"DE\"}},\"games\":{\"games\":[{\"game_id\":\"pool8\",\"level\":3,\"xp\":250,\"user_achievements\":[]," +
+					"\"img_url\":\"\",\"country\":\"DE\"}},\"games\":{\"games\":[{\"game_id\":\"pool9\",\"level\":3,\"xp\":250,\"user_achievements\":[]," +
 					"\"stats\":{\"games_won\":1,\"games_played\":2,\"tournaments_won\":0,\"tournaments_played\":0,\"daily_won_coins\":0}}]}}");
 
 				var table = game.Get<TableConnectionModel>();
@@ -312,9 +316,18 @@ namespace Billiards.Tests
 				Assert.Equal(250, table.OpponentXp);
 				Assert.Equal(10, table.TableConfig.Cost);
 
-				game.Feed("gamestate", "game_state_load", CurrentGame(1, "\"opponent_id\":88,\"game_id\":\"pool8\",\"table_id\":2"));
-				game.Run(5);
-				Assert.Single(game.Sent("get_player_profile"));
+				game.Run(40);
+				string balls = "\"balls\":[{\"x\":-0.5,\"y\":0,\"on_table\":1},{\"x\":0.5,\"y\":0,\"on_table\":1}]";
+				game.Feed("table", "table_to_player_after_reconnect_data", "{\"player_side\":0," + balls + "}");
+				game.Feed("table", "ball_positions", "{\"game_move_id\":4," + balls + "}");
+				Assert.Equal(AppStates.PLAYING_GAME, game.Get<AppStateModel>().FSM.CurrentState);
+				Assert.Equal(GameTypes.Billiard9, game.Get<AppStateModel>().CurrentGame);
+				var avatar = ((MVCSContext)Object.FindObjectOfType<TableContextView>().context).injectionBinder.GetInstance<PlayerInformationModel>("PlayerAvatarModel");
+				Assert.Equal(2, avatar.Level.Value);
+
+				int asked = game.Sent("get_player_profile").Count;
+				game.Feed("gamestate", "game_state_load", CurrentGame(1, "\"opponent_id\":88,\"game_id\":\"pool9\",\"table_id\":1"));
+				Assert.Equal(asked, game.Sent("get_player_profile").Count);
 			}
 		}
 
@@ -337,7 +350,7 @@ namespace Billiards.Tests
 		}
 
 		[Fact]
-		public void ALostGamestateConnectionShowsReconnectingAndClosesItAndReloadsTheStateWhenBack()
+		public void ALostGamestateConnectionShowsReconnectingAndClosesItAloneAndReloadsTheStateWhenBack()
 		{
 			using (var game = TableTests.LoggedIn())
 			{
@@ -347,12 +360,14 @@ namespace Billiards.Tests
 				game.Run(3);
 				Assert.Equal(new[] { "IDS_RECONNECTING" }, TableTests.Texts(game));
 				Assert.True(game.Get<LogicConnectionStatusModel>().IsReconnecting);
+				game.Feed("gamestate", "accept_invite", "{\"error\":\"expired\"}");
 
 				SocialClientWrapper.FeedReconnectionSuccess("gamestate", "Reconnected");
 				game.Run(3);
 				Assert.Equal(2, game.Sent("game_state_load").Count);
 				Assert.False(game.Get<LogicConnectionStatusModel>().ReconnectionNotificationActive);
-				Assert.Equal(0, game.Get<WindowManagerModel>().Count);
+				Assert.Equal(new[] { "IDS_CHALLANGE_UNSUCCESSFUL", "IDS_OK" }, TableTests.Texts(game));
+				Assert.Equal(1, game.Get<WindowManagerModel>().Count);
 				Assert.Equal(AppStates.GAME_MODE_SELECT, app.FSM.CurrentState);
 				Assert.Single(game.Sent("find_game_exit"));
 			}

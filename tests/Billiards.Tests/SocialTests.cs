@@ -107,11 +107,11 @@ namespace Billiards.Tests
 				Assert.Equal("Rival", table.OpponentNick);
 				Assert.Equal(MatchTypes.Tournament, table.MatchType);
 				Assert.Equal(18, table.TableConfig.Prize);
-				// the cup's progress goes to analytics, at the stake of its table config
+				// the cup's progress goes to analytics, at the cost of its cup config
 				Assert.True(game.RunUntil(() => web.Events().Count(e => e["Tournament_progress"] != null) == 2));
 				var cupEvents = web.Events().Where(e => e["Tournament_progress"] != null).ToList();
 				Assert.Equal(new[] { "signed_in", "started" }, cupEvents.Select(e => e["Tournament_progress"].str).OrderBy(p => p));
-				Assert.All(cupEvents, e => Assert.Equal(10, e["Stake"].n));
+				Assert.All(cupEvents, e => Assert.Equal(50, e["Stake"].n));
 
 				// the semi-final is won, the player goes back to the cup, and the final is played at a new table
 				game.Run(40);
@@ -149,7 +149,7 @@ namespace Billiards.Tests
 		static AppStateModel ToCup(Game game)
 		{
 			((GameObject)Resources.Load("Prefabs/Lobby/Cup/CupConnector")).AddComponent<CupConnectionController>();
-			TableTests.Prefab("Prefabs/Table/Multiplayer/ResultsScreen/ResultsScreen", typeof(BackToCupButton));
+			TableTests.Prefab("Prefabs/Table/Multiplayer/ResultsScreen/ResultsScreen", typeof(BackToCupButton), typeof(Assets.Scripts.Billiards.Modules.Lobby.Cup.Controllers.CupResultsScreenController));
 			TableTests.BuildMultiplayerTable(game);
 			var app = LobbyTests.ToStakes(game, GameTypes.Billiard8, "CupCard");
 			LobbyTests.Click("StakeCard(Clone)");
@@ -358,7 +358,7 @@ namespace Billiards.Tests
 		}
 
 		[Fact]
-		public void TheFeedbackWindowSendsByMailAndHidesTheFeedbackEntryWhileOpen()
+		public void TheFeedbackWindowSendsByMailAndHidesTheFeedbackEntryWhileOpenHoweverItCloses()
 		{
 			using (var game = new Game())
 			{
@@ -373,6 +373,13 @@ namespace Billiards.Tests
 
 				TableTests.Answer(game, "IDS_SEND");
 				Assert.Equal("mailto:feedback@billiards.example?subject=SUGGESTIONS", Application.OpenedURLs.Single());
+				Assert.Equal(0, game.Get<WindowManagerModel>().Count);
+				Assert.True(entry.gameObject.activeSelf);
+
+				Add<AndroidBackButtonController>(game, "Back");
+				entry.OnClick();
+				game.Run(2);
+				TableTests.Back(game);
 				Assert.Equal(0, game.Get<WindowManagerModel>().Count);
 				Assert.True(entry.gameObject.activeSelf);
 			}
