@@ -302,7 +302,6 @@ namespace Billiards.Tests
 			using (var game = TableTests.LoggedIn(CurrentGame(1, "\"opponent_id\":88,\"game_id\":\"pool9\",\"table_id\":1")))
 			{
 				TableTests.BuildMultiplayerTable(game);
-				TableTests.Prefab("Prefabs/Table/Multiplayer/9Ball/HelpIconNextBall", typeof(Assets.Scripts.Billiards.Modules.Table.Multiplayer.NineBall.HelpIconNextBallController));
 				Assert.Contains("\"user_id\":88", game.Sent("get_player_profile").Single().Json);
 				game.Feed("gamestate", "get_player_profile", "{\"user_id\":88," + SocialTests.PlayerInfo + ",\"social\":{\"social\":{\"nick\":\"Rival\"," +
 					"\"img_url\":\"\",\"country\":\"DE\"}},\"games\":{\"games\":[{\"game_id\":\"pool9\",\"level\":3,\"xp\":250,\"user_achievements\":[]," +

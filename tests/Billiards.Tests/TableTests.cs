@@ -109,6 +109,7 @@ namespace Billiards.Tests
 			pool.transform.SetParent(game.Boot.transform);
 			GameObjectHelper.BindInstances(pool);
 			Prefab("Prefabs/Table/Shared/PulsingBallHighlight", typeof(PulsingBallHighlightController));
+			Prefab("Prefabs/Table/Multiplayer/9Ball/HelpIconNextBall", typeof(Assets.Scripts.Billiards.Modules.Table.Multiplayer.NineBall.HelpIconNextBallController));
 			Prefab("Prefabs/Table/Tutorial/RadialWave", typeof(Assets.Scripts.Billiards.Modules.Tutorial.RadialWave));
 			var scene = Prefab(path, typeof(AnimationBetweenScene), typeof(SharedTableController), typeof(SimulationUpdater));
 			Cue(scene, "Cue");
@@ -508,7 +509,6 @@ namespace Billiards.Tests
 			using (var game = LoggedIn())
 			{
 				int sent = Gamedesire.SGS.SocialClientWrapper.Sent.Count;
-				Prefab("Prefabs/Table/Multiplayer/9Ball/HelpIconNextBall", typeof(Assets.Scripts.Billiards.Modules.Table.Multiplayer.NineBall.HelpIconNextBallController));
 				var table = OpenTable(game, "Prefabs/Table/SinglePlayer/SinglePlayerTableConnection", TypeOfGame.SINGLE_PLAYER, GameTypes.Billiard9, "PracticeCard");
 				var input = table.GetInstance<InputEnabledModel>();
 				Assert.Equal(10, table.GetInstance<PhysicsEngine>().Balls.Count);

@@ -10,8 +10,7 @@ namespace Assets.Scripts.Billiards.App.WindowManager
 		{
 			get
 			{
-				// a window whose content went with its scene is no longer open
-				windows.RemoveAll(window => window.Content == null);
+				RemoveGone();
 				return windows.Count;
 			}
 		}
@@ -35,7 +34,14 @@ namespace Assets.Scripts.Billiards.App.WindowManager
 
 		public WindowContentVO Find(System.Predicate<WindowContentVO> match)
 		{
+			RemoveGone();
 			return windows.Find(match);
+		}
+
+		// a window whose content went with its scene is no longer open
+		private void RemoveGone()
+		{
+			windows.RemoveAll(window => window.Content == null);
 		}
 
 		public void Remove(WindowContentVO window)
