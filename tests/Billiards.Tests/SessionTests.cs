@@ -156,7 +156,7 @@ namespace Billiards.Tests
 			PlayerPrefs.DeleteAll();
 		}
 
-		const string Login = "{\"host\":\"127.0.0.1\",\"port\":\"4000\",\"user_id\":\"77\",\"sid\":\"s1\",\"group_id\":\"1\"," +
+		internal const string Login = "{\"host\":\"127.0.0.1\",\"port\":\"4000\",\"user_id\":\"77\",\"sid\":\"s1\",\"group_id\":\"1\"," +
 			"\"affiliate_id\":5,\"use_count\":3,\"user_uid\":\"77\",\"country\":\"PL\"}";
 
 		[Fact]

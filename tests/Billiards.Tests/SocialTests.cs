@@ -14,6 +14,7 @@ using Assets.Scripts.Billiards.App.WindowManager;
 using Assets.Scripts.Billiards.Modules.Cup;
 using Assets.Scripts.Billiards.Modules.FeedbackWindow;
 using Assets.Scripts.Billiards.Modules.Lobby;
+using Assets.Scripts.Billiards.Modules.Lobby.Facebook;
 using Assets.Scripts.Billiards.Modules.Lobby.Guest;
 using Assets.Scripts.Billiards.Modules.Lobby.Models;
 using Assets.Scripts.Billiards.Modules.PlayerProfile;
@@ -244,7 +245,7 @@ namespace Billiards.Tests
 		}
 
 		[Fact]
-		public void GlobalRankingsAreDownloadedOnceShownAndFriendsWinningsParsed()
+		public void GlobalRankingsAreDownloadedOnceAndShownAgain()
 		{
 			using (var game = TableTests.LoggedIn())
 			{
@@ -279,11 +280,85 @@ namespace Billiards.Tests
 				game.Run(2);
 				Assert.Equal(window.gameObject, game.Get<WindowManagerModel>().Top.Content);
 				Assert.Single(game.Sent("get_rankings"));
+			}
+		}
 
-				game.Get<PlayerFriendsModel>().PlayingFriends[88] = new FriendSocialModel { ID = 88 };
-				game.Feed("gamestate", "get_friends_total_winnings", "{\"highscores\":[{\"user_id\":77,\"total_winnings\":500},{\"user_id\":88,\"total_winnings\":700}]}");
-				Assert.Equal(500, game.Get<PlayerGamestateModel>().PlayerSocialModel.Winnings);
-				Assert.Equal(700, game.Get<PlayerFriendsModel>().PlayingFriends[88].Winnings);
+		// A row of the friends ranking with the parts its view fills
+		static GameObject FriendRow()
+		{
+			var row = TableTests.Prefab("Prefabs/FriendsRankings/RankingPanel", typeof(FriendRankingPositionView));
+			var view = row.GetComponent<FriendRankingPositionView>();
+			TableTests.Part(row, "PanelBackground");
+			TableTests.Set(view, "regularBackgroundSprite", "Rankings/Row");
+			TableTests.Set(view, "highlightedBackgroundSprite", "Rankings/MyRow");
+			TableTests.Set(view, "avatar", TableTests.Part(row, "Avatar", typeof(AvatarRawImage)).GetComponent<AvatarRawImage>());
+			TableTests.Set(view, "avatarButton", TableTests.Part(row, "AvatarButton", typeof(RankingPlayerAvatarButton)).GetComponent<RankingPlayerAvatarButton>());
+			TableTests.Set(view, "name", TableTests.Part(row, "Name", typeof(VocabularyTextSetter)).GetComponent<VocabularyTextSetter>());
+			TableTests.Set(view, "coins", TableTests.Part(row, "Coins", typeof(Text)).GetComponent<Text>());
+			TableTests.Set(view, "OnlineToggle", TableTests.Part(row, "Online", typeof(OnlineToggleIndicator)).GetComponent<OnlineToggleIndicator>());
+			var position = TableTests.Part(row, "Position", typeof(RankingPositionController));
+			TableTests.Set(position.GetComponent<RankingPositionController>(), "positionText", TableTests.Part(position, "Text", typeof(Text)).GetComponent<Text>());
+			TableTests.Set(position.GetComponent<RankingPositionController>(), "positionImage", TableTests.Part(position, "Image", typeof(Image)).GetComponent<Image>());
+			TableTests.Set(view, "positionController", position.GetComponent<RankingPositionController>());
+			var background = TableTests.Part(row, "Background", typeof(FriendsRankingPanelBackground), typeof(Image));
+			TableTests.Set(background.GetComponent<FriendsRankingPanelBackground>(), "panelBackground", background.GetComponent<Image>());
+			TableTests.Set(view, "background", background.GetComponent<FriendsRankingPanelBackground>());
+			return row;
+		}
+
+		static void FacebookLogin(Game game)
+		{
+			game.ClickLogin<FacebookLoginButton>();
+			Assert.True(game.RunUntil(() => game.Get<PlayerFriendsModel>().PlayingFriends.Count == 1));
+		}
+
+		[Fact]
+		public void TheFriendsRankingReopenedShowsTheWinningsOfTheSecondAnswer()
+		{
+			string friends = "[{\"user_id\":\"88\",\"display_name\":\"Ann\",\"user_uid\":\"fb88\",\"country\":\"DE\",\"pic\":\"\"}]";
+			using (var web = new WebSite(url => url.StartsWith("/facebook/?user_uid=") ? SessionTests.Login : url.StartsWith("/facebook/?r=datafeed/allfriends/") ? friends : null))
+			using (var game = TableTests.LoggedIn(null, FacebookLogin))
+			{
+				TableTests.BuildModalWindows(game);
+				LobbyTests.ToModes(game, GameTypes.Billiard8);
+				Add<AndroidBackButtonController>(game, "Back");
+				var button = Add<Button>(game, "FriendsRankings");
+				TableTests.Set(button.gameObject.AddComponent<ShowFriendsRankingsButton>(), "button", button);
+				var window = Add<FriendsRankingWindow>(game, "FriendsRanking");
+				var row = FriendRow();
+				TableTests.Set(window, "rankingPanelPrefab", row);
+				TableTests.Set(window, "indicator", new GameObject("Indicator"));
+				var scroll = new GameObject("Scroll").AddComponent<ScrollRect>();
+				scroll.content = (RectTransform)new GameObject("Content").transform;
+				scroll.content.SetParent(scroll.transform);
+				TableTests.Set(window, "scrollRect", scroll);
+				var player = new GameObject("PlayerPanel").AddComponent<PlayerPanelController>();
+				TableTests.Set(player, "scrollRect", (RectTransform)scroll.transform);
+				TableTests.Set(window, "playerPanelController", player);
+				foreach (var black in new[] { "topBlackPanel", "bottomBlackPanel" })
+				{
+					var panel = new GameObject(black);
+					Object.Instantiate(row).transform.SetParent(panel.transform);
+					panel.transform.SetParent(player.transform);
+					TableTests.Set(player, black, panel);
+				}
+				scroll.transform.SetParent(window.transform);
+				player.transform.SetParent(window.transform);
+				game.Context.injectionBinder.Bind<FriendsRankingWindow>().ToValue(window);
+				game.Run(1);
+
+				foreach (var winnings in new[] { 300, 400 })
+				{
+					button.onClick.Invoke();
+					game.Run(2);
+					Assert.Equal(window.gameObject, game.Get<WindowManagerModel>().Top.Content);
+					game.Feed("gamestate", "get_friends_total_winnings", "{\"highscores\":[{\"user_id\":77,\"total_winnings\":500},{\"user_id\":88,\"total_winnings\":" + winnings + "}]}");
+					game.Run(2);
+					Assert.Equal(new[] { "5K", winnings / 100 + "K" }, scroll.content.GetComponentsInChildren<FriendRankingPositionView>().Select(v => v.transform.Find("Coins").GetComponent<Text>().text));
+					TableTests.Back(game);
+					Assert.Equal(0, game.Get<WindowManagerModel>().Count);
+				}
+				Soomla.Profile.SoomlaProfile.Logout(Soomla.Profile.Provider.FACEBOOK);
 			}
 		}
 

@@ -31,12 +31,14 @@ namespace Billiards.Tests
 	public class TableTests
 	{
 		// A returning guest (the tutorial done on this device) logged in and connected (as in StartTests), in the lobby
-		// that game_state_load (or that state, with the lobby controller) leads to, with what the preloader and load_config give
-		internal static Game LoggedIn(string state = null)
+		// that game_state_load (or that state, with the lobby controller) leads to, with what the preloader and load_config give;
+		// or logged in another way
+		internal static Game LoggedIn(string state = null, System.Action<Game> logIn = null)
 		{
 			var game = new Game();
 			PlayerPrefs.SetInt("TutorialFinished", 1);
-			game.LogInAsGuest();
+			if (logIn == null) game.LogInAsGuest();
+			else logIn(game);
 			game.Feed("gamestate", "load_config", LoadConfig);
 			if (state != null) SocialTests.Add<Assets.Scripts.Billiards.Modules.Lobby.LobbyController>(game, "Lobby");
 			game.Feed("gamestate", "game_state_load", state ?? "{" + SocialTests.PlayerInfo + "}");

@@ -68,8 +68,8 @@ namespace Assets.Scripts.Billiards.Modules.Rankings.View
             GameObjectHelper.InjectForceComponent(topBlackPanel, Injector);
             GameObjectHelper.InjectForceComponent(bottomBlackPanel, Injector);
 
-            topBlackPanel.GetComponentInChildren<FriendRankingPositionView>().SetData(position, rankingPosition);
-            bottomBlackPanel.GetComponentInChildren<FriendRankingPositionView>().SetData(position, rankingPosition);
+            topBlackPanel.GetComponentInChildren<FriendRankingPositionView>(true).SetData(position, rankingPosition);
+            bottomBlackPanel.GetComponentInChildren<FriendRankingPositionView>(true).SetData(position, rankingPosition);
         }
 
         private void GetWorldCorners()
