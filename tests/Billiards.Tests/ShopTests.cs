@@ -344,6 +344,11 @@ namespace Billiards.Tests
 				Assert.Contains("IDS_NO_GALSARO_WARNING_HEADER", TableTests.Texts(game));
 				Assert.Empty(game.Sent("buy_item"));
 				Assert.Empty(game.Sent("buy_cue"));
+
+				TableTests.Answer(game, "");
+				Assert.Equal(ShopType.GALSARO, game.Get<ShopStateModel>().GetShopState());
+				Assert.Equal(1, game.Get<WindowManagerModel>().Count);
+				Assert.Equal(Window.SHOP, game.Get<WindowManagerModel>().CurrentActiveWindow());
 			}
 		}
 

@@ -18,6 +18,12 @@ namespace Assets.Scripts.Billiards.App.ModalWindowsManager
         [Inject]
         public ShopStateModel ShopStateModel { get; set; }
 
+        [Inject]
+        public WindowManagerModel WindowManager { get; set; }
+
+        [Inject]
+        public ShopSelectedFromTopbarSignal ShopSelectedSignal { get; set; }
+
         public AdditionalButtonOption[] Options { get; set; }
 
         public void OnClick()
@@ -46,8 +52,18 @@ namespace Assets.Scripts.Billiards.App.ModalWindowsManager
 
         private void OpenShop(ShopType shop)
         {
-            ShopStateModel.SetShopState(shop);
-            ShowShopSignal.Dispatch();
+            if (WindowManager.CurrentActiveWindow().Equals(Window.SHOP))
+            {
+                if (ShopStateModel.GetShopState() != shop)
+                {
+                    ShopSelectedSignal.Dispatch(shop);
+                }
+            }
+            else
+            {
+                ShopStateModel.SetShopState(shop);
+                ShowShopSignal.Dispatch();
+            }
         }
     }
 }
