@@ -19,8 +19,9 @@ namespace UnityEngine
 		public bool logEnabled = true;
 		public void Log(LogType type, object message)
 		{
-			if (!logEnabled) return;
 			string s = message == null ? "Null" : message.ToString();
+			Application.LogReceived(s, type);
+			if (!logEnabled) return;
 			if (type == LogType.Log) Console.Out.WriteLine(s);
 			else if (type == LogType.Warning) Console.Out.WriteLine("Warning: " + s);
 			else Console.Error.WriteLine(type + ": " + s);
@@ -37,11 +38,7 @@ namespace UnityEngine
 		public static void LogWarning(object message) { log.Log(LogType.Warning, message); }
 		public static void LogWarningFormat(string format, params object[] args) { LogWarning(string.Format(format, args)); }
 		public static void LogError(object message) { log.Log(LogType.Error, message); }
-		public static void LogException(Exception exception)
-		{
-			Application.LogReceived(exception.ToString(), LogType.Exception);
-			log.Log(LogType.Exception, exception);
-		}
+		public static void LogException(Exception exception) { log.Log(LogType.Exception, exception); }
 	}
 
 	// Kept in memory for the run.
@@ -73,7 +70,7 @@ namespace UnityEngine
 		public static ThreadPriority backgroundLoadingPriority { get; set; }
 		public static void OpenURL(string url) { OpenedURLs.Add(url); }
 		public static void Quit() { QuitRequested = true; }
-		// Told of each logged exception, also while the game has logging turned off
+		// Told of each logged message, also while the game has logging turned off
 		public delegate void LogCallback(string condition, string stackTrace, LogType type);
 		public static event LogCallback logMessageReceived;
 		internal static void LogReceived(string message, LogType type) { if (logMessageReceived != null) logMessageReceived(message, "", type); }

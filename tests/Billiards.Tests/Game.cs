@@ -108,7 +108,8 @@ namespace Billiards.Tests
 
 		void OnLog(string message, string stackTrace, LogType type)
 		{
-			if (type == LogType.Exception) exceptions.Add(message);
+			// an exception the engine stand-in logged, or one the DOTween stand-in caught in a tween or its callback
+			if (type == LogType.Exception || type == LogType.Warning && message.StartsWith("DOTween: ")) exceptions.Add(message);
 		}
 	}
 }
