@@ -113,7 +113,7 @@ namespace Billiards.Tests
 		}
 
 		[Fact]
-		public void ShortOfGalsaroForACupStakeTheQuickOfferShowsThoughTheQuickTableOfThatStakeIsAffordable()
+		public void ShortOfGalsaroForTheCupStakeWithNoOfferedPackBigEnoughTheShopShowsAndTheCupIsNotEntered()
 		{
 			using (var game = TableTests.LoggedIn())
 			{

@@ -24,11 +24,13 @@ namespace Assets.Scripts.Billiards.App.Analytics.Commands
         public override void Execute()
         {
             Retain();
-            GameStateResultSignal.AddOnce(state =>
-            {
-                AnalyticsService.SendEvent(AnalyticsEvents.PreparePlayerEnteredEvent(PlayerGamestateModel));
-                Release();
-            });
+            GameStateResultSignal.AddOnce(OnGameStateLoaded);
+        }
+
+        private void OnGameStateLoaded(string state)
+        {
+            AnalyticsService.SendEvent(AnalyticsEvents.PreparePlayerEnteredEvent(PlayerGamestateModel));
+            Release();
         }
     }
 }

@@ -50,9 +50,12 @@ namespace Assets.Scripts.Billiards.App.Commands.Logic
                 && LogicConnectionStatusModel.ReconnectionNotificationActive)
             {
                 LogicConnectionStatusModel.ReconnectionNotificationActive = false;
-                var reconnecting = WindowManagerModel.Find(w => w.Content.GetComponentsInChildren<VocabularyTextSetter>().Any(t => t.IDS == "IDS_RECONNECTING"));
+                var reconnecting = WindowManagerModel.Find(w =>
+                    w.Content.GetComponentsInChildren<VocabularyTextSetter>().Any(t => t.IDS == "IDS_RECONNECTING"));
                 if (reconnecting == WindowManagerModel.Top)
+                {
                     CloseTopWindowSignal.Dispatch();
+                }
                 else if (reconnecting != null)
                 {
                     WindowManagerModel.Remove(reconnecting);

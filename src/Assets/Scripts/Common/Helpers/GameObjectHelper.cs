@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Runtime.CompilerServices;
 using Assets.Scripts.Billiards.Modules;
 using strange.extensions.injector.api;
 using strange.extensions.injector.impl;
@@ -9,7 +10,7 @@ namespace Assets.Scripts.Common.Helpers
 {
 	public static class GameObjectHelper
 	{
-		static readonly System.Runtime.CompilerServices.ConditionalWeakTable<MonoBehaviour, object> injectedViews = new System.Runtime.CompilerServices.ConditionalWeakTable<MonoBehaviour, object>();
+		static readonly ConditionalWeakTable<MonoBehaviour, object> injectedViews = new ConditionalWeakTable<MonoBehaviour, object>();
 
 		public static GameObject InstantiateWithSubPrefabs(GameObject prefab, IInjector injector)
 		{
@@ -20,11 +21,15 @@ namespace Assets.Scripts.Common.Helpers
 
 		public static void InjectAndSpawnSubPrefabs(GameObject root, IInjector injector)
 		{
+			object injected;
 			foreach (var component in root.GetComponentsInChildren<MonoBehaviour>(true))
 			{
 				// a view that takes what its scene binds afterwards (BindInstances) gets it when it joins its context;
 				// a view is injected once (here or when it joins)
-				if (component is View && (((View)component).registeredWithContext || injectedViews.TryGetValue(component, out _))) continue;
+				if (component is View && (((View)component).registeredWithContext || injectedViews.TryGetValue(component, out injected)))
+				{
+					continue;
+				}
 				try { injector.Inject(component, false); } catch (InjectionException) { continue; }
 				if (component is View) injectedViews.Add(component, null);
 			}
