@@ -30,8 +30,18 @@ namespace Assets.Scripts.Common.Helpers
 				{
 					continue;
 				}
-				try { injector.Inject(component, false); } catch (InjectionException) { continue; }
-				if (component is View) injectedViews.Add(component, null);
+				try
+				{
+					injector.Inject(component, false);
+				}
+				catch (InjectionException)
+				{
+					continue;
+				}
+				if (component is View)
+				{
+					injectedViews.Add(component, null);
+				}
 			}
 			foreach (var spawner in root.GetComponentsInChildren<PrefabSpawner>(true))
 			{
