@@ -120,8 +120,12 @@ namespace Billiards.Tests
 	public sealed class WebSite : IDisposable
 	{
 		readonly System.Net.HttpListener listener = new System.Net.HttpListener();
-		public readonly List<string> Requests = new List<string>();
-		public readonly List<string> Posts = new List<string>(); // "url body" of each POST
+		readonly List<string> requests = new List<string>();
+		readonly List<string> posts = new List<string>(); // "url body" of each POST
+
+		// Copies: the listener's thread adds to the lists while a test reads them
+		public List<string> Requests { get { lock (requests) return new List<string>(requests); } }
+		public List<string> Posts { get { lock (requests) return new List<string>(posts); } }
 
 		public WebSite(Func<string, string> answer)
 		{
@@ -141,9 +145,9 @@ namespace Billiards.Tests
 					System.Net.HttpListenerContext context;
 					try { context = listener.GetContext(); } catch { return; }
 					string url = context.Request.RawUrl;
-					lock (Requests) Requests.Add(url);
+					lock (requests) requests.Add(url);
 					if (context.Request.HasEntityBody)
-						lock (Requests) Posts.Add(url + " " + new System.IO.StreamReader(context.Request.InputStream).ReadToEnd());
+						lock (requests) posts.Add(url + " " + new System.IO.StreamReader(context.Request.InputStream).ReadToEnd());
 					byte[] body = System.Text.Encoding.UTF8.GetBytes(answer(url) ?? "");
 					context.Response.StatusCode = body.Length > 0 ? 200 : 404;
 					context.Response.OutputStream.Write(body, 0, body.Length);
@@ -155,7 +159,7 @@ namespace Billiards.Tests
 		// The analytics events that AnalyticsService posted ("data=<event>" to http://stats.example, which lands here)
 		public List<JSON> Events()
 		{
-			lock (Requests) return Posts.Where(p => p.StartsWith("/ data=")).Select(p => new JSON(System.Net.WebUtility.UrlDecode(p.Substring(7)))).ToList();
+			return Posts.Where(p => p.StartsWith("/ data=")).Select(p => new JSON(System.Net.WebUtility.UrlDecode(p.Substring(7)))).ToList();
 		}
 
 		public void Dispose()
