@@ -19,7 +19,7 @@ namespace Billiards.Tests
 	{
 		public readonly GameObject Boot;
 		public readonly RootContext Context;
-		// What the engine stand-in caught and logged: a test fails when its chain threw
+		// What the engine and DOTween stand-ins caught and logged: a test fails when its chain threw
 		readonly List<string> exceptions = new List<string>();
 
 		public Game()

@@ -156,16 +156,22 @@ namespace Billiards.Tests
 			PlayerPrefs.DeleteAll();
 		}
 
-		internal const string Login = "{\"host\":\"127.0.0.1\",\"port\":\"4000\",\"user_id\":\"77\",\"sid\":\"s1\",\"group_id\":\"1\"," +
+		const string Login = "{\"host\":\"127.0.0.1\",\"port\":\"4000\",\"user_id\":\"77\",\"sid\":\"s1\",\"group_id\":\"1\"," +
 			"\"affiliate_id\":5,\"use_count\":3,\"user_uid\":\"77\",\"country\":\"PL\"}";
+
+		// The maker's Facebook endpoints: the stand-in user's login and that user's friends
+		internal static WebSite FacebookSite(string friends)
+		{
+			return new WebSite(url => url == "/facebook/?user_uid=" + StandInUser.Id + "&access_token=" + StandInUser.Token ? Login
+				: url.StartsWith("/facebook/?r=datafeed/allfriends/&sid=s1&access_token=") ? friends : null);
+		}
 
 		[Fact]
 		public void AFacebookLoginSignsInThroughSoomlaConnectsAndLoadsTheFriends()
 		{
 			string friends = "[{\"user_id\":\"88\",\"display_name\":\"Ann\",\"user_uid\":\"fb88\",\"country\":\"DE\",\"pic\":\"\"}," +
 				"{\"user_id\":null,\"display_name\":\"Bob\",\"user_uid\":\"fb99\",\"country\":\"GB\",\"pic\":\"\"}]";
-			using (var web = new WebSite(url => url == "/facebook/?user_uid=" + StandInUser.Id + "&access_token=" + StandInUser.Token ? Login
-				: url.StartsWith("/facebook/?r=datafeed/allfriends/&sid=s1&access_token=") ? friends : null))
+			using (FacebookSite(friends))
 			using (var game = new Game())
 			{
 				game.ClickLogin<FacebookLoginButton>();

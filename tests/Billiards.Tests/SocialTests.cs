@@ -316,7 +316,7 @@ namespace Billiards.Tests
 		public void TheFriendsRankingReopenedShowsTheWinningsOfTheSecondAnswer()
 		{
 			string friends = "[{\"user_id\":\"88\",\"display_name\":\"Ann\",\"user_uid\":\"fb88\",\"country\":\"DE\",\"pic\":\"\"}]";
-			using (var web = new WebSite(url => url.StartsWith("/facebook/?user_uid=") ? SessionTests.Login : url.StartsWith("/facebook/?r=datafeed/allfriends/") ? friends : null))
+			using (SessionTests.FacebookSite(friends))
 			using (var game = TableTests.LoggedIn(null, FacebookLogin))
 			{
 				TableTests.BuildModalWindows(game);
