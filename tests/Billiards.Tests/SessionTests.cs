@@ -175,7 +175,7 @@ namespace Billiards.Tests
 			using (var game = new Game())
 			{
 				game.ClickLogin<FacebookLoginButton>();
-				Assert.True(game.RunUntil(() => game.Get<PlayerFriendsModel>().NotPlayingFriends.Count == 2));
+				Assert.True(game.RunUntil(() => game.Get<PlayerFriendsModel>().NotPlayingFriends.Count == 1));
 
 				var player = game.Get<PlayerGamestateModel>().PlayerSocialModel;
 				Assert.Equal(77, player.ID);

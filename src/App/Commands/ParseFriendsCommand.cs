@@ -35,8 +35,10 @@ namespace Assets.Scripts.Billiards.App.Commands
 				{
 					PlayerFriendsModel.PlayingFriends[friendData.ID] = friendData;
 				}
-				
-				PlayerFriendsModel.NotPlayingFriends[friendData.UID] = friendData;
+				else
+				{
+					PlayerFriendsModel.NotPlayingFriends[friendData.UID] = friendData;
+				}
 			}
 		}
 
