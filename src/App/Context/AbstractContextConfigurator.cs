@@ -10,7 +10,7 @@ namespace Assets.Scripts.Billiards.App.Context
 		// Adds the command to the signal's binding, binding the signal first if no part did
 		protected void AddComandBinding<TSignal, TCommand>(MVCSContext context)
 		{
-			context.commandBinder.Bind<TSignal>().To<TCommand>();
+			(context.commandBinder.GetBinding<TSignal>() ?? context.commandBinder.Bind<TSignal>()).To<TCommand>();
 		}
 	}
 }
