@@ -105,10 +105,21 @@ namespace UnityEngine
 			}
 		}
 
+		// The stand-in reads no asset bundle format: as Unity does for data that is no bundle, it gives none.
+		public AssetBundle assetBundle { get { return null; } }
+
 		public static string EscapeURL(string s)
 		{
 			return WebUtility.UrlEncode(s);
 		}
+	}
+
+	// Unity's asset bundle; none is ever made, as the stand-in reads no bundle (WWW.assetBundle).
+	public sealed class AssetBundle : Object
+	{
+		public bool Contains(string name) { return false; }
+		public T LoadAsset<T>(string name) where T : Object { return null; }
+		public void Unload(bool unloadAllLoadedObjects) { }
 	}
 
 	public class WWWForm

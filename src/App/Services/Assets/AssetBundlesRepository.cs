@@ -8,6 +8,7 @@ namespace Assets.Scripts.Billiards.App.Services.Assets
     public class AssetBundlesRepository : IAssetsRepository
     {
         private readonly Dictionary<string, int> loadedBundles = new Dictionary<string, int>();
+        private readonly Dictionary<string, AssetBundle> bundlesByUrl = new Dictionary<string, AssetBundle>();
 
         public IEnumerator LoadByURL(string url, int version)
         {
@@ -20,6 +21,12 @@ namespace Assets.Scripts.Billiards.App.Services.Assets
             yield return request;
             if (string.IsNullOrEmpty(request.error))
             {
+                AssetBundle previous;
+                if (bundlesByUrl.TryGetValue(url, out previous) && previous != null)
+                {
+                    previous.Unload(false);
+                }
+                bundlesByUrl[url] = request.assetBundle;
                 loadedBundles[url] = version;
             }
             else
@@ -35,6 +42,17 @@ namespace Assets.Scripts.Billiards.App.Services.Assets
 
         public T GetByName<T>(string name) where T : UnityEngine.Object
         {
+            foreach (var bundle in bundlesByUrl.Values)
+            {
+                if (bundle != null && bundle.Contains(name))
+                {
+                    var bundleAsset = bundle.LoadAsset<T>(name);
+                    if (bundleAsset != null)
+                    {
+                        return bundleAsset;
+                    }
+                }
+            }
             return Resources.Load<T>(name);
         }
 
