@@ -25,6 +25,7 @@ namespace Assets.Scripts.Billiards.App.Services.FriendChallenge
         {
             messageHandler = gamestateService;
             messageHandler.AddMessageHandler(LogicMessage.INVITE_OPONENT, OnInviteOponent);
+            messageHandler.AddMessageHandler(LogicMessage.CANCEL_INVITE, OnCancelInvite);
             messageHandler.AddMessageHandler(LogicMessage.ACCEPT_INVITE, OnAcceptInvite);
             messageHandler.AddMessageHandler(LogicMessage.CHALLENGE, OnChallenge);
         }
