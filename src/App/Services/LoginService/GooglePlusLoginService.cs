@@ -111,6 +111,7 @@ namespace Assets.Scripts.Billiards.App.Services.LoginService
 
         public void OnLoginFailed(Provider provider, string message, bool autoLogin, string payload)
         {
+            DOTween.Kill(LoginModel);
             LoginService.OnLoginFailed();
             LoginService.RemoveDelegateListeners();
 
@@ -121,6 +122,7 @@ namespace Assets.Scripts.Billiards.App.Services.LoginService
 
         public void OnLoginCanceled(Provider provider, bool autoLogin, string payload)
         {
+            DOTween.Kill(LoginModel);
             LoginService.OnLoginCanceled();
             LoginService.RemoveDelegateListeners();
 
