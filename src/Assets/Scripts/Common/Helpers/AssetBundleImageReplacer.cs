@@ -32,7 +32,7 @@ namespace Assets.Scripts.Common.Helpers
 
 			var texture = GetComponent<RawImage>();
 
-			if (texture)
+			if (texture && null != sprite)
 			{
 				texture.texture = sprite.texture;
 			}
