@@ -77,6 +77,10 @@ namespace Billiards.Tests
 
 				Assert.Equal(0, game.Get<WindowManagerModel>().Count);
 				Assert.Equal(2, game.Sent("get_progressive_bonus").Count);
+				// the next check's answer, the same week a day on, takes the place of the first one's days
+				game.Feed("gamestate", "get_progressive_bonus", "{\"error\":\"already_collected\",\"active_day\":1,\"active_week\":0," +
+					"\"progressive_bonus\":[{\"bonus_type\":\"normal\",\"rewards\":{}},{\"bonus_type\":\"mega\",\"rewards\":{}}]}");
+				Assert.Equal(DailyBonusDayType.MEGA, game.Get<DailyBonusModel>().TodayReward.Type);
 			}
 		}
 

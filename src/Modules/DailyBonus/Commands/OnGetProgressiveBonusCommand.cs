@@ -47,6 +47,8 @@ namespace Assets.Scripts.Billiards.Modules.DailyBonus.Commands
                 DailyBonusModel.ResetRewards();
             }
 
+            DailyBonusModel.DailyBonusDays.Clear();
+
             foreach (JSON dailyBonusElement in json["progressive_bonus"].list)
             {
                 ParseProgressiveBonus(dailyBonusElement);
