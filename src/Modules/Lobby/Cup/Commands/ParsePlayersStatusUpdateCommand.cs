@@ -67,7 +67,7 @@ namespace Assets.Scripts.Billiards.Modules.Lobby.Cup.Commands
 				playerRes.UserXP = userXP;
 
 				playerRes.UserGamesWon = (int) player["user_games_won"].n;
-				playerRes.UserTotalWonCoins = (int) player["user_games_played"].n;
+				playerRes.UserGamesPlayed = (int) player["user_games_played"].n;
 				playerRes.UserTotalWonCoins = (int) player["user_total_won_coins"].n;
 				playerRes.ImgUrl = player["img_url"].str;
 				playerRes.UserName = player["user_name"].str;
