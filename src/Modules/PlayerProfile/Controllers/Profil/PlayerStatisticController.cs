@@ -44,7 +44,10 @@ namespace Assets.Scripts.Billiards.Modules.PlayerProfile.Controllers.Profil
 
     void OnDestroy()
     {
-      model.Value.AvatarTexture.ValueChanged -= OnAvatarChanged;
+      if (model.Value != null)
+      {
+        model.Value.AvatarTexture.ValueChanged -= OnAvatarChanged;
+      }
       model.ValueChanged -= OnModelChanged;
     }
 
