@@ -34,14 +34,15 @@ namespace Billiards.Tests
 {
 	public class SessionTests
 	{
-		const string Version = "{\"version\":\"{0}\",\"force\":\"0\",\"updateLink\":\"http:\\/\\/store.example\\/pool\"}";
+		const string Version = "{\"version\":\"{0}\",\"force\":\"{1}\",\"updateLink\":\"http:\\/\\/store.example\\/pool\"}";
 
-		// The web answers of the preloader's checks: the maintenance states in turn (the last one repeats), then the version
-		static WebSite Site(string version, params string[] maintenance)
+		// The web answers of the preloader's checks: the maintenance states in turn (the last one repeats), then the version and
+		// whether the server forces it ("1")
+		static WebSite Site(string version, string force, params string[] maintenance)
 		{
 			int checks = 0;
 			return new WebSite(url => url.Contains("gamesdown") ? "{\"status\":\"" + maintenance[System.Math.Min(checks++, maintenance.Length - 1)] + "\"," +
-				"\"data\":{\"current_time\":\"1000\",\"end_time\":\"1002\"}}" : url.Contains("mobileVersion") ? Version.Replace("{0}", version) : null);
+				"\"data\":{\"current_time\":\"1000\",\"end_time\":\"1002\"}}" : url.Contains("mobileVersion") ? Version.Replace("{0}", version).Replace("{1}", force) : null);
 		}
 
 		// The parts of the CheckMaintenance prefab that its controller takes
@@ -88,7 +89,7 @@ namespace Billiards.Tests
 		public void ThePreloaderChecksMaintenanceAndVersionThenFinishesLoading()
 		{
 			PlayerPrefs.DeleteAll();
-			using (var web = Site("2.6.5", "inactive"))
+			using (var web = Site("2.6.5", "0", "inactive"))
 			using (var game = new Game())
 			{
 				var finished = Preloader(game);
@@ -108,7 +109,7 @@ namespace Billiards.Tests
 		[Fact]
 		public void MaintenanceShowsACountdownAndTheCheckIsRepeatedWhenItEnds()
 		{
-			using (var web = Site("2.6.5", "active", "inactive"))
+			using (var web = Site("2.6.5", "0", "active", "inactive"))
 			using (var game = new Game())
 			{
 				var finished = Preloader(game);
@@ -127,7 +128,7 @@ namespace Billiards.Tests
 		[Fact]
 		public void ARefusedUpdateIsRememberedAndAForcedOneOnlyLeadsToTheStore()
 		{
-			using (var web = Site("2.6.6", "inactive"))
+			using (var web = Site("2.6.6", "0", "inactive"))
 			using (var game = new Game())
 			{
 				PlayerPrefs.DeleteAll();
@@ -141,7 +142,7 @@ namespace Billiards.Tests
 				Assert.True(game.RunUntil(finished));
 				Assert.Equal("2.6.6", PlayerPrefs.GetString("RefusedVersion"));
 			}
-			using (var web = Site("2.7.0", "inactive"))
+			using (var web = Site("2.7.0", "0", "inactive"))
 			using (var game = new Game())
 			{
 				var finished = Preloader(game);
@@ -152,6 +153,15 @@ namespace Billiards.Tests
 				Assert.True(Application.QuitRequested);
 				Application.QuitRequested = false;
 				Assert.False(finished());
+			}
+			// the version that an earlier start refused, now forced by the server
+			using (var web = Site("2.6.6", "1", "inactive"))
+			using (var game = new Game())
+			{
+				PlayerPrefs.SetString("RefusedVersion", "2.6.6");
+				Preloader(game);
+				Assert.True(game.RunUntil(() => game.Get<WindowManagerModel>().Count > 0));
+				Assert.Equal(new[] { "IDS_UPDATE_AVAILABLE_DESCRIPTION", "IDS_UPDATE" }, TableTests.Texts(game));
 			}
 			PlayerPrefs.DeleteAll();
 		}

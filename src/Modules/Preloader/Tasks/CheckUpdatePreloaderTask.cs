@@ -47,7 +47,7 @@ namespace Assets.Scripts.Billiards.Modules.Preloader.Tasks
 				version = result["version"].str;
 				force = result["force"].str == "1";
 				updateLink = result["updateLink"].str.Replace("\\/", "/");
-				if (CheckVersion(version, CurrentBundleVersion.version) && !CheckVersionRefused(version))
+				if (CheckVersion(version, CurrentBundleVersion.version) && (force || !CheckVersionRefused(version)))
 				{
 					if (force)
 					{
