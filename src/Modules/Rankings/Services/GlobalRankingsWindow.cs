@@ -98,7 +98,7 @@ namespace Assets.Scripts.Billiards.Modules.Rankings.Services
             }
             else
             {
-                cachedGameType = AppStateModel.CurrentGame.Value;
+                cachedGameType = this.CurrentGameType;
             }
         }
 
@@ -115,6 +115,10 @@ namespace Assets.Scripts.Billiards.Modules.Rankings.Services
             if (ShowRankingTypeSignal != null)
             {
                 ShowRankingTypeSignal.RemoveListener(OnShowRankingType);
+            }
+            if (RankingsReadySignal != null)
+            {
+                RankingsReadySignal.RemoveListener(OnRankingsReady);
             }
         }
 
