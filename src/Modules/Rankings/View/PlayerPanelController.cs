@@ -24,7 +24,7 @@ namespace Assets.Scripts.Billiards.Modules.Rankings.View
 
         private void Update()
         {
-            if (!checkPanelPosition)
+            if (!checkPanelPosition || currentPanel == null)
             {
                 return;
             }
