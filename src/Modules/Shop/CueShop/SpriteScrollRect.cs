@@ -33,11 +33,11 @@ namespace Assets.Scripts.Billiards.Modules.Shop.CueShop {
 
 		public void SetNormalizedPosition(float value) {
 			normalizedPosition = value;
-			float newPadding = Mathf.Lerp(-minValue, CueShopList.Bounds.size.y - maxValue, value);
+			float newPadding = Mathf.Lerp(CueShopList.Bounds.size.y - maxValue, -minValue, value);
 			
 			transform.localPosition = new Vector3(
 					transform.localPosition.x,
-					-newPadding,
+					newPadding,
 					transform.localPosition.z
 				);
 			
