@@ -173,13 +173,14 @@ namespace Billiards.Tests
 		static GameObject CueCard()
 		{
 			var item = TableTests.Prefab("Test/Shop/CueCard", typeof(SpriteCueCard), typeof(CueActionBox), typeof(SpriteInputHandler), typeof(BoxCollider2D),
-				typeof(VerticalSpriteShopItemAnchorer), typeof(VerticalSpriteShopItemScaler), typeof(VocabularyTextSetter), typeof(TextMeshResizer), typeof(MeshRenderer));
+				typeof(VerticalSpriteShopItemAnchorer), typeof(VerticalSpriteShopItemScaler), typeof(VocabularyTextSetter), typeof(TextMeshResizer), typeof(MeshRenderer), typeof(TextMesh));
 			item.GetComponent<BoxCollider2D>().size = new Vector2(10, 2); // wider than its name
 			var view = item.GetComponent<SpriteCueCard>();
 			view.cueActionBox = item.GetComponent<CueActionBox>();
 			view.cueImageHolder = view.background = TableTests.Part(item, "Image");
 			view.cueNameTextResizer = item.GetComponent<TextMeshResizer>();
 			TableTests.Set(view.cueNameTextResizer, "meshRenderer", item.GetComponent<MeshRenderer>());
+			TableTests.Set(view.cueNameTextResizer, "textMesh", item.GetComponent<TextMesh>());
 			TableTests.Set(view, "cueNameText", item.GetComponent<VocabularyTextSetter>());
 			return item;
 		}

@@ -10,7 +10,7 @@ namespace Assets.Scripts.Billiards.Modules.Shop.CueShop {
 			if(Mathf.Approximately(maxTextWidth, 0)) {
 				return;
 			}
-			while(meshRenderer.bounds.size.x >= maxTextWidth) {
+			while(textMesh.fontSize > 1 && meshRenderer.bounds.size.x >= maxTextWidth) {
 				textMesh.fontSize--;
 			}
 		}
