@@ -69,7 +69,7 @@ namespace Assets.Scripts.Billiards.Modules.Table.Balls
 		{
 			if (TableModel.PlayerBalls == App.Models.EBallType.BALL_TYPE_FULL &&
 				BallController.Model.Id > 0 &&
-				BallController.Model.Id < 9)
+				BallController.Model.Id < 8)
 			{
 				return true;
 			}
