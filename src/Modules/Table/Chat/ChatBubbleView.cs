@@ -86,6 +86,8 @@ namespace Assets.Scripts.Billiards.Modules.Table.Chat
 		{
             toScale.gameObject.SetActive(true);
 			DOTween.Kill(transform);
+			DOTween.Kill(toScale.transform);
+			toScale.transform.localScale = new Vector3(1, 1, 1);
 			transform.localScale = new Vector3(1f, 1f, 1f);
 			isHidden = false;
             DOTween.To(() => canvasGroup.alpha, x => canvasGroup.alpha = x, 1f, 0.5f).SetTarget(transform);
