@@ -25,6 +25,10 @@ namespace Assets.Scripts.Billiards.Modules.Table.Commands.Multiplayer.Cue
             {
                 var cue_id = Data["player_info"]["active_cue"].str;
                 var def_model = ShopModel.cueShopItemsModel.Get(cue_id);
+                if (def_model == null)
+                {
+                    return;
+                }
                 var model = new ShopCueItemVO
                 {
                     Id = def_model.Id,
