@@ -26,7 +26,6 @@ namespace Assets.Scripts.Billiards.Modules.Table.Cue
         public void calculateAimPosition(GhostBallView ballView, RaycastHit2D obj)
         {
             transform.position = new Vector3(ballView.transform.position.x, ballView.transform.position.y, transform.position.z);
-            var hitBallPosition = ballView.gameObject.transform.position;
 
             Vector2 reflect = Vector2.Reflect(TableModel.ActuallCue.transform.right, obj.normal);
             float angle = Mathf.Atan2(reflect.y, reflect.x);
@@ -35,7 +34,7 @@ namespace Assets.Scripts.Billiards.Modules.Table.Cue
 
             if (angleScale)
             {
-                line.ExtensionWidth = maxLineWidth * CueModel.RulerLenght * (90f - Vector2.Angle(reflect, hitBallPosition)) / 90f;
+                line.ExtensionWidth = maxLineWidth * CueModel.RulerLenght * (90f - Vector2.Angle(reflect, obj.normal)) / 90f;
             }
             else
             {
