@@ -107,7 +107,7 @@ namespace Assets.Scripts.Billiards.Modules.Table.Model
 			string bollsPosition = StartPosition (type);
 			GameSubTypes subType = GetSubType (type);
 
-			PhysicsEngineWrapper.init_table ((int)type, (int)subType, 2);
+			PhysicsEngineWrapper.init_table ((int)GameTypesHelper.ConvertToGameType (type), (int)subType, 2);
 
 			PhysicsEngineWrapper.set_ball_positions (bollsPosition);
 
