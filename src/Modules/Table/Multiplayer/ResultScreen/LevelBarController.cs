@@ -67,7 +67,7 @@ namespace Assets.Scripts.Billiards.Modules.Table.Multiplayer.ResultScreen
                 x => SliderBar.value = x, percentage > 1 ? 1 : percentage, 0.6f).SetTarget(SliderBar);
             s.Append(anim);
 
-            while (BarProgress(gameType, actuallXp, lvl) >= 1)
+            while (lvl + 1 < ConfigModel.TableXPRequired[gameType].Count && BarProgress(gameType, actuallXp, lvl) >= 1)
             {
                 lvl++;
                 percentage = BarProgress(gameType, actuallXp, lvl);
