@@ -57,6 +57,10 @@ namespace Assets.Scripts.Billiards.Modules.Table.Nominations
 
         public void Show()
         {
+            number.DOKill();
+            ballImage.DOKill();
+            shadow.DOKill();
+
             Activate();
 
             if (!TableModel.FreeBall)
@@ -82,6 +86,10 @@ namespace Assets.Scripts.Billiards.Modules.Table.Nominations
 
         public void Hide()
         {
+            number.DOKill();
+            ballImage.DOKill();
+            shadow.DOKill();
+
             if (!TableModel.FreeBall)
             {
                 number.transform.DOKill();
