@@ -143,6 +143,13 @@ namespace Assets.Scripts.Billiards.Modules.Table.Notifications
             AnsweredSignal.RemoveListener(OnAnswered);
             TimeoutSignal.RemoveListener(OnTimeoutSignal);
             OnGameEndedSignal.RemoveListener(OnGameEnded);
+
+            lastEventID = null;
+            lastEventPlayerID = 0;
+            lastGameMoveID = 0;
+            blockNotification = false;
+            breakMessageShown = false;
+            yourTurnMessageShown = false;
         }
 
         private void OnGameEnded(string obj)
