@@ -19,6 +19,7 @@ namespace Assets.Scripts.Billiards.Modules.Table.PocketDeclaration
 
 		public void OnReturnToPool()
 		{			
+			DeactivateMark ();
 		}
 
 		public void ActiveSelectMark()
