@@ -45,6 +45,7 @@ namespace Assets.Scripts.Billiards.Modules.Table
         {
             base.OnDestroy();
 
+            PlayerTurn.RemoveListener (this.onPlayerTurn);
             if (playerPoints) {
                 TableModel.UserPoints.ValueChanged -= onPointsChanged;
             } else {
