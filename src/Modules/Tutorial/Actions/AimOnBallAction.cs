@@ -110,6 +110,10 @@ namespace Assets.Scripts.Billiards.Modules.Tutorial.Actions
             isAiming = false;
             if (canFinishedStep)
             {
+                if (onGhostBallCollided != null && !onGhostBallCollided.IsComplete())
+                {
+                    onGhostBallCollided.Kill();
+                }
                 Cleanup();
                 Finished(this);
             }
