@@ -20,10 +20,10 @@ namespace Assets.Scripts.Billiards.Modules.Tutorial
 
 		private void SetAngle(float angle)
 		{
-			var newRotation = transform.rotation;
+			var newRotation = transform.rotation.eulerAngles;
 			newRotation.z = angle;
 
-			transform.rotation = newRotation;
+			transform.rotation = Quaternion.Euler(newRotation);
 		}
 
 		private void SwipeBetween(float begin, float end)
