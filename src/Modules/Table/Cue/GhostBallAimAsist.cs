@@ -28,9 +28,9 @@ namespace Assets.Scripts.Billiards.Modules.Table.Cue
             transform.position = new Vector3(ghostBallView.transform.position.x, ghostBallView.transform.position.y, transform.position.z);
             var cueRight = new Vector2(TableModel.ActuallCue.transform.right.x, TableModel.ActuallCue.transform.right.y);
 
-            Vector2 lelo = new Vector2(transform.position.x, transform.position.y) - obj.point;
-            float angle = Mathf.Atan2(lelo.y, lelo.x);
-            float angleBetween = Vector3Helper.SignedAngleBetween(cueRight, lelo, Vector3.forward);
+            Vector2 fromHitPoint = new Vector2(transform.position.x, transform.position.y) - obj.point;
+            float angle = Mathf.Atan2(fromHitPoint.y, fromHitPoint.x);
+            float angleBetween = Vector3Helper.SignedAngleBetween(cueRight, fromHitPoint, Vector3.forward);
 
             int offset = angleBetween > 0 ? -90 : 90;
 

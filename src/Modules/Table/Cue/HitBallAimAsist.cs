@@ -29,15 +29,15 @@ namespace Assets.Scripts.Billiards.Modules.Table.Cue
                                    transform.position.z);
             
             var cueRight = TableModel.ActuallCue.transform.right;
-            Vector2 lelo = new Vector2(transform.position.x, transform.position.y) - obj.point;
+            Vector2 fromHitPoint = new Vector2(transform.position.x, transform.position.y) - obj.point;
 
-            float angle = Mathf.Atan2(lelo.y, lelo.x);
+            float angle = Mathf.Atan2(fromHitPoint.y, fromHitPoint.x);
 
             transform.rotation = Quaternion.Euler(0f, 0f, angle * Mathf.Rad2Deg);
 
             if (angleScale)
             {
-                line.ExtensionWidth = maxLineWidth * CueModel.RulerLenght * (90f - Vector2.Angle(lelo, cueRight)) / 90f;
+                line.ExtensionWidth = maxLineWidth * CueModel.RulerLenght * (90f - Vector2.Angle(fromHitPoint, cueRight)) / 90f;
             }
             else
             {
