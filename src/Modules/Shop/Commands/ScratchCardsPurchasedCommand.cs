@@ -40,8 +40,8 @@ namespace Assets.Scripts.Billiards.Modules.Shop.Commands
             playerInventoryModel.Galsaro.Value = coinsCount;
 
             //gift points
-            var gfrtPointsCount = System.Convert.ToInt64(playerInfo["gift_points"].n);
-            playerInventoryModel.Gold.Value = gfrtPointsCount;
+            var giftPointsCount = System.Convert.ToInt64(playerInfo["gift_points"].n);
+            playerInventoryModel.Gold.Value = giftPointsCount;
         }
         #endregion
     }

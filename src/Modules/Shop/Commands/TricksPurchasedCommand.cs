@@ -42,8 +42,8 @@ namespace Assets.Scripts.Billiards.Modules.Shop.Commands
             var coinsCount = Convert.ToInt64(playerInfo["coins"].n);
             playerInventoryModel.Galsaro.Value = coinsCount;
 
-            var gfrtPointsCount = Convert.ToInt64(playerInfo["gift_points"].n);
-            playerInventoryModel.Gold.Value = gfrtPointsCount;
+            var giftPointsCount = Convert.ToInt64(playerInfo["gift_points"].n);
+            playerInventoryModel.Gold.Value = giftPointsCount;
         }
         #endregion
     }
