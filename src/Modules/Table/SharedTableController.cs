@@ -71,8 +71,8 @@ namespace Assets.Scripts.Billiards.Modules.Table
             lobbyScene.transform.localPosition = new Vector3(0, 0, 0);
             GameObjectHelper.BindInstances(lobbyScene);
 
-            AnimationBetweenScene isb = lobbyScene.GetComponentInChildren<AnimationBetweenScene>();
-            isb.DisableCameras();
+            AnimationBetweenScene animationBetweenScene = lobbyScene.GetComponentInChildren<AnimationBetweenScene>();
+            animationBetweenScene.DisableCameras();
         }
     }
 }
