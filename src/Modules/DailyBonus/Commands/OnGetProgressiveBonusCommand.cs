@@ -37,17 +37,10 @@ namespace Assets.Scripts.Billiards.Modules.DailyBonus.Commands
                 return;
             }
 
-            int activeWeek = DailyBonusModel.ActiveWeek;
-
             DailyBonusModel.ActiveDay = (int)json["active_day"].n;
             DailyBonusModel.ActiveWeek = (int)json["active_week"].n;
 
-            if (activeWeek != DailyBonusModel.ActiveWeek)
-            {
-                DailyBonusModel.ResetRewards();
-            }
-
-            DailyBonusModel.DailyBonusDays.Clear();
+            DailyBonusModel.ResetRewards();
 
             foreach (JSON dailyBonusElement in json["progressive_bonus"].list)
             {
