@@ -16,6 +16,7 @@ using Assets.Scripts.Billiards.Modules.Table.Context;
 using Assets.Scripts.Billiards.Modules.Table.Controller;
 using Assets.Scripts.Billiards.Modules.Table.Cue;
 using Assets.Scripts.Billiards.Modules.Table.Model;
+using Assets.Scripts.Billiards.Modules.Table.PracticeHistory;
 using Assets.Scripts.Billiards.Modules.Tutorial;
 using Assets.Scripts.Billiards.App.Logic.Models;
 using Assets.Scripts.Common.Helpers;
@@ -521,6 +522,59 @@ namespace Billiards.Tests
 				Assert.True(game.RunUntil(() => input.IsEnabled));
 				Assert.NotEqual(-0.495, table.GetInstance<PhysicsEngine>().Balls[0].X, 3);
 				Assert.Equal(sent, Gamedesire.SGS.SocialClientWrapper.Sent.Count);
+			}
+		}
+
+		[Fact]
+		public void InPracticeABallMovedAfterAnUndoIsWhereTheNextUndoPutsItBack()
+		{
+			using (var game = LoggedIn())
+			{
+				var table = OpenTable(game, "Prefabs/Table/SinglePlayer/SinglePlayerTableConnection", TypeOfGame.SINGLE_PLAYER, GameTypes.Billiard9, "PracticeCard");
+				var white = table.GetInstance<PhysicsEngine>().Balls[0];
+				// the history's buttons and the drop area as the table's prefab carries them; the white ball's input, handed
+				// out by the pool, and the controller that drags it
+				var history = View<PracticeHistoryController>(game);
+				foreach (var name in new[] { "resetButton", "undoButton", "playButton", "forwardButton" })
+				{
+					var button = Part(history.gameObject, name, typeof(Button), typeof(PracticeHistoryButton)).GetComponent<PracticeHistoryButton>();
+					button.Button = button.GetComponent<Button>();
+					Set(history, name, button);
+				}
+				GameObject.Find("DragArea").AddComponent<BoxCollider2D>().size = new Vector2(13.27f, 6.63f);
+				var ball = Object.FindObjectsOfType<BallController>().Single(b => b.Model.Id == 0);
+				ball.gameObject.AddComponent<Assets.Scripts.Billiards.Modules.PoolableBehaviour>();
+				var input = ball.gameObject.AddComponent<InputController>();
+				Set(input, "myCollider", ball.GetComponent<CircleCollider2D>());
+				View<DragBallsController>(game);
+				game.Run(1);
+				history.StartAfterPool();
+				input.StartAfterPool();
+
+				Shoot(game);
+				Assert.True(game.RunUntil(() => history.undoButton.Button.interactable));
+				history.undoButton.Button.onClick.Invoke();
+				game.Run(30);
+
+				// the player drags the white ball to another place on the table
+				var camera = table.GetInstance<GameObject>("Main Camera").GetComponent<Camera>();
+				Input.mousePosition = camera.WorldToScreenPoint(ball.transform.position);
+				Input.MouseButtonsDown.Add(0);
+				game.Run(1);
+				Input.MouseButtonsDown.Clear();
+				Input.mousePosition = camera.WorldToScreenPoint(ball.transform.position + new Vector3(-1f, 1f, 0f));
+				game.Run(1);
+				Input.MouseButtonsUp.Add(0);
+				game.Run(1);
+				Input.MouseButtonsUp.Clear();
+				double movedX = white.X, movedY = white.Y;
+				Assert.NotEqual(-0.495, movedX, 3);
+				Assert.True(game.RunUntil(() => table.GetInstance<InputEnabledModel>().IsEnabled));
+				Shoot(game);
+				Assert.True(game.RunUntil(() => history.undoButton.Button.interactable));
+				history.undoButton.Button.onClick.Invoke();
+				Assert.Equal(movedX, white.X, 3);
+				Assert.Equal(movedY, white.Y, 3);
 			}
 		}
 

@@ -340,8 +340,8 @@ namespace Assets.Scripts.Billiards.Modules.Table.PracticeHistory
 
         private void RemoveForwardHistory()
         {
-            UpdateBallPositionInLastStep();
             PracticeHistoryModel.RemoveHistoryFromStep();
+            UpdateBallPositionInLastStep();
             UpdateButtonsState();
         }
     }
