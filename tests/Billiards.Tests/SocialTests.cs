@@ -347,14 +347,15 @@ namespace Billiards.Tests
 				game.Context.injectionBinder.Bind<FriendsRankingWindow>().ToValue(window);
 				game.Run(1);
 
-				foreach (var winnings in new[] { 300, 400 })
+				// the second answer has the friend's winnings unknown (negative): he is ranked last
+				foreach (var winnings in new[] { 300, -1 })
 				{
 					button.onClick.Invoke();
 					game.Run(2);
 					Assert.Equal(window.gameObject, game.Get<WindowManagerModel>().Top.Content);
 					game.Feed("gamestate", "get_friends_total_winnings", "{\"highscores\":[{\"user_id\":77,\"total_winnings\":500},{\"user_id\":88,\"total_winnings\":" + winnings + "}]}");
 					game.Run(2);
-					Assert.Equal(new[] { "5K", winnings / 100 + "K" }, scroll.content.GetComponentsInChildren<FriendRankingPositionView>().Select(v => v.transform.Find("Coins").GetComponent<Text>().text));
+					Assert.Equal(new[] { "5K", GalsaroHelpers.RealGalsaroShorthand(winnings) }, scroll.content.GetComponentsInChildren<FriendRankingPositionView>().Select(v => v.transform.Find("Coins").GetComponent<Text>().text));
 					TableTests.Back(game);
 					Assert.Equal(0, game.Get<WindowManagerModel>().Count);
 				}

@@ -165,11 +165,11 @@ namespace Assets.Scripts.Billiards.Modules.Rankings.View
 					}
 					else if (first.Winnings < 0)
 					{
-						return -1;
+						return 1;
 					}
 					else if (second.Winnings < 0)
 					{
-						return 1;
+						return -1;
 					}
 					else
 					{
